@@ -1,0 +1,8 @@
+using System.Web;
+
+namespace SolmeMex
+{
+    public class BundleConfig
+    {
+    }
+}

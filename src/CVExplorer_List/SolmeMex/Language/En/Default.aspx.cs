@@ -1,0 +1,16 @@
+using BelvaNor_Lib.EF;
+using BelvaNor_Lib.EF.Entity;
+using BelvaNor_Lib.EF.Entity.SetupProjectEntity;
+using System;
+using System.Web;
+
+namespace SolmeMex.Language.En
+{
+    public partial class Default : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+    }
+}

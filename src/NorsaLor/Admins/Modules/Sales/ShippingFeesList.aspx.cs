@@ -1,0 +1,110 @@
+using BelvaNor_Lib.EF;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace SolmeMex.Admins.Modules.Sales
+{
+    public partial class ShippingFeesList : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!Page.IsPostBack)
+            {
+                FillCountries();
+                if (!string.IsNullOrEmpty(Request.QueryString["CountryID"]))
+                {
+                    DdlCountries.SelectedValue = Request.QueryString["CountryID"];
+                }
+                FillStates();
+                FillDate();
+            }
+        }
+        public void FillDate()
+        {
+            using (BGEntities db = new BGEntities())
+            {
+                if (DdlCountries.SelectedValue != "")
+                {
+                    int CountryID = Convert.ToInt32(DdlCountries.SelectedValue);
+                    var q = db.ShippingFees.Where(x => x.CountryID == CountryID).OrderBy(x => x.ShippingItemsCount).Select(x => new
+                    {
+                        x.ShippingFees_ID,
+                        x.CountryID,
+                        CountryName = x.Country.Name,
+                        x.StateProvinceID,
+                        StateProvinceName = x.StateProvince.Name,
+                        x.ShippingItemsCount,
+                        x.ShippingFees,
+                    }).ToList();
+
+
+                    if (!string.IsNullOrEmpty(DdlStateProvinces.SelectedValue))
+                    {
+                        int StateProvinceID = Convert.ToInt32(DdlStateProvinces.SelectedValue);
+                        q = q.Where(w => w.StateProvinceID == StateProvinceID).ToList();
+                    }
+                    Repeater_ShippingFeesList.DataSource = q;
+                    Repeater_ShippingFeesList.DataBind();
+                }
+            }
+        }
+        protected void FillCountries()
+        {
+            using (BGEntities db = new BGEntities())
+            {
+                List<Country> q = db.Countries.OrderBy(x => x.Name).ToList();
+                DdlCountries.DataTextField = "Name";
+                DdlCountries.DataValueField = "Id";
+                DdlCountries.DataSource = q;
+                DdlCountries.DataBind();
+            }
+        }
+        protected void FillStates()
+        {
+            using (BGEntities db = new BGEntities())
+            {
+                List<StateProvince> q = db.StateProvinces.OrderBy(x => x.Name).ToList();
+                DdlStateProvinces.DataTextField = "Name";
+                DdlStateProvinces.DataValueField = "Id";
+                DdlStateProvinces.DataSource = q;
+                DdlStateProvinces.DataBind();
+                DdlStateProvinces.Items.Insert(0, new ListItem("All States", ""));
+            }
+        }
+
+        protected void DdlCountries_SelectedIndexChanged1(object sender, EventArgs e)
+        {
+            FillStates();
+            FillDate();
+        }
+
+        protected void DdlStateProvinces_SelectedIndexChanged1(object sender, EventArgs e)
+        {
+            FillDate();
+        }
+
+        protected void Repeater_ShippingFeesList_ItemCommand1(object source, RepeaterCommandEventArgs e)
+        {
+            if (e.CommandName == "Del")
+            {
+                using (BGEntities db = new BGEntities())
+                {
+                    int ShippingFees_ID = Convert.ToInt32(e.CommandArgument);
+                    ShippingFee Sf = db.ShippingFees.Where(x => x.ShippingFees_ID == ShippingFees_ID).FirstOrDefault();
+                    if (Sf != null)
+                    {
+                        db.ShippingFees.Remove(Sf);
+                        if (db.SaveChanges() != -1)
+                        {
+                            FillDate();
+                        }
+                    }
+                }
+            }
+        }
+    }
+}
