@@ -13,6 +13,9 @@ namespace SolmeMex
             routes.MapPageRoute("Shop", "Language/En/ShopProducts/Shop/{ID}", "~/Language/En/ShopProducts/Shop.aspx");
             routes.MapPageRoute("BlogList", "Language/En/BlogsSection/BlogList", "~/Language/En/BlogsSection/Blog-List.aspx");
             routes.MapPageRoute("Home", "Language/En", "~/Language/En/Default.aspx");
+            routes.MapPageRoute("Root", "", "~/Language/En/Default.aspx");
+            // Mono's FormsAuthentication.RedirectFromLoginPage goes to /index.aspx where IIS goes to the forms defaultUrl.
+            routes.MapPageRoute("DefaultUrl", "index.aspx", "~/Admins/Default.aspx");
 
             // Extension-less URLs: every page answers at its path without ".aspx" (in any letter case).
             string root = HttpRuntime.AppDomainAppPath;

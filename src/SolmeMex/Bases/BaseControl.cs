@@ -1,7 +1,7 @@
 using System;
-using BGBeauty_Lib.EF;
+using BelvaNor_Lib.EF;
 using System.Web.UI.WebControls;
-using BGBeauty_Lib.Security;
+using BelvaNor_Lib.Security;
 using System.Threading;
 using System.Globalization;
 using System.Web.UI;

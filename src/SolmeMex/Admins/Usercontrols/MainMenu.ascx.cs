@@ -30,9 +30,9 @@ namespace SolmeMex.Admins.Usercontrols
 				{
 					if (BelvaNor_Lib.Security.BaseGlobal.UserProfile.UserEntity.CustomerRole_Id != null)
 					{
-						if (System.IO.File.Exists(Request.MapPath(Request.ApplicationPath) + "\\Menus\\" + culture + "\\Menu_" + BelvaNor_Lib.Security.BaseGlobal.UserProfile.UserEntity.CustomerRole_Id.ToString() + ".htm"))
+						if (System.IO.File.Exists(Request.MapPath(Request.ApplicationPath) + "/Menus/" + culture + "/Menu_" + BelvaNor_Lib.Security.BaseGlobal.UserProfile.UserEntity.CustomerRole_Id.ToString() + ".htm"))
 						{
-							LblMenu.Text = System.IO.File.ReadAllText(Request.MapPath(Request.ApplicationPath) + "\\Menus\\" + culture + "\\Menu_" + BelvaNor_Lib.Security.BaseGlobal.UserProfile.UserEntity.CustomerRole_Id.ToString() + ".htm");
+							LblMenu.Text = System.IO.File.ReadAllText(Request.MapPath(Request.ApplicationPath) + "/Menus/" + culture + "/Menu_" + BelvaNor_Lib.Security.BaseGlobal.UserProfile.UserEntity.CustomerRole_Id.ToString() + ".htm");
 						}
 						else
 						{
@@ -52,9 +52,9 @@ namespace SolmeMex.Admins.Usercontrols
 
 							MenuService.SaveMenu_Html(LstMenu, Convert.ToInt32(BelvaNor_Lib.Security.BaseGlobal.UserProfile.UserEntity.CustomerRole_Id), Lang, "");
 
-							if (System.IO.File.Exists(Request.MapPath(Request.ApplicationPath) + "\\Menus\\" + culture + "\\Menu_" + BelvaNor_Lib.Security.BaseGlobal.UserProfile.UserEntity.CustomerRole_Id.ToString() + ".htm"))
+							if (System.IO.File.Exists(Request.MapPath(Request.ApplicationPath) + "/Menus/" + culture + "/Menu_" + BelvaNor_Lib.Security.BaseGlobal.UserProfile.UserEntity.CustomerRole_Id.ToString() + ".htm"))
 							{
-								LblMenu.Text = System.IO.File.ReadAllText(Request.MapPath(Request.ApplicationPath) + "\\Menus\\" + culture + "\\Menu_" + BelvaNor_Lib.Security.BaseGlobal.UserProfile.UserEntity.CustomerRole_Id.ToString() + ".htm");
+								LblMenu.Text = System.IO.File.ReadAllText(Request.MapPath(Request.ApplicationPath) + "/Menus/" + culture + "/Menu_" + BelvaNor_Lib.Security.BaseGlobal.UserProfile.UserEntity.CustomerRole_Id.ToString() + ".htm");
 							}
 
 

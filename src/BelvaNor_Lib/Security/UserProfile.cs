@@ -1,0 +1,12 @@
+using BelvaNor_Lib.EF;
+
+namespace BelvaNor_Lib.Security
+{
+    public class UserProfile
+    {
+        public bool IsAuthenticated { get; set; }
+        public bool IsAuthorized { get; set; }
+        public V_Customers UserEntity { get; set; }
+        public int DefaultLangID { get; set; }
+    }
+}

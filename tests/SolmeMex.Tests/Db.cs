@@ -1,0 +1,51 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+using Npgsql;
+
+namespace SolmeMex.Tests
+{
+    /// <summary>Reads and writes the site's database, to arrange test data and check what a job stored.</summary>
+    public static class Db
+    {
+        public static readonly string ConnectionString = Environment.GetEnvironmentVariable("SITE_DB") ?? "Host=127.0.0.1;Port=55432;Database=solmemex;Username=postgres";
+
+        public static T Scalar<T>(string sql, params object[] args)
+        {
+            using var conn = new NpgsqlConnection(ConnectionString);
+            conn.Open();
+            using var cmd = Command(conn, sql, args);
+            object value = cmd.ExecuteScalar();
+            return value == null || value is DBNull ? default : (T)Convert.ChangeType(value, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
+        }
+
+        public static int Exec(string sql, params object[] args)
+        {
+            using var conn = new NpgsqlConnection(ConnectionString);
+            conn.Open();
+            using var cmd = Command(conn, sql, args);
+            return cmd.ExecuteNonQuery();
+        }
+
+        static NpgsqlCommand Command(NpgsqlConnection conn, string sql, object[] args)
+        {
+            var cmd = new NpgsqlCommand(sql, conn);
+            for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("p" + i, args[i] ?? DBNull.Value);
+            return cmd;
+        }
+
+        /// <summary>A user with a password the site accepts, in the given role; returns its id.</summary>
+        public static int CreateUser(string userName, string password, int roleId, bool isAdmin = false, bool changePassNextLogin = false)
+        {
+            string salt = Guid.NewGuid().ToString();
+            string hash = Convert.ToBase64String(SHA256.HashData(Encoding.UTF8.GetBytes(userName.ToLower() + "+" + password + "+" + salt)));
+            int id = Scalar<int>(@"INSERT INTO ""Customer"" (""CustomerGuid"", ""Username"", ""Email"", ""Password"", ""PasswordSalt"", ""FirstName"", ""LastName"", ""Active"", ""IsAdmin"", ""ChangePassNextLogin"", ""CreatedOnUtc"", ""LastLoginDateUtc"", ""LastActivityDateUtc"")
+                VALUES (@p0, @p1, @p2, @p3, @p4, 'Test', @p1, true, @p5, @p6, now(), now(), now()) RETURNING ""Id""",
+                Guid.NewGuid(), userName, userName + "@solmemex.test", hash, salt, isAdmin, changePassNextLogin);
+            Exec(@"INSERT INTO ""Customer_CustomerRole_Mapping"" (""Customer_Id"", ""CustomerRole_Id"", ""AddedBy"", ""DateAdded"") VALUES (@p0, @p1, 1, now())", id, roleId);
+            return id;
+        }
+
+        public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+    }
+}
