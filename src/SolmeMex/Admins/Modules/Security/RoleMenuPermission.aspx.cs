@@ -9,7 +9,6 @@ using System.Configuration;
 using System.Web.UI.WebControls;
 using Menu = BelvaNor_Lib.EF.Menu;
 
-using BelvaNor_Lib.Classes;
 
 namespace SolmeMex.Admins.Modules.Security
 {

@@ -9,6 +9,8 @@ using BelvaNor_Lib.Security;
 
 namespace SolmeMex.Admins.Modules.Security
 {
+    using Language = BelvaNor_Lib.EF.Language;
+
     public partial class RolesAddEdit : System.Web.UI.Page
     {
         public int dbContextTimeout = 1200;

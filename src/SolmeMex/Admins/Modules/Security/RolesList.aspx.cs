@@ -9,6 +9,8 @@ using System.Web.UI.WebControls;
 
 namespace SolmeMex.Admins.Modules.Security
 {
+    using Language = BelvaNor_Lib.EF.Language;
+
     public partial class RolesList : System.Web.UI.Page
     {
         public int dbContextTimeout = 1200;
