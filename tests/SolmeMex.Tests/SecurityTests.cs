@@ -97,15 +97,15 @@ namespace SolmeMex.Tests
         public async Task A_username_of_a_back_office_user_is_refused_but_a_customers_username_may_be_reused()
         {
             string staff = Db.Unique("staff"), shopper = Db.Unique("shopper");
-            int staffId = Db.CreateUser(staff, "p", 1);
+            Db.CreateUser(staff, "p", 1);
             Db.CreateUser(shopper, "p", 3);
             var b = await AdminShellTests.LogIn();
             var form = new Dictionary<string, string> { ["TxtFirstNameL1"] = "A", ["TxtLastNameL1"] = "B", ["TxtEmail"] = "a@b.test", ["TxtPassword"] = "p" };
 
             await b.Get(Pages + "UsersAddEdit.aspx");
-            await b.Submit("BtnSubmit", new Dictionary<string, string>(form) { ["TxtUserName"] = staff });
+            await b.Submit("BtnSubmit", new Dictionary<string, string>(form) { ["TxtUserName"] = staff.ToUpper() });
             Assert.Contains("MessageShow('Username used please try another username')", b.Html);
-            Assert.Equal(1L, Db.Scalar<long>(@"SELECT count(*) FROM ""Customer"" WHERE ""Username"" = @p0", staff));
+            Assert.Equal(1L, Db.Scalar<long>(@"SELECT count(*) FROM ""Customer"" WHERE lower(""Username"") = @p0", staff));
 
             int otherId = Db.CreateUser(Db.Unique("other"), "p", 1);
             await b.Get(Pages + "UsersAddEdit.aspx?id=" + otherId);
