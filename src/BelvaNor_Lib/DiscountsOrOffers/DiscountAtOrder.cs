@@ -7,7 +7,7 @@ using BelvaNor_Lib.Models;
 
 namespace BelvaNor_Lib.DiscountsOrOffers
 {
-    /// <summary>The best active discount of a type applied to the order subtotal, on the customer's cart.</summary>
+    /// <summary>The discount on the customer's cart: the free unit of each buy-N-get-N line, then the best active discount of a type applied to the order subtotal.</summary>
     public class DiscountAtOrder
     {
         readonly int customerId;
@@ -19,22 +19,22 @@ namespace BelvaNor_Lib.DiscountsOrOffers
             this.couponCodes = couponCodes ?? new List<string>();
         }
 
-        /// <summary>null when the cart is empty or no discount applies.</summary>
+        /// <summary>null when no discount applies.</summary>
         public DiscountAtOrderModel CalculateDiscount()
         {
             var cart = ShoppingCart_BL.GetShoppingCart(customerId, 1, 2);
-            decimal subTotal = Math.Round(cart.Sum(x => x.Quantity * x.Price - (x.BuyNGetNFree ? x.Price : 0)), 2);
+            decimal before = Math.Round(cart.Sum(x => x.Quantity * x.Price), 2), free = Math.Round(cart.Where(x => x.BuyNGetNFree).Sum(x => x.Price), 2), subTotal = before - free;
             var now = DateTime.UtcNow;
             List<Discount> discounts;
             using (var db = new BGEntities())
                 discounts = db.Discounts.Where(d => d.Active && d.DiscountType.AppliedToOrderSubTotal && d.StartDate <= now && d.EndDate >= now && d.OrderMinimumAmount <= subTotal).ToList();
-            decimal best = discounts.Where(d => !d.RequiresCouponCode || couponCodes.Contains(d.CouponCode)).Select(d =>
+            decimal discount = free + discounts.Where(d => !d.RequiresCouponCode || couponCodes.Contains(d.CouponCode)).Select(d =>
             {
                 decimal value = d.UsePercentage ? subTotal * d.DiscountPercentage / 100 : d.DiscountAmount;
                 return Math.Round(Math.Min(d.MaximumDiscountAmount > 0 ? Math.Min(value, d.MaximumDiscountAmount) : value, subTotal), 2);
             }).DefaultIfEmpty(0).Max();
-            if (cart.Count == 0 || best <= 0) return null;
-            return new DiscountAtOrderModel { priceBeforeDiscount = subTotal, discountValue = best, priceAfterDiscount = subTotal - best };
+            if (discount <= 0) return null;
+            return new DiscountAtOrderModel { priceBeforeDiscount = before, discountValue = discount, priceAfterDiscount = before - discount };
         }
     }
 }

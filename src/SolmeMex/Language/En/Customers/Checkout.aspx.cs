@@ -531,7 +531,7 @@ namespace SolmeMex.Language.En.Customers
                                     var NewOrder = entities.Orders.Where(f => f.OrderUID == OrderGuid).FirstOrDefault();
 
                                 Marketing_BL.Purchase_Track(Order.OrderUID, Order.OrderTotal);
-                                Response.Redirect("/Language/En/Customers/PaymentMessage?msg=Congratulation, your payment has been successfully processed!&url=/Language/En/Customers/OrderDetails.aspx?OrderCustID=" + Order.OrderGuid + "&n=1");
+                                Response.Redirect("/Language/En/Customers/PaymentMessage?msg=Congratulation, your payment has been successfully processed!&url=/Language/En/Customers/OrderDetails.aspx?OrderCustID=" + Order.OrderGuidInt + "&n=1");
 
                                 }
                                 else
@@ -742,7 +742,7 @@ namespace SolmeMex.Language.En.Customers
                                     var NewOrder = entities.Orders.Where(f => f.OrderUID == OrderGuid).FirstOrDefault();
 
                                     Marketing_BL.Purchase_Track(Order.OrderUID, Order.OrderTotal);
-                                    Response.Redirect("/Language/En/Customers/PaymentMessage?msg=Congratulation, your payment has been successfully processed!&url=/Language/En/Customers/OrderDetails.aspx?OrderCustID=" + Order.OrderGuid + "&n=1");
+                                    Response.Redirect("/Language/En/Customers/PaymentMessage?msg=Congratulation, your payment has been successfully processed!&url=/Language/En/Customers/OrderDetails.aspx?OrderCustID=" + Order.OrderGuidInt + "&n=1");
 
                                 }
                                 else

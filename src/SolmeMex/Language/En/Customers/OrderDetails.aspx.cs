@@ -28,7 +28,7 @@ namespace SolmeMex.Language.En.Customers
                 }
                 else
                 {
-                    Response.Redirect("/Language/En/Customers/OrderHistory");
+                    Response.Redirect("/Language/En/Customers/MyAccount");
                 }
             }
         }
@@ -72,7 +72,7 @@ namespace SolmeMex.Language.En.Customers
                 var search = db.Orders.Where(x => x.OrderGuidInt == strcustID).FirstOrDefault();
                 if (search == null)
                 {
-                    Response.Redirect("/Language/En/Customers/OrderHistory");
+                    Response.Redirect("/Language/En/Customers/MyAccount");
                     return;
                 }
                 

@@ -1,5 +1,5 @@
-using BGBeauty_Lib.Controllers;
-using BGBeauty_Lib.EF;
+using BGBeautyFrontContext = BelvaNor_Lib.Controllers.BelvaNorFrontContext;
+using BelvaNor_Lib.EF;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
