@@ -1,6 +1,4 @@
 using BelvaNor_Lib.EF;
-using BelvaNor_Lib.EF.Entity;
-using BelvaNor_Lib.EF.Entity.SetupProjectEntity;
 using System;
 using System.Web;
 

@@ -58,7 +58,7 @@ namespace SolmeMex.Language.En
                 string search_key = Txt_Search.Text;
                 int Product_id = db.ProductLanguages.Where(p => p.ProductName.Contains(search_key)).Select(p => p.ProductID).FirstOrDefault();
                 int Cat_id = db.Product_Category_Mapping.Where(c => c.ProductId == Product_id).Select(c => c.CategoryId).FirstOrDefault();
-                Response.Redirect("/Language/En/ShopProducts/Shop" + "?id=" + Cat_id);
+                Response.Redirect("/Language/En/ShopProducts/Shop/" + Cat_id);
             }
         }
 

@@ -148,7 +148,7 @@ namespace SolmeMex.Language.En
                 var CategoryId = DbContext.Product_Category_Mapping.Where(c => c.ProductId == Product_id).Select(c => c.CategoryId).FirstOrDefault();
 
                 //We dont need to fetch product so redirect to the category page
-                Response.Redirect("/Language/En/ShopProducts/Shop?id=" + CategoryId);
+                Response.Redirect("/Language/En/ShopProducts/Shop/" + CategoryId);
             }
 
         }
@@ -244,7 +244,8 @@ namespace SolmeMex.Language.En
                 {
                     Int32 ItemID = Convert.ToInt32(e.CommandArgument);
 
-                    var prod = DbContext.ShoppingCartItems.Where(x => x.ProductId == ItemID).FirstOrDefault();
+                    int customerId = BelvaNorFrontContext.UserFrontProfile != null ? BelvaNorFrontContext.UserFrontProfile.UserEntity.Id : Convert.ToInt32(Request.Cookies["LoginAsGuest"]["GuestID"]);
+                    var prod = DbContext.ShoppingCartItems.Where(x => x.ProductId == ItemID && x.CustomerId == customerId && x.ShoppingCartTypeId == (int)Utility.ShoppingCartTypes.ShoppingCart).FirstOrDefault();
                     DbContext.ShoppingCartItems.Remove(prod);
                     DbContext.SaveChanges();
 

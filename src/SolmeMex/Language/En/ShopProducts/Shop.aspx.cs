@@ -2,7 +2,6 @@ using BelvaNor.Services.Controller;
 using BelvaNor_Lib;
 using BelvaNor_Lib.Controllers;
 using BelvaNor_Lib.EF;
-using BelvaNor_Lib.Utility;
 using System;
 using System.Collections.Generic;
 using System.Linq;

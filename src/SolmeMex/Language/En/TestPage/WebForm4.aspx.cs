@@ -197,8 +197,7 @@ namespace NorsaLor.Language.En.TestPage
                 int Id = Convert.ToInt32(e.CommandArgument);
                 if (BelvaNorFrontContext.UserFrontProfile != null)
                 {
-                    Bool_ReturnCode kieuTraVe = Customer_BL.AddToShopingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id,0, Id, 1, "");
-                    if (kieuTraVe != Bool_ReturnCode.Error)
+                    if (Customer_BL.AddToShopingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id,0, Id, 1, "") != -1)
                     {
                         ClientScript.RegisterStartupScript(this.GetType(), "script", "alert('Product add to your wishlist');", true);
                         Response.Redirect("/Language/En/Customers/Wishlist");

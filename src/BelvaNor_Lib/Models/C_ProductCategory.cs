@@ -1,0 +1,7 @@
+namespace BelvaNor_Lib.Models
+{
+    public class C_ProductCategory
+    {
+        public string CategoryName { get; set; }
+    }
+}

@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="CategoryBanner.ascx.cs" Inherits="SolmeMex.UserControl.CategoryBanner" %>

@@ -1,0 +1,6 @@
+namespace SolmeMex.UserControl
+{
+    public class CategoryBanner : System.Web.UI.UserControl
+    {
+    }
+}

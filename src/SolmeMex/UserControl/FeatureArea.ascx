@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="FeatureArea.ascx.cs" Inherits="SolmeMex.UserControl.FeatureArea" %>

@@ -1,0 +1,6 @@
+namespace SolmeMex.UserControl
+{
+    public class FeatureArea : System.Web.UI.UserControl
+    {
+    }
+}
