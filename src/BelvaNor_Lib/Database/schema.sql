@@ -553,7 +553,7 @@ SELECT m."MenuUID", r."RoleUID", m."MenuTitleEn", m."MenuURL", m."Parent", m."Pu
 FROM "Menu" m JOIN "RoleMenu" r ON r."MenuUID" = m."MenuUID";
 
 CREATE VIEW "V_CategouryPopulateList" AS
-SELECT c."Id", c."ParentCategoryId", l."CategoryName", c."DisplayOrder", c."Published", c."Deleted"
+SELECT c."Id", c."ParentCategoryId", l."CategoryName", c."DisplayOrder", c."Published", c."Deleted", c."IncludeInTopMenu", c."ShowOnHomePage"
 FROM "Category" c LEFT JOIN "CategoryLanguage" l ON l."CategoryID" = c."Id" AND l."LanguageID" = 2;
 
 CREATE VIEW "V_RecentBlog" AS

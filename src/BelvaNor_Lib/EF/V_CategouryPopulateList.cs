@@ -11,5 +11,7 @@ namespace BelvaNor_Lib.EF
         public int DisplayOrder { get; set; }
         public bool Published { get; set; }
         public bool Deleted { get; set; }
+        public bool IncludeInTopMenu { get; set; }
+        public bool ShowOnHomePage { get; set; }
     }
 }

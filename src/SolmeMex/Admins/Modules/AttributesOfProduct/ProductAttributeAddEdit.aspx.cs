@@ -8,6 +8,7 @@ using BelvaNor_Lib.EF;
 
 namespace SolmeMex.Admins.Modules.AttributesOfProduct
 {
+    using Language = BelvaNor_Lib.EF.Language;
     public partial class ProductAttributeAddEdit : System.Web.UI.Page
     {
         protected void Page_Load(object sender, EventArgs e)

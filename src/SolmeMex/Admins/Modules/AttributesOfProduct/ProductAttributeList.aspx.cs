@@ -1,5 +1,4 @@
 using BelvaNor_Lib;
-using SolmeMex.App_Code;
 using System;
 using System.Linq;
 using System.Web;
@@ -8,7 +7,7 @@ using System.Web.UI.WebControls;
 
 namespace SolmeMex.Admins.Modules.AttributesOfProduct
 {
-    public partial class ProductAttributeList : BasePage
+    public partial class ProductAttributeList : SolmeMex.Bases.BasePage_Admin
     {
         protected void Page_Load(object sender, EventArgs e)
         {

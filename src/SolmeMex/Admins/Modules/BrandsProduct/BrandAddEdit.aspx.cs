@@ -143,7 +143,7 @@ namespace SolmeMex.Admins.Modules.BrandsProduct
                 {
                     Directory.CreateDirectory(Page.MapPath(Path_Main));
                 }
-                string MainFilePath = Page.Server.MapPath(Path_Main + "\\");
+                string MainFilePath = Page.Server.MapPath(Path_Main + "/");
                 System.Drawing.Bitmap loBMP = new System.Drawing.Bitmap(FileUpload1.FileContent);
                 Int32 lnOldWidth = loBMP.Width;
                 Int32 lnOldHeight = loBMP.Height;
@@ -271,7 +271,7 @@ namespace SolmeMex.Admins.Modules.BrandsProduct
                         ctx.SaveChanges();
                     }
                 }
-                SaveImage(500, GeneralUtilities.AppSettings("BrandsImagesUploadPath") + "/Files/Products/" + HF_BrandID.Value,
+                SaveImage(500, GeneralUtilities.AppSettings("BrandsImagesUploadPath") + HF_BrandID.Value,
                         250, GeneralUtilities.AppSettings("BrandsImagesUploadPath") + HF_BrandID.Value + "/Thumbnail");
                 Response.Redirect("/Admins/Modules/BrandsProduct/BrandList");
             }

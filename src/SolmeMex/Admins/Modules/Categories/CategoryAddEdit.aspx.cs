@@ -13,6 +13,7 @@ using Common;
 
 namespace SolmeMex.Admins.Modules.Categories
 {
+    using Language = BelvaNor_Lib.EF.Language;
     public partial class CategoryAddEdit : System.Web.UI.Page
     {
         protected void Page_Load(object sender, EventArgs e)
@@ -224,7 +225,7 @@ namespace SolmeMex.Admins.Modules.Categories
                     Directory.CreateDirectory(MapPath(Path_Main));
                 }
 
-                string dosyayolu = Server.MapPath(Path_Main + @"\");
+                string dosyayolu = Server.MapPath(Path_Main + @"/");
                 Bitmap OrjResim = new Bitmap(FileUpload1.FileContent);
                 int OrjWidth = OrjResim.Width;
                 int OrjHeight = OrjResim.Height;
@@ -294,7 +295,7 @@ namespace SolmeMex.Admins.Modules.Categories
                     Directory.CreateDirectory(this.Page.MapPath(Path_Main));
                 }
 
-                string dosyayolu = this.Page.Server.MapPath(Path_Main + @"\");
+                string dosyayolu = this.Page.Server.MapPath(Path_Main + @"/");
                 Bitmap OrjResim = new Bitmap(FileUpload_Banner.FileContent);
                 int OrjWidth = OrjResim.Width;
                 int OrjHeight = OrjResim.Height;

@@ -24,7 +24,7 @@ namespace SolmeMex.Admins.Modules.ProductRelatedProduct
                     }
                     else
                     {
-                        Response.Redirect("ProductList");
+                        Response.Redirect("/Admins/Modules/Products/ProductList");
                     }
                 }
             }

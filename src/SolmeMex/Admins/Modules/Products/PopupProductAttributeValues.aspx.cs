@@ -10,6 +10,16 @@ namespace SolmeMex.Admins.Modules.Products
 {
     public partial class PopupProductAttributeValues : System.Web.UI.Page
     {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (IsPostBack) return;
+            HF_ProductAttributeMappingId.Value = Request.QueryString["id"];
+            using (BGEntities db = new BGEntities())
+                Panel_Color.Visible = db.Product_ProductAttribute_Mapping.Find(Convert.ToInt32(HF_ProductAttributeMappingId.Value)).AttributeControlTypeId == 5;
+            FillProductAttribute();
+            ResetAttribute();
+        }
+
         private void FillProductAttribute()
         {
             using (BGEntities db = new BGEntities())

@@ -1,7 +1,5 @@
 using BelvaNor_Lib.BL.WPM;
-using BelvaNor_Lib.Configuration;
 using BelvaNor_Lib.EF;
-using BelvaNor_Lib.EF.MembershipEF;
 using BelvaNor_Lib.Security;
 using System;
 using System.Collections.Generic;
@@ -50,7 +48,7 @@ namespace SolmeMex.Admins.Modules.Products
                         Product product = db.Products.Where(u => u.Id == productID).FirstOrDefault();
 
 
-                        if (product == null) Response.Redirect("/Admins/Modules/ProductsList/ProductList");
+                        if (product == null) Response.Redirect("/Admins/Modules/Products/ProductList");
 
                         #region language
 
@@ -741,7 +739,7 @@ namespace SolmeMex.Admins.Modules.Products
                 {
                     Directory.CreateDirectory(MapPath(Path_Main));
                 }
-                string path = Server.MapPath(Path_Main + "\\");
+                string path = Server.MapPath(Path_Main + "/");
 
                 /*Thumb main   *************************************************************************/
 
@@ -804,7 +802,7 @@ namespace SolmeMex.Admins.Modules.Products
                 {
                     Directory.CreateDirectory(MapPath(Path_Main));
                 }
-                string path = Server.MapPath(Path_Main + "\\");
+                string path = Server.MapPath(Path_Main + "/");
 
                 /*Thumb main   *************************************************************************/
 

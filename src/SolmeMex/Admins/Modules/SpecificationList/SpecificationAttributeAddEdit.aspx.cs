@@ -8,6 +8,7 @@ using System.Web.UI.WebControls;
 
 namespace SolmeMex.Admins.Modules.SpecificationList
 {
+    using Language = BelvaNor_Lib.EF.Language;
     public partial class SpecificationAttributeAddEdit : System.Web.UI.Page
     {
 
@@ -135,6 +136,7 @@ namespace SolmeMex.Admins.Modules.SpecificationList
 
 
                     specificationAttributeLanguage = entity.SpecificationAttributeLanguages.Where(x => x.SpecificationAttributeID == specification_id).FirstOrDefault();
+                    entity.SpecificationAttributeLanguages.RemoveRange(entity.SpecificationAttributeLanguages.Where(x => x.SpecificationAttributeID == specification_id).ToList());
 
                     specificationAttribute.DisplayOrder = Convert.ToInt32(TxtDisplayOrder.Text);
 

@@ -8,7 +8,7 @@ using System.Web.UI;
 
 namespace SolmeMex.Admins.Modules.SpecificationList
 {
-    public partial class SpecificationAttributeList : BasePage
+    public partial class SpecificationAttributeList : SolmeMex.Bases.BasePage_Admin
     {
         protected void Page_Load(object sender, EventArgs e)
         {
