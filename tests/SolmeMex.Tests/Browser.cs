@@ -65,7 +65,7 @@ namespace SolmeMex.Tests
                 if (type is "checkbox" or "radio") { if (e.HasAttribute("checked")) fields[name] = e.GetAttribute("value") ?? "on"; continue; }
                 if (e.LocalName == "select")
                 {
-                    var opt = e.QuerySelector("option[selected]") ?? e.QuerySelector("option");
+                    var opt = e.QuerySelector("option[selected]") ?? (e.HasAttribute("multiple") ? null : e.QuerySelector("option"));
                     if (opt != null) fields[name] = opt.GetAttribute("value") ?? opt.TextContent;
                     continue;
                 }
