@@ -51,6 +51,7 @@ namespace BelvaNor_Lib.EF
         public virtual DbSet<Product> Products { get; set; }
         public virtual DbSet<Product_SpecificationAttribute_Mapping> Product_SpecificationAttribute_Mapping { get; set; }
         public virtual DbSet<RelatedProduct> RelatedProducts { get; set; }
+        public virtual DbSet<Reference> References { get; set; }
         public virtual DbSet<RoleMenu> RoleMenus { get; set; }
         public virtual DbSet<ShippingFee> ShippingFees { get; set; }
         public virtual DbSet<ShoppingCartItem> ShoppingCartItems { get; set; }

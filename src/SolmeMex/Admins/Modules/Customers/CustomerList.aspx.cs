@@ -9,7 +9,7 @@ using System.Configuration;
 
 namespace SolmeMex.Admins.Modules.Customers
 {
-    public partial class CustomerList : BasePage
+    public partial class CustomerList : SolmeMex.Bases.BasePage_Admin
     {
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -15,6 +15,7 @@ using BelvaNor_Lib.BL;
 
 namespace NorsaLor.Admins.Modules.Discounts
 {
+    using Language = BelvaNor_Lib.EF.Language;
     public partial class DiscountAddEdit : System.Web.UI.Page
     {
         protected void Page_Load(object sender, EventArgs e)
