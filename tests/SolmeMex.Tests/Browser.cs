@@ -91,12 +91,19 @@ namespace SolmeMex.Tests
             else { fields["__EVENTTARGET"] = target; fields["__EVENTARGUMENT"] = argument; }
             var form = Doc.QuerySelector("form");
             var request = new HttpRequestMessage(HttpMethod.Post, Absolute(form?.GetAttribute("action") ?? Url.ToString()));
-            if (files.Length == 0) request.Content = new FormUrlEncodedContent(fields);
+            if (files.Length == 0 && form?.GetAttribute("enctype") != "multipart/form-data") request.Content = new FormUrlEncodedContent(fields);
             else
             {
                 var multipart = new MultipartFormDataContent();
                 foreach (var f in fields) multipart.Add(new StringContent(f.Value), f.Key);
                 foreach (var f in files) multipart.Add(new ByteArrayContent(f.data), Name(f.id), f.fileName);
+                // A browser posts every file input of a multipart form, an empty part when no file was chosen.
+                foreach (var name in Doc.QuerySelectorAll("form input[type=file][name]").Select(e => e.GetAttribute("name")).Where(n => !files.Any(f => Name(f.id) == n)))
+                {
+                    var empty = new ByteArrayContent(Array.Empty<byte>());
+                    empty.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data") { Name = "\"" + name + "\"", FileName = "\"\"" };
+                    multipart.Add(empty);
+                }
                 request.Content = multipart;
             }
             return await Send(request);

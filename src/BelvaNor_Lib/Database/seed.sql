@@ -51,12 +51,12 @@ INSERT INTO "WPM_Pages" ("Wpm_PageUID", "Wpm_ParentID", "LangID", "Wpm_PageName"
   "Wpm_Publish", "Wpm_EnableEdit", "Wpm_EnableEditInfo", "Wpm_EnablePreview", "Wpm_EnableChangeTemplate", "AddedBy", "DateAdded", "ModifiedBy", "DateModified")
 SELECT v.*, 'sample shop, beauty, care, cosmetics', v.title, '_self', 'monthly', '0.5', true, false, true, true, true, true, false, 0, now(), 0, now()
 FROM (VALUES
-  (1, NULL, 2, 'Footer_Other_Pages', 'Other Pages', 'Other Pages', NULL, NULL, 3, 1, true, true, false),
+  (1, NULL, 2, 'Footer_Other_Pages', 'Other Pages', 'Other Pages', NULL, '', 3, 1, true, true, false),
   (2, NULL, 2, 'Home', 'Sample Shop | Beauty and care products', 'Home', NULL, '/Language/En', 1, 1, true, true, false),
   (3, 1, 2, 'Footer_AboutUs', 'About Us', 'About Us', NULL, '/Language/En/AboutUs', 3, 1, true, true, true),
   (4, 1, 2, 'Footer_OurMission', 'Our Mission', 'Our Mission', NULL, '/Language/En/OurMission', 3, 2, true, true, true),
   (5, 1, 2, 'Footer_OurVision', 'Our Vision', 'Our Vision', NULL, '/Language/En/OurVision', 3, 3, true, true, true),
-  (6, NULL, 2, 'Footer_QUICK_LINKS', 'Quick Links', 'Quick Links', NULL, NULL, 3, 2, true, true, false),
+  (6, NULL, 2, 'Footer_QUICK_LINKS', 'Quick Links', 'Quick Links', NULL, '', 3, 2, true, true, false),
   (7, 6, 2, 'Footer_Shop', 'Shop', 'Shop', NULL, '/Language/En/ShopProducts/Shop', 3, 1, true, true, true),
   (8, 6, 2, 'Footer_Blogs', 'Blog', 'Blog', NULL, '/Language/En/BlogsSection/BlogList', 3, 2, true, true, true),
   (9, 6, 2, 'Footer_ContactUs', 'Contact Us', 'Contact Us', NULL, '/Language/En/ContactUs', 3, 3, true, true, true),
@@ -76,16 +76,16 @@ FROM (VALUES
   (16, 2, 2, 'ContactUs', 'Contact Us', 'Contact Us',
    '<p>Questions about a product or an order? Send us a message with the form below and we will answer within one working day.</p>',
    '/Language/En/ContactUs', 1, 6, true, true, false),
-  (17, NULL, 2, 'TopHeader', 'Top Header', NULL, 'Free delivery on orders over 500 EGP', NULL, 0, 1, false, false, false),
+  (17, NULL, 2, 'TopHeader', 'Top Header', NULL, 'Free delivery on orders over 500 EGP', '', 0, 1, false, false, false),
   (18, NULL, 2, 'Contact_Map', 'Our Address', NULL,
    '<p>Sample Shop, 10 Tahrir Street, Cairo, Egypt<br />Phone: +20 2 0000 0000<br />Saturday to Thursday, 9:00 to 18:00</p>',
-   NULL, 0, 2, false, false, false),
+   '', 0, 2, false, false, false),
   (19, NULL, 2, 'FooterAboutUs', 'Footer AboutUs', NULL,
-   '<p>Sample Shop brings you trusted beauty and care brands at fair prices, with fast delivery across Egypt.</p>', NULL, 0, 3, false, false, false),
+   '<p>Sample Shop brings you trusted beauty and care brands at fair prices, with fast delivery across Egypt.</p>', '', 0, 3, false, false, false),
   (20, NULL, 2, 'About Area', 'Who We Are',  NULL,
-   '<p>We are a small team that loves good products. Every item in our shop is chosen, tested and described by us.</p>', NULL, 0, 4, false, false, false),
+   '<p>We are a small team that loves good products. Every item in our shop is chosen, tested and described by us.</p>', '', 0, 4, false, false, false),
   (21, NULL, 2, 'Wrapper Area', 'Shop with confidence', NULL,
-   '<p>Original products, secure checkout and easy returns within 14 days.</p>', NULL, 0, 5, false, false, false)
+   '<p>Original products, secure checkout and easy returns within 14 days.</p>', '', 0, 5, false, false, false)
 ) AS v (id, parent, lang, name, title, menutitle, content, url, menuno, ord, ismenu, enablesub, enabledelete);
 
 SELECT setval(pg_get_serial_sequence('"Language"', 'LangUID'), (SELECT max("LangUID") FROM "Language"));

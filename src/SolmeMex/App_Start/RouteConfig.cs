@@ -12,6 +12,8 @@ namespace SolmeMex
             routes.MapPageRoute("BlogDetails", "Language/En/BlogDetails/{BlogID}/{Name}", "~/Language/En/BlogsSection/BlogDetails.aspx", false, new RouteValueDictionary { { "Name", "" } });
             routes.MapPageRoute("Shop", "Language/En/ShopProducts/Shop/{ID}", "~/Language/En/ShopProducts/Shop.aspx");
             routes.MapPageRoute("BlogList", "Language/En/BlogsSection/BlogList", "~/Language/En/BlogsSection/Blog-List.aspx");
+            routes.MapPageRoute("PagesDefault", "Pages/Default.aspx", "~/Language/En/InnerPage.aspx");
+            routes.MapPageRoute("Pages", "Pages/{PageName}", "~/Language/En/InnerPage.aspx");
             routes.MapPageRoute("Home", "Language/En", "~/Language/En/Default.aspx");
             routes.MapPageRoute("Root", "", "~/Language/En/Default.aspx");
             // Mono's FormsAuthentication.RedirectFromLoginPage goes to /index.aspx where IIS goes to the forms defaultUrl.

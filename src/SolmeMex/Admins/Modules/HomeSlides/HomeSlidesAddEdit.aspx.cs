@@ -213,7 +213,7 @@ public class HomeSlidesAddEdit : System.Web.UI.Page
             {
                 System.IO.Directory.CreateDirectory(MapPath(Path_Main));
             }
-            string ImageOutSideSave = Server.MapPath(Path_Main + "\\");
+            string ImageOutSideSave = Server.MapPath(Path_Main + "/");
 
 
             System.Drawing.Bitmap img = new System.Drawing.Bitmap(FileUpload1.FileContent);

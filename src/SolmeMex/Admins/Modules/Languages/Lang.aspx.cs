@@ -10,6 +10,7 @@ using System.Data.Entity;
 
 namespace SolmeMex.Admins.Modules.Languages
 {
+using Language = BelvaNor_Lib.EF.Language;
 public class Lang : System.Web.UI.Page
 {
     protected DropDownList ddlLanguage;

@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 
 namespace SolmeMex.Admins.Modules.Languages
 {
+using Language = BelvaNor_Lib.EF.Language;
 public class LangAddEdit : System.Web.UI.Page
 {
     protected Label lbl_Pathtitle;

@@ -13,6 +13,7 @@ using BelvaNor_Lib.EF;
 
 namespace SolmeMex.Admins.Modules.PagesManager
 {
+    using Language = BelvaNor_Lib.EF.Language;
     public partial class WPM : System.Web.UI.Page
     {
         private int rtn;

@@ -15,11 +15,11 @@ using System.Linq;
 using System.Data;
 using System.Text;
 using System.Collections.Generic;
-using BelvaNor_Lib.BL.Catalog;
 
 
 namespace SolmeMex.Admins.Modules.PagesManager
 {
+    using Language = BelvaNor_Lib.EF.Language;
     public partial class WPMAddEdit : System.Web.UI.Page
     {
         #region Page_Load
@@ -158,7 +158,7 @@ namespace SolmeMex.Admins.Modules.PagesManager
                 {
                     Directory.CreateDirectory(MapPath(Path_Main));
                 }
-                string folderPath = Server.MapPath(Path_Main + "\\");
+                string folderPath = Server.MapPath(Path_Main + "/");
                 Bitmap originalImage = new Bitmap(FileUpload1.FileContent);
                 int originalWidth = originalImage.Width;
                 int originalHeight = originalImage.Height;
@@ -309,7 +309,7 @@ namespace SolmeMex.Admins.Modules.PagesManager
             string IDstring = ddlTemplates.SelectedValue;
             if (IDstring != "")
             {
-                StreamReader streamReader = new StreamReader(Request.MapPath(Request.ApplicationPath) + "\\Files\\WPM_Layout\\" + IDstring + ".aspx", System.Text.Encoding.UTF8);
+                StreamReader streamReader = new StreamReader(Request.MapPath(Request.ApplicationPath) + "/Files/WPM_Layout/" + IDstring + ".aspx", System.Text.Encoding.UTF8);
                 string readXml = streamReader.ReadToEnd();
                 streamReader.Close();
                 RadEditor1.Content = readXml.Replace("@@@Title@@@", TxtPageTitle.Text);

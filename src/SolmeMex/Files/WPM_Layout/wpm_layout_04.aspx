@@ -1,0 +1,8 @@
+<h2>@@@Title@@@</h2>
+<table style="width:100%">
+<tr>
+<td style="width:33%"><p>First column text.</p></td>
+<td style="width:33%"><p>Second column text.</p></td>
+<td style="width:33%"><p>Third column text.</p></td>
+</tr>
+</table>
