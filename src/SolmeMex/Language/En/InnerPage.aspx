@@ -1,9 +1,5 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="InnerPage.aspx.cs" Inherits="SolmeMex.Language.En.InnerPage" %>
-<!DOCTYPE html>
-<html>
-<head runat="server"><title></title></head>
-<body>
+<%@ Page Language="C#" MasterPageFile="~/Language/En/Site.Master" AutoEventWireup="true" CodeBehind="InnerPage.aspx.cs" Inherits="SolmeMex.Language.En.InnerPage" %>
+<asp:Content ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <h1><%: PageData.Wpm_PageTitle %></h1>
     <div class="page-content"><%= PageData.Wpm_Content %></div>
-</body>
-</html>
+</asp:Content>
