@@ -38,15 +38,15 @@ namespace SolmeMex.Tests
         static int Blog(string name, int category) => Db.Scalar<int>(@"INSERT INTO ""Blog"" (""name"", ""Brief"", ""CategoryID"", ""LangID"", ""CurrencyID"", ""isPublished"", ""ShowInHomePage"", ""image"", ""imageThumb"", ""UserID"", ""AddDate"", ""ModifiedDate"")
             VALUES (@p0, 'Brief', @p1, 1, 1, true, false, '', '', 1, now(), now()) RETURNING ""BlogUID""", name, category);
 
-        static int Photo(string name, int blog, int category, int order = 0) => Db.Scalar<int>(@"INSERT INTO ""BlogPhoto"" (""BlogID"", ""CategoryID"", ""Name"", ""Image"", ""isPublish"", ""DisplayInOrder"")
-            VALUES (@p0, @p1, @p2, 'none.png', true, @p3) RETURNING ""PhotoID""", blog, category, name, order);
+        static int Photo(string name, int blog, int category) => Db.Scalar<int>(@"INSERT INTO ""BlogPhoto"" (""BlogID"", ""CategoryID"", ""Name"", ""Image"", ""isPublish"", ""DisplayInOrder"")
+            VALUES (@p0, @p1, @p2, 'none.png', true, 0) RETURNING ""PhotoID""", blog, category, name);
 
         static int Video(string title, int blog, int category) => Db.Scalar<int>(@"INSERT INTO ""BlogVideo"" (""BlogID"", ""CategoryID"", ""Title"", ""Brief"", ""Embed"", ""IsVisible"", ""ShowInHome"", ""LangID"", ""update_date"")
             VALUES (@p0, @p1, @p2, 'Brief', 'https://www.youtube.com/watch?v=abc', true, false, 1, now()) RETURNING ""VideoUID""", blog, category, title);
 
-        static int Page(string name, int menuNo, bool isMenu, int? parent = null, bool publish = false) => Db.Scalar<int>(@"INSERT INTO ""WPM_Pages"" (""Wpm_ParentID"", ""LangID"", ""Wpm_PageName"", ""Wpm_PageTitle"", ""Wpm_PageTitleInMenu"", ""Wpm_Content"", ""Wpm_HttpURL"", ""Wpm_PageTarget"", ""Wpm_MenuNo"", ""Wpm_DisplayOrder"",
+        static int Page(string name, int menuNo, bool isMenu, int? parent = null) => Db.Scalar<int>(@"INSERT INTO ""WPM_Pages"" (""Wpm_ParentID"", ""LangID"", ""Wpm_PageName"", ""Wpm_PageTitle"", ""Wpm_PageTitleInMenu"", ""Wpm_Content"", ""Wpm_HttpURL"", ""Wpm_PageTarget"", ""Wpm_MenuNo"", ""Wpm_DisplayOrder"",
             ""Wpm_IsMenuItem"", ""Wpm_IsActive"", ""Wpm_Publish"", ""Wpm_EnableSub"", ""Wpm_EnableDelete"", ""Wpm_EnableEdit"", ""Wpm_EnableEditInfo"", ""Wpm_EnablePreview"", ""Wpm_EnableChangeTemplate"", ""AddedBy"", ""DateAdded"", ""ModifiedBy"", ""DateModified"")
-            VALUES (@p0, 2, @p1, @p1 || ' title', @p1 || ' menu', '<p>Old text</p>', '', '_self', @p2, 9, @p3, true, @p4, true, true, true, true, true, false, 1, now(), 1, now()) RETURNING ""Wpm_PageUID""", parent, name, menuNo, isMenu, publish);
+            VALUES (@p0, 2, @p1, @p1 || ' title', @p1 || ' menu', '<p>Old text</p>', '', '_self', @p2, 9, @p3, true, false, true, true, true, true, true, false, 1, now(), 1, now()) RETURNING ""Wpm_PageUID""", parent, name, menuNo, isMenu);
 
         [Fact]
         public async Task A40_Blog_list_shows_the_posts_and_delete_removes_a_post_with_its_photos_and_videos()
@@ -142,7 +142,7 @@ namespace SolmeMex.Tests
         }
 
         [Fact]
-        public async Task A45_A_photo_is_added_to_a_post_then_renamed_and_a_non_image_file_is_not_stored()
+        public async Task A45_A_photo_is_added_to_a_post_then_renamed_and_a_non_image_file_or_both_ids_are_refused()
         {
             int cat = Category(Db.Unique("cat")), blog = Blog(Db.Unique("post"), cat);
             string name = Db.Unique("photo"), doc = Db.Unique("photo");
@@ -160,6 +160,11 @@ namespace SolmeMex.Tests
             await b.Submit("BtnSaveInfo", Form("TxtPhotoName", name + "-2", "DdlPublish", "False"));
             Assert.EndsWith("/BlogPhotoGallery", b.Url.AbsolutePath);
             Assert.Equal($"{name}-2|f|Photo_{id}.png", Row(@"SELECT concat_ws('|', ""Name"", ""isPublish"", ""Image"") FROM ""BlogPhoto"" WHERE ""PhotoID"" = @p0", id));
+
+            await b.Get($"{Blogs}BlogPhotoGalleryAddEdit?BlogID={blog}&PhotoID={id}");
+            await b.Submit("BtnSaveInfo", Form("TxtPhotoName", doc));
+            Assert.Contains("BlogPhotoGalleryAddEdit", b.Url.AbsolutePath);
+            Assert.Equal(0, Db.Scalar<int>(@"SELECT count(*) FROM ""BlogPhoto"" WHERE ""Name"" = @p0", doc));
 
             await b.Get(Blogs + "BlogPhotoGalleryAddEdit?BlogID=" + blog);
             await b.Submit("BtnSaveInfo", Form("TxtPhotoName", doc), "", ("FileUploadImg", "notes.txt", new byte[] { 65 }));
@@ -388,7 +393,7 @@ namespace SolmeMex.Tests
         }
 
         [Fact]
-        public async Task A55_A_used_page_name_is_refused_and_a_page_form_needs_a_language()
+        public async Task A55_An_independent_page_needs_a_free_name_and_the_page_form_a_language()
         {
             var b = await Admin();
             await b.Get("/Admins/Modules/PagesManager/WPMAddEdit?IsMenu=0&LangID=2");
@@ -396,6 +401,9 @@ namespace SolmeMex.Tests
             Assert.NotNull(b.Doc.QuerySelector(".name-not-available"));
             await b.Submit("BtnSaveInfo", Form("TxtPageTitle", "Another about page"));
             Assert.Equal(1, Db.Scalar<int>(@"SELECT count(*) FROM ""WPM_Pages"" WHERE ""Wpm_PageName"" = 'Aboutus'"));
+            string name = Db.Unique("alone");
+            await b.Submit("BtnSaveInfo", Form("TxtPageName", name));
+            Assert.Equal("f|0|Another about page", Row(@"SELECT concat_ws('|', ""Wpm_IsMenuItem"", ""Wpm_MenuNo"", ""Wpm_PageTitle"") FROM ""WPM_Pages"" WHERE ""Wpm_PageName"" = @p0", name));
 
             await b.Get("/Admins/Modules/PagesManager/WPMAddEdit?IsMenu=0");
             Assert.EndsWith("/PagesManager/WPM.aspx", b.Url.AbsolutePath);
