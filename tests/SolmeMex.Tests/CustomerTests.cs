@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -22,13 +24,6 @@ namespace SolmeMex.Tests
             string name = Db.Unique("cust");
             int id = Db.CreateUser(name, "pass-1", 3);
             return (await LogIn(name, "pass-1"), id, name);
-        }
-
-        /// <summary>Logs out and gives where the page sends the visitor (not followed: the home page is not part of these jobs).</summary>
-        static async Task<string> Logout(Browser b)
-        {
-            using var http = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { CookieContainer = b.Cookies, AllowAutoRedirect = false });
-            return (await http.GetAsync(Browser.Root + "/Language/En/Customers/Logout")).Headers.Location.OriginalString;
         }
 
         static int Product(decimal price, int stock = 10)
@@ -70,7 +65,15 @@ namespace SolmeMex.Tests
         static string Maildir => Environment.GetEnvironmentVariable("SITE_MAILDIR") ?? Path.Combine(AppContext.BaseDirectory, "../../../../../.run/maildir");
 
         /// <summary>The mails (headers and decoded body) that contain the text.</summary>
-        static List<string> Mails(string text) => (Directory.Exists(Path.Combine(Maildir, "new")) ? Directory.GetFiles(Path.Combine(Maildir, "new")) : new string[0]).Select(f => File.ReadAllText(f)).Where(m => m.Contains(text)).ToList();
+        static List<string> Mails(string text)
+        {
+            string dir = Path.Combine(Maildir, "new");
+            return (Directory.Exists(dir) ? Directory.GetFiles(dir) : new string[0]).Select(f => File.ReadAllText(f)).Select(m =>
+            {
+                int body = m.IndexOf("\n\n", StringComparison.Ordinal);
+                return m.Contains("Content-Transfer-Encoding: base64") ? m.Substring(0, body) + "\n\n" + Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Replace(m.Substring(body), @"\s", ""))) : m;
+            }).Where(m => m.Contains(text)).ToList();
+        }
 
         [Fact]
         public async Task The_cart_shows_its_lines_and_discounts_one_free_unit_of_a_buy_n_get_n_line()
@@ -308,7 +311,7 @@ namespace SolmeMex.Tests
             await b.Get("/Language/En/Customers/Cart");
             Assert.Equal("250.00", b.Text("[id$=LblTotal]"));
 
-            Assert.Equal("/Language/En", await Logout(b));
+            Assert.Equal("/Language/En/", (await b.Get("/Language/En/Customers/Logout")).Url.AbsolutePath);
             Assert.EndsWith("/Customers/CustomerLogin", (await b.Get("/Language/En/Customers/Cart")).Url.AbsolutePath);
         }
 
@@ -332,7 +335,7 @@ namespace SolmeMex.Tests
             var (b, _, name) = await Customer();
             await b.Get("/Language/En/Customers/MyAccount");
             await b.Submit("BtnChangePass", new Dictionary<string, string> { ["TxtPass"] = "pass-2" });
-            await Logout(b);
+            await b.Get("/Language/En/Customers/Logout");
             Assert.EndsWith("/Customers/CustomerLogin", (await b.Get("/Language/En/Customers/MyAccount")).Url.AbsolutePath);
             Assert.Contains("you are not Authorized", (await LogIn(name, "pass-1")).Html);
             Assert.EndsWith("/Customers/MyAccount", (await LogIn(name, "pass-2")).Url.AbsolutePath);
