@@ -48,7 +48,7 @@ namespace SolmeMex.Language.En.Customers
                 }
                 else
                 {
-                    if (Request.Cookies["GuestID"] != null)
+                    if (cookie != null)
                     {
                         int guest_id = Convert.ToInt32(cookie["GuestID"].ToString());
                         if (guest_id != 0)
