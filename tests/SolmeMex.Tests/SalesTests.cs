@@ -66,25 +66,6 @@ namespace SolmeMex.Tests
         static string Hash(string user, string password, string salt) =>
             Convert.ToBase64String(SHA256.HashData(Encoding.UTF8.GetBytes(user.ToLower() + "+" + password + "+" + salt)));
 
-        /// <summary>The mails in the SMTP sink that mention <paramref name="text"/>, decoded.</summary>
-        static List<string> Mails(string text)
-        {
-            string dir = Path.Combine(Environment.GetEnvironmentVariable("SITE_MAILDIR") ?? Path.Combine(AppContext.BaseDirectory, "../../../../../.run/maildir"), "new");
-            return !Directory.Exists(dir) ? new List<string>() : Directory.GetFiles(dir).Select(f => Decode(File.ReadAllText(f))).Where(m => m.Contains(text)).ToList();
-        }
-
-        static string Decode(string mail)
-        {
-            int split = mail.IndexOf("\n\n", StringComparison.Ordinal);
-            string head = mail.Substring(0, split), body = mail.Substring(split + 2);
-            if (Regex.IsMatch(head, "Content-Transfer-Encoding: base64", RegexOptions.IgnoreCase))
-                body = Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Replace(body, @"\s", "")));
-            else if (Regex.IsMatch(head, "Content-Transfer-Encoding: quoted-printable", RegexOptions.IgnoreCase))
-                body = Encoding.UTF8.GetString(Regex.Replace(body.Replace("=\r\n", "").Replace("=\n", ""), "=([0-9A-F]{2})",
-                    m => ((char)Convert.ToByte(m.Groups[1].Value, 16)).ToString()).Select(c => (byte)c).ToArray());
-            return head + "\n\n" + body;
-        }
-
         // A-27, A-28
         [Fact]
         public async Task A_discount_type_is_created_with_its_flags_edited_and_deleted()
@@ -337,10 +318,10 @@ namespace SolmeMex.Tests
             Assert.Equal("Not Paid", b.Text("[id$=LblResult]"));
             Assert.Equal("70.0000EGP", b.Text("[id$=totallbl]"));
             Assert.Contains(product, b.Doc.QuerySelectorAll("tr").Last(tr => tr.TextContent.Contains(product)).TextContent);
-            Assert.Empty(Mails(city));
+            Assert.Empty(Mailbox.Find(city));
 
             await b.Get(M + "Sales/OrderAddEdit.aspx?OrderID=" + order + "&SendMail=1");
-            string shop = Assert.Single(Mails(city)), confirmation = Assert.Single(Mails(user + "@solmemex.test").Where(m => !m.Contains(city)));
+            string shop = Assert.Single(Mailbox.Find(city)), confirmation = Assert.Single(Mailbox.Find(user + "@solmemex.test").Where(m => !m.Contains(city)));
             Assert.Contains("To: shop@solmemex.test", shop);
             Assert.Contains("Subject: Sample Shop -  New order # placed", shop);
             Assert.Contains("VAT-77", shop);

@@ -79,18 +79,6 @@ namespace SolmeMex.Tests
 
         static string[] Names(Browser b, string css) => b.Doc.QuerySelectorAll(css + " .product a[href*='ProductDetails']").Select(a => a.TextContent).ToArray();
 
-        static string Mail(string text)
-        {
-            string dir = Path.Combine(Environment.GetEnvironmentVariable("SITE_MAILDIR") ?? "", "new");
-            for (int i = 0; i < 20; i++, System.Threading.Thread.Sleep(250))
-                foreach (var f in Directory.Exists(dir) ? Directory.GetFiles(dir) : new string[0])
-                {
-                    string mail = File.ReadAllText(f);
-                    if (mail.Contains(text)) return mail;
-                }
-            return null;
-        }
-
         // ---- home page and masters ----
 
         [Fact]
@@ -209,7 +197,7 @@ namespace SolmeMex.Tests
             string text = Db.Unique("Hello shop ");
             var b = await new Browser().Get("/Language/En/OurMission");
             await b.Submit("Btn_Send", new Dictionary<string, string> { ["txtname"] = "Mona Adel", ["txtMobile"] = "0100", ["txtmail"] = "mona@solmemex.test", ["txtRequirement"] = text + " <b>" });
-            string mail = Mail(text);
+            string mail = Mailbox.Find(text).FirstOrDefault();
             Assert.NotNull(mail);
             Assert.Contains("To: contact@solmemex.test", mail);
             Assert.Contains("Subject: Sample Shop - Contact Us", mail);
@@ -225,7 +213,7 @@ namespace SolmeMex.Tests
             var b = await new Browser().Get("/Language/En/OurVision");
             await b.Submit("Btn_Send", new Dictionary<string, string> { ["txtname"] = "", ["txtMobile"] = "0100", ["txtmail"] = "a@b.test", ["txtRequirement"] = text });
             await b.Submit("Btn_Send", new Dictionary<string, string> { ["txtname"] = "Ali", ["txtMobile"] = "0100", ["txtmail"] = "not-a-mail", ["txtRequirement"] = text });
-            Assert.Null(Mail(text));
+            Assert.Null(Mailbox.Find(text).FirstOrDefault());
             Assert.Equal("not-a-mail", b.Doc.QuerySelector("[name$=txtmail]").GetAttribute("value"));
         }
 
