@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text;
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -61,19 +58,6 @@ namespace SolmeMex.Tests
 
         /// <summary>Order-wide discounts apply to every cart: none of an earlier test stays active.</summary>
         static void NoOrderDiscounts() => Db.Exec(@"UPDATE ""Discount"" SET ""Active"" = false WHERE ""DiscountTypeID"" IN (SELECT ""DiscountTypeUID"" FROM ""DiscountType"" WHERE ""AppliedToOrderSubTotal"")");
-
-        static string Maildir => Environment.GetEnvironmentVariable("SITE_MAILDIR") ?? Path.Combine(AppContext.BaseDirectory, "../../../../../.run/maildir");
-
-        /// <summary>The mails (headers and decoded body) that contain the text.</summary>
-        static List<string> Mails(string text)
-        {
-            string dir = Path.Combine(Maildir, "new");
-            return (Directory.Exists(dir) ? Directory.GetFiles(dir) : new string[0]).Select(f => File.ReadAllText(f)).Select(m =>
-            {
-                int body = m.IndexOf("\n\n", StringComparison.Ordinal);
-                return m.Contains("Content-Transfer-Encoding: base64") ? m.Substring(0, body) + "\n\n" + Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Replace(m.Substring(body), @"\s", ""))) : m;
-            }).Where(m => m.Contains(text)).ToList();
-        }
 
         [Fact]
         public async Task The_cart_shows_its_lines_and_discounts_one_free_unit_of_a_buy_n_get_n_line()
@@ -189,8 +173,8 @@ namespace SolmeMex.Tests
             Assert.Equal(2, Db.Scalar<int>(@"SELECT count(*) FROM ""OrderItem"" WHERE ""OrderId"" = @p0", int.Parse(order[0])));
             Assert.Equal("7|4", Db.Scalar<string>(@"SELECT string_agg(""StockQuantity""::text, '|' ORDER BY ""Id"") FROM ""Product"" WHERE ""Id"" IN (@p0, @p1)", offer, plain));
             Assert.Equal(0, Db.Scalar<int>(@"SELECT count(*) FROM ""ShoppingCartItem"" WHERE ""CustomerId"" = @p0", id));
-            Assert.Contains("To: shop@solmemex.test", Assert.Single(Mails("Subject: Sample Shop -  New order #" + order[1] + " placed")));
-            string mail = Assert.Single(Mails("Subject: Sample Shop - order #" + order[1] + " placed"));
+            Assert.Contains("To: shop@solmemex.test", Assert.Single(Mailbox.Find("Subject: Sample Shop -  New order #" + order[1] + " placed")));
+            string mail = Assert.Single(Mailbox.Find("Subject: Sample Shop - order #" + order[1] + " placed"));
             Assert.Contains("To: " + name + "@solmemex.test", mail);
             Assert.Contains("<b>Product " + offer + "</b>", mail);
             Assert.Contains("Total</td><td>250.00 EGP", mail);
@@ -357,7 +341,7 @@ namespace SolmeMex.Tests
             await b.Submit("Btn_Send", form);
             Assert.Equal("", b.Text("[id$=lblCaptchaMessage]"));
             Assert.Equal(name, b.Doc.QuerySelector("[name$='ContentPlaceHolder1$txtname']").GetAttribute("value"));
-            Assert.Empty(Mails(name));
+            Assert.Empty(Mailbox.Find(name));
         }
 
         [Fact]
@@ -366,7 +350,7 @@ namespace SolmeMex.Tests
             string name = Db.Unique("Footer ");
             var b = await new Browser().Get("/Language/En/ContactUs");
             await b.Submit("ContactUsFooter$Btn_Send", new Dictionary<string, string> { ["ContactUsFooter$txtname"] = name, ["ContactUsFooter$txtMobile"] = "0155", ["ContactUsFooter$txtmail"] = "f@mail.test", ["ContactUsFooter$txtRequirement"] = "Need <help>" });
-            string mail = Assert.Single(Mails(name));
+            string mail = Assert.Single(Mailbox.Find(name));
             Assert.Contains("To: contact@solmemex.test", mail);
             Assert.Contains("0155", mail);
             Assert.Contains("Need &lt;help&gt;", mail);
