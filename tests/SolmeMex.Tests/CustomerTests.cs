@@ -181,6 +181,7 @@ namespace SolmeMex.Tests
 
             await b.Get(b.Doc.QuerySelector("a.order-link").GetAttribute("href"));
             Assert.Equal(order[0], b.Text("[id$=orderidlbl]"));
+            Assert.Contains("Thank you, your order has been placed.", b.Html);
             Assert.Equal("250EGP", b.Text("[id$=totallbl]"));
             Assert.Equal("Mona Adel", b.Text("[id$=namelbl]"));
             Assert.Contains("Product " + offer, b.Html);
