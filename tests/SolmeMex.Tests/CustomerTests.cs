@@ -37,7 +37,7 @@ namespace SolmeMex.Tests
         /// <summary>An active discount of a new type with the given capability, applied to the products.</summary>
         static int Discount(string typeFlag, bool usePercentage, decimal value, string coupon, params int[] products)
         {
-            int type = Db.Scalar<int>($@"INSERT INTO ""DiscountType"" (""DiscountTypeName"", ""Active"", ""IsAvailable_BuyN_GetNfree"", ""IsAvailableCouponCode"", ""IsAvailable_MaximumDiscountedAmount"", ""IsAvailable_MaximumDiscountedQuantity"",
+            int type = Db.Scalar<int>(@"INSERT INTO ""DiscountType"" (""DiscountTypeName"", ""Active"", ""IsAvailable_BuyN_GetNfree"", ""IsAvailableCouponCode"", ""IsAvailable_MaximumDiscountedAmount"", ""IsAvailable_MaximumDiscountedQuantity"",
                 ""IsAvailable_OrderMinimumAmount"", ""IsAvailable_MinimumDiscountedQuantity"", ""AppliedToOrderSubTotal"", ""IsUsePercentage"", ""AppliedToShipping"", ""AddDate"", ""ModifiedDate"")
                 VALUES (@p0, true, false, false, false, false, false, false, false, false, false, now(), now()) RETURNING ""DiscountTypeUID""", Db.Unique("type"));
             Db.Exec($@"UPDATE ""DiscountType"" SET ""{typeFlag}"" = true WHERE ""DiscountTypeUID"" = @p0", type);
@@ -60,20 +60,23 @@ namespace SolmeMex.Tests
         static void NoOrderDiscounts() => Db.Exec(@"UPDATE ""Discount"" SET ""Active"" = false WHERE ""DiscountTypeID"" IN (SELECT ""DiscountTypeUID"" FROM ""DiscountType"" WHERE ""AppliedToOrderSubTotal"")");
 
         [Fact]
-        public async Task The_cart_shows_its_lines_and_discounts_one_free_unit_of_a_buy_n_get_n_line()
+        public async Task The_cart_shows_its_lines_and_discounts_one_free_unit_of_a_line_that_reaches_its_buy_n_get_n_tier()
         {
             NoOrderDiscounts();
             var (b, id, _) = await Customer();
-            int offer = Product(100), plain = Product(50);
+            int offer = Product(100), plain = Product(50), short_ = Product(30);
             BuyNGetN(offer, 2, 1);
+            BuyNGetN(short_, 2, 1);
             Line(id, offer, 3);
             Line(id, plain, 2);
+            Line(id, short_, 2);
             await b.Get("/Language/En/Customers/Cart");
-            Assert.Contains("Product " + offer, b.Html);
-            Assert.Contains("1 free", b.Html);
-            Assert.Equal("400.00", b.Text("[id$=LblSubTotal]"));
+            Assert.Contains("Product " + plain, b.Html);
+            // the free unit needs the tier's 2 bought + 1 free in the line: only the first line has it
+            Assert.Equal(new[] { "1 free", "", "" }, b.Doc.QuerySelectorAll("td.offer").Select(td => td.TextContent).ToArray());
+            Assert.Equal("460.00", b.Text("[id$=LblSubTotal]"));
             Assert.Equal("100.00", b.Text("[id$=LblDiscount]"));
-            Assert.Equal("300.00", b.Text("[id$=LblTotal]"));
+            Assert.Equal("360.00", b.Text("[id$=LblTotal]"));
         }
 
         [Fact]
@@ -255,7 +258,7 @@ namespace SolmeMex.Tests
             var form = new Dictionary<string, string> { ["TxtFirstName"] = "Nour", ["TxtLastName"] = "Hany", ["TxtEmail"] = name + "@mail.test", ["TxtUname"] = name, ["TxtPass"] = "secret-1" };
             await b.Submit("Btn_Save", form);
             Assert.EndsWith("/Customers/CustomerLogin", b.Url.AbsolutePath);
-            Assert.Equal("3|False", Db.Scalar<string>(@"SELECT concat(m.""CustomerRole_Id"", '|', c.""IsGuest"") FROM ""Customer"" c JOIN ""Customer_CustomerRole_Mapping"" m ON m.""Customer_Id"" = c.""Id"" WHERE c.""Username"" = @p0", name).Replace("f", "False"));
+            Assert.Equal("3|f", Db.Scalar<string>(@"SELECT concat(m.""CustomerRole_Id"", '|', c.""IsGuest"") FROM ""Customer"" c JOIN ""Customer_CustomerRole_Mapping"" m ON m.""Customer_Id"" = c.""Id"" WHERE c.""Username"" = @p0", name));
 
             Assert.Equal("Nour Hany", (await LogIn(name, "secret-1")).Text("[id$=LblProfileName]"));
 
@@ -288,7 +291,7 @@ namespace SolmeMex.Tests
             await b.Submit("Btn_Guest");
             Assert.EndsWith("/ShopProducts/Shop", b.Url.AbsolutePath);
             int guest = int.Parse(b.Cookies.GetCookies(new Uri(Browser.Root))["LoginAsGuest"].Value.Split('=')[1]);
-            Assert.EndsWith("@guest.example|True", Db.Scalar<string>(@"SELECT concat(""Username"", '|', ""IsGuest"") FROM ""Customer"" WHERE ""Id"" = @p0", guest).Replace("|t", "|True"));
+            Assert.EndsWith("@guest.example|t", Db.Scalar<string>(@"SELECT concat(""Username"", '|', ""IsGuest"") FROM ""Customer"" WHERE ""Id"" = @p0", guest));
             int offer = Product(100);
             BuyNGetN(offer, 2, 1);
             Line(guest, offer, 3);

@@ -10,7 +10,7 @@
                     <td><%# Eval("Price", "{0:0.00}") %></td>
                     <td><asp:HiddenField ID="HF_CartID" runat="server" Value='<%# Eval("CartItemUID") %>' />
                         <asp:TextBox ID="Txt_Qty" runat="server" Text='<%# Eval("Quantity") %>'></asp:TextBox></td>
-                    <td><%# (bool)Eval("BuyNGetNFree") ? "1 free" : "" %></td>
+                    <td class="offer"><%# (bool)Eval("BuyNGetNFree") ? "1 free" : "" %></td>
                     <td><asp:LinkButton ID="Btn_Remove" runat="server" CommandName="delete" CommandArgument='<%# Eval("CartItemUID") %>' CausesValidation="false">Remove</asp:LinkButton></td>
                 </tr>
             </ItemTemplate>
