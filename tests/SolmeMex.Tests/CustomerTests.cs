@@ -330,11 +330,25 @@ namespace SolmeMex.Tests
         }
 
         [Fact]
-        public async Task Contact_us_refuses_a_wrong_verification_code_and_sends_nothing_without_a_drawn_code()
+        public async Task Contact_us_sends_both_mails_for_the_drawn_code_and_refuses_a_wrong_code_or_none()
         {
             string name = Db.Unique("Visitor ");
             var form = new Dictionary<string, string> { ["txtname"] = name, ["txtMobile"] = "0123", ["txtmail"] = "visitor@mail.test", ["txtRequirement"] = "Hello", ["txtVerificationCode"] = "zzzz" };
             var b = new Browser();
+            form["txtCompanyName"] = "Nile Traders";
+            form["txtVerificationCode"] = CaptchaReader.Read((await b.Get("/Language/En/Captcha.aspx")).Bytes);
+            await b.Get("/Language/En/ContactUs");
+            await b.Submit("Btn_Send", form);
+            Assert.Equal("", b.Text("[id$=lblCaptchaMessage]"));
+            Assert.Equal("", b.Doc.QuerySelector("[name$='ContentPlaceHolder1$txtname']").GetAttribute("value") ?? "");
+            var mails = Mailbox.Find(name);
+            Assert.Contains(mails, m => m.Contains("To: contact@solmemex.test") && m.Contains("Subject: Sample Store - Contact Us") && m.Contains("Nile Traders") && m.Contains("visitor@mail.test"));
+            Assert.Contains(Mailbox.Find("Subject: Sample Store - Contact Confirmation"), m => m.Contains("To: visitor@mail.test") && m.Contains(name));
+
+            name = Db.Unique("Visitor ");
+            form["txtname"] = name;
+            form["txtVerificationCode"] = "zzzz";
+            b = new Browser();
             await b.Get("/Language/En/Captcha.aspx");
             await b.Get("/Language/En/ContactUs");
             Assert.Contains("Tahrir Street", b.Html);
