@@ -38,13 +38,17 @@ namespace SolmeMex.Tests
         public static int CreateUser(string userName, string password, int roleId, bool isAdmin = false, bool changePassNextLogin = false)
         {
             string salt = Guid.NewGuid().ToString();
-            string hash = Convert.ToBase64String(SHA256.HashData(Encoding.UTF8.GetBytes(userName.ToLower() + "+" + password + "+" + salt)));
+            string hash = Hash(userName, password, salt);
             int id = Scalar<int>(@"INSERT INTO ""Customer"" (""CustomerGuid"", ""Username"", ""Email"", ""Password"", ""PasswordSalt"", ""FirstName"", ""LastName"", ""Active"", ""IsAdmin"", ""ChangePassNextLogin"", ""CreatedOnUtc"", ""LastLoginDateUtc"", ""LastActivityDateUtc"")
                 VALUES (@p0, @p1, @p2, @p3, @p4, 'Test', @p1, true, @p5, @p6, now(), now(), now()) RETURNING ""Id""",
                 Guid.NewGuid(), userName, userName + "@solmemex.test", hash, salt, isAdmin, changePassNextLogin);
             Exec(@"INSERT INTO ""Customer_CustomerRole_Mapping"" (""Customer_Id"", ""CustomerRole_Id"", ""AddedBy"", ""DateAdded"") VALUES (@p0, @p1, 1, now())", id, roleId);
             return id;
         }
+
+        /// <summary>The password hash the site stores for a user name, password and salt.</summary>
+        public static string Hash(string userName, string password, string salt) =>
+            Convert.ToBase64String(SHA256.HashData(Encoding.UTF8.GetBytes(userName.ToLower() + "+" + password + "+" + salt)));
 
         public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
     }

@@ -63,9 +63,6 @@ namespace SolmeMex.Tests
 
         static string Number() => Random.Shared.Next(100000000, 999999999).ToString();
 
-        static string Hash(string user, string password, string salt) =>
-            Convert.ToBase64String(SHA256.HashData(Encoding.UTF8.GetBytes(user.ToLower() + "+" + password + "+" + salt)));
-
         // A-27, A-28
         [Fact]
         public async Task A_discount_type_is_created_with_its_flags_edited_and_deleted()
@@ -353,7 +350,7 @@ namespace SolmeMex.Tests
             Assert.Contains("Sara", b.Doc.QuerySelectorAll("tr").Single(tr => tr.TextContent.Contains(user)).TextContent);
             string salt = Db.Scalar<string>(@"SELECT ""PasswordSalt"" FROM ""Customer"" WHERE ""Username"" = @p0", user);
             int id = Db.Scalar<int>(@"SELECT c.""Id"" FROM ""Customer"" c JOIN ""Customer_CustomerRole_Mapping"" m ON m.""Customer_Id"" = c.""Id"" AND m.""CustomerRole_Id"" = 3
-                WHERE c.""Username"" = @p0 AND c.""Password"" = @p1 AND c.""Gender"" = 2 AND c.""Active"" AND c.""DateOfBirth"" = '1990-04-02'", user, Hash(user, "s3cret", salt));
+                WHERE c.""Username"" = @p0 AND c.""Password"" = @p1 AND c.""Gender"" = 2 AND c.""Active"" AND c.""DateOfBirth"" = '1990-04-02'", user, Db.Hash(user, "s3cret", salt));
 
             await b.Get(M + "Customers/CustomerAddEdit.aspx?id=" + id);
             await b.Submit("Btn_Delete");
@@ -424,7 +421,7 @@ namespace SolmeMex.Tests
             await b.Get(M + "Customers/CustomerAddEdit.aspx?id=" + id);
             await b.Submit("BtnChangePass", V("TxtPass", "new-pass"));
             string salt = Db.Scalar<string>(@"SELECT ""PasswordSalt"" FROM ""Customer"" WHERE ""Id"" = @p0", id);
-            Assert.Equal(Hash(user, "new-pass", salt), Db.Scalar<string>(@"SELECT ""Password"" FROM ""Customer"" WHERE ""Id"" = @p0", id));
+            Assert.Equal(Db.Hash(user, "new-pass", salt), Db.Scalar<string>(@"SELECT ""Password"" FROM ""Customer"" WHERE ""Id"" = @p0", id));
         }
 
         // A-38
