@@ -31,7 +31,7 @@ namespace SolmeMex.Tests
 
         static int PngWidth(byte[] png) => png[16] << 24 | png[17] << 16 | png[18] << 8 | png[19];
 
-        static int Brand(string name) => Db.Scalar<int>(@"WITH b AS (INSERT INTO ""Brand"" (""Active"", ""ShowOnHome"", ""DisplayOrder"", ""LogoImage"") VALUES (true, false, 1, '') RETURNING ""Id"")
+        internal static int Brand(string name) => Db.Scalar<int>(@"WITH b AS (INSERT INTO ""Brand"" (""Active"", ""ShowOnHome"", ""DisplayOrder"", ""LogoImage"") VALUES (true, false, 1, '') RETURNING ""Id"")
             INSERT INTO ""BrandLanguage"" SELECT ""Id"", 2, @p0, '', @p0 || '@brand.test' FROM b RETURNING ""BrandID""", name);
 
         static int Category(string name, int parent = 0) => Db.Scalar<int>(@"WITH c AS (INSERT INTO ""Category"" (""ParentCategoryId"", ""MainImage"", ""BannerImage"", ""IncludeInTopMenu"", ""Published"", ""ShowOnHomePage"", ""DisplayOrder"", ""CreatedOnUtc"", ""UpdatedOnUtc"")

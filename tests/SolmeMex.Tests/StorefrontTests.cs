@@ -222,11 +222,11 @@ namespace SolmeMex.Tests
         [Fact]
         public async Task Shop_lists_the_category_of_its_route_counts_and_sorts_it()
         {
-            int cat = Category(Db.Unique("ShopCat"));
+            int cat = Category(Db.Unique("ShopCat")), brand = CatalogueTests.Brand(Db.Unique("ShopBrand"));
             string a = Db.Unique("Alpha"), z = Db.Unique("Zeta"), m = Db.Unique("Mid");
-            Product(z, price: 5, category: cat);
-            Product(a, price: 30, category: cat);
-            Product(m, price: 20, category: cat);
+            Product(z, price: 5, category: cat, brand: brand);
+            Product(a, price: 30, category: cat, brand: brand);
+            Product(m, price: 20, category: cat, brand: brand);
             Product(Db.Unique("Elsewhere"));
 
             var b = await new Browser().Get($"/Language/En/ShopProducts/Shop/{cat}");
@@ -245,9 +245,9 @@ namespace SolmeMex.Tests
         public async Task Shop_category_links_show_one_category_and_all_products_shows_every_category()
         {
             string catName = Db.Unique("Linked"), inside = Db.Unique("Inside"), outside = Db.Unique("Outside");
-            int cat = Category(catName);
-            Product(inside, category: cat);
-            Product(outside);
+            int cat = Category(catName), brand = CatalogueTests.Brand(Db.Unique("LinkedBrand"));
+            Product(inside, category: cat, brand: brand);
+            Product(outside, brand: brand);
 
             var b = await new Browser().Get("/Language/En/ShopProducts/Shop");
             Assert.Contains(inside, Names(b, ".grid"));
@@ -260,10 +260,10 @@ namespace SolmeMex.Tests
         }
 
         [Fact]
-        public async Task Shop_filters_branded_products_by_price_and_by_colour()
+        public async Task Shop_filters_branded_products_by_price_by_colour_and_by_brand()
         {
-            string cheap = Db.Unique("Cheap"), dear = Db.Unique("Dear"), colour = "#" + Db.Unique("").Substring(0, 6), colourName = Db.Unique("Tint");
-            int cheapId = Product(cheap, price: 40, brand: 7), dearId = Product(dear, price: 400, brand: 7);
+            string cheap = Db.Unique("Cheap"), dear = Db.Unique("Dear"), colour = "#" + Db.Unique("").Substring(0, 6), colourName = Db.Unique("Tint"), brandName = Db.Unique("Maker");
+            int cheapId = Product(cheap, price: 40, brand: CatalogueTests.Brand(brandName)), dearId = Product(dear, price: 400, brand: CatalogueTests.Brand(Db.Unique("Other")));
             int attribute = Db.Scalar<int>(@"INSERT INTO ""ProductAttribute"" (""isActive"", ""DateCreated"", ""DateModified"") VALUES (true, now(), now()) RETURNING ""Id""");
             int mapping = Db.Scalar<int>(@"INSERT INTO ""Product_ProductAttribute_Mapping"" (""ProductId"", ""ProductAttributeId"", ""AttributeControlTypeId"", ""DisplayOrder"") VALUES (@p0, @p1, 5, 1) RETURNING ""Id""", dearId, attribute);
             Db.Exec(@"INSERT INTO ""ProductAttributeValue"" (""ProductAttributeMappingId"", ""Name"", ""ColorSquaresRgb"", ""DisplayOrder"") VALUES (@p0, @p1, @p2, 1)", mapping, colourName, colour);
@@ -276,6 +276,10 @@ namespace SolmeMex.Tests
             await b.Submit(Link(b, ".shop-filters a", colourName));
             Assert.Contains(dear, Names(b, ".grid"));
             Assert.DoesNotContain(cheap, Names(b, ".grid"));
+            await b.Submit("Btn_GetAllProduct");
+            await b.Submit(Link(b, ".shop-filters li", brandName));
+            Assert.Contains(cheap, Names(b, ".grid"));
+            Assert.DoesNotContain(dear, Names(b, ".grid"));
         }
 
         // ---- product page ----
@@ -310,14 +314,26 @@ namespace SolmeMex.Tests
         {
             string name = Db.Unique("Options");
             int id = Product(name, stock: 50);
-            int attribute = Db.Scalar<int>(@"INSERT INTO ""ProductAttribute"" (""isActive"", ""DateCreated"", ""DateModified"") VALUES (true, now(), now()) RETURNING ""Id""");
-            Db.Exec(@"INSERT INTO ""ProductAttributeLanguage"" VALUES (@p0, 2, 'Size', NULL)", attribute);
-            int mapping = Db.Scalar<int>(@"INSERT INTO ""Product_ProductAttribute_Mapping"" (""ProductId"", ""ProductAttributeId"", ""AttributeControlTypeId"", ""DisplayOrder"") VALUES (@p0, @p1, 1, 1) RETURNING ""Id""", id, attribute);
-            Db.Exec(@"INSERT INTO ""ProductAttributeValue"" (""ProductAttributeMappingId"", ""Name"", ""DisplayOrder"") VALUES (@p0, 'Small', 1), (@p0, 'Large', 2)", mapping);
-            int large = Db.Scalar<int>(@"SELECT ""Id"" FROM ""ProductAttributeValue"" WHERE ""ProductAttributeMappingId"" = @p0 AND ""Name"" = 'Large'", mapping);
+            int Option(string attributeName, int controlType, params (string name, string rgb)[] values)
+            {
+                int attribute = Db.Scalar<int>(@"INSERT INTO ""ProductAttribute"" (""isActive"", ""DateCreated"", ""DateModified"") VALUES (true, now(), now()) RETURNING ""Id""");
+                Db.Exec(@"INSERT INTO ""ProductAttributeLanguage"" VALUES (@p0, 2, @p1, NULL)", attribute, attributeName);
+                int mapping = Db.Scalar<int>(@"INSERT INTO ""Product_ProductAttribute_Mapping"" (""ProductId"", ""ProductAttributeId"", ""AttributeControlTypeId"", ""DisplayOrder"") VALUES (@p0, @p1, @p2, @p2) RETURNING ""Id""", id, attribute, controlType);
+                foreach (var v in values)
+                    Db.Exec(@"INSERT INTO ""ProductAttributeValue"" (""ProductAttributeMappingId"", ""Name"", ""ColorSquaresRgb"", ""DisplayOrder"") VALUES (@p0, @p1, @p2, 1)", mapping, v.name, v.rgb);
+                return attribute;
+            }
+            int colour = Option("Colour", 5, ("Red", "#ff0000"), ("Blue", "#0000ff")), size = Option("Size", 6, ("Small", null), ("Large", null)), volume = Option("Volume", 1, ("50 ml", null), ("100 ml", null));
+            int ValueId(string valueName) => Db.Scalar<int>(@"SELECT v.""Id"" FROM ""ProductAttributeValue"" v JOIN ""Product_ProductAttribute_Mapping"" m ON m.""Id"" = v.""ProductAttributeMappingId"" WHERE m.""ProductId"" = @p0 AND v.""Name"" = @p1", id, valueName);
 
             var b = await new Browser().Get(Details(id, name));
-            var values = new Dictionary<string, string> { ["DropDownList1"] = large.ToString(), ["TxtQty"] = "3" };
+            // a ticked radio button posts its group's name with its own value
+            (string, string) Tick(string label)
+            {
+                var radio = b.Doc.QuerySelectorAll("input[type=radio]").First(r => b.Doc.QuerySelector($"label[for='{r.Id}']")?.TextContent == label);
+                return (radio.GetAttribute("name"), radio.GetAttribute("value"));
+            }
+            var values = new[] { Tick("Blue"), Tick("Large"), ("DropDownList1", ValueId("100 ml").ToString()), ("TxtQty", "3") }.ToDictionary(v => v.Item1, v => v.Item2);
             await b.Submit("Btn_AddToshoppingCart", values);
             Assert.EndsWith("/Language/En/Customers/Cart", b.Url.AbsolutePath);
             int guest = GuestId(b);
@@ -325,7 +341,9 @@ namespace SolmeMex.Tests
             Assert.Equal(3, Db.Scalar<int>(@"SELECT ""CustomerRole_Id"" FROM ""Customer_CustomerRole_Mapping"" WHERE ""Customer_Id"" = @p0", guest));
             Assert.Equal(3, Db.Scalar<int>(@"SELECT ""Quantity"" FROM ""ShoppingCartItem"" WHERE ""CustomerId"" = @p0 AND ""ShoppingCartTypeId"" = 1", guest));
             string json = Db.Scalar<string>(@"SELECT ""AttributesJSON"" FROM ""ShoppingCartItem"" WHERE ""CustomerId"" = @p0", guest);
-            Assert.Contains($"\"attributeId\":{attribute},\"attributeName\":\"Size\",\"attributeValueId\":{large},\"freeTextValue\":\"Large\"", json);
+            Assert.Contains($"\"attributeId\":{colour},\"attributeName\":\"Colour\",\"attributeValueId\":{ValueId("Blue")},\"freeTextValue\":\"#0000ff\"", json);
+            Assert.Contains($"\"attributeId\":{size},\"attributeName\":\"Size\",\"attributeValueId\":{ValueId("Large")},\"freeTextValue\":\"Large\"", json);
+            Assert.Contains($"\"attributeId\":{volume},\"attributeName\":\"Volume\",\"attributeValueId\":{ValueId("100 ml")},\"freeTextValue\":\"100 ml\"", json);
 
             await b.Get(Details(id, name));
             await b.Submit("Btn_AddToshoppingCart", values);

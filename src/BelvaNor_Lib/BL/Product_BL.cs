@@ -46,6 +46,19 @@ namespace BelvaNor_Lib.BL
             }
         }
 
+        /// <summary>The active brands with their name in the language, in display order: the shop's brand filter.</summary>
+        public static System.Collections.IEnumerable GetBrands(int LangId)
+        {
+            using (var db = new BGEntities())
+            {
+                return (from b in db.Brands
+                        join l in db.BrandLanguages on b.Id equals l.BrandID
+                        where b.Active && l.LanguageID == LangId
+                        orderby b.DisplayOrder, b.Id
+                        select new { BrandID = b.Id, l.BrandName }).ToList();
+            }
+        }
+
         public static IEnumerable<C_ProductList> GetAllProductsList(int LangId)
         {
             return GetProductsList(0, LangId);

@@ -18,7 +18,10 @@
                 <ItemTemplate><li><asp:LinkButton ID="Btn_Category" runat="server" CommandName="Find" CommandArgument='<%# Eval("CategoryId") %>' CausesValidation="false"><%# Eval("CategoryName") %></asp:LinkButton></li></ItemTemplate>
             </asp:Repeater>
         </ul>
-        <asp:Repeater ID="Repeater_Brand" runat="server" OnItemCommand="Repeater_Brand_ItemCommand">
+        <asp:ObjectDataSource ID="Ods_Brand" runat="server" TypeName="BelvaNor_Lib.BL.Product_BL" SelectMethod="GetBrands">
+            <SelectParameters><asp:Parameter Name="LangId" Type="Int32" DefaultValue="2" /></SelectParameters>
+        </asp:ObjectDataSource>
+        <asp:Repeater ID="Repeater_Brand" runat="server" DataSourceID="Ods_Brand" OnItemCommand="Repeater_Brand_ItemCommand">
             <HeaderTemplate><h4>Brands</h4><ul></HeaderTemplate>
             <ItemTemplate><li><asp:LinkButton ID="Btn_Brand" runat="server" CommandName="Find" CommandArgument='<%# Eval("BrandID") %>' CausesValidation="false"><%# Eval("BrandName") %></asp:LinkButton></li></ItemTemplate>
             <FooterTemplate></ul></FooterTemplate>

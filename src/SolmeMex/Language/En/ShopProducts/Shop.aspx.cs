@@ -98,7 +98,7 @@ namespace SolmeMex.Language.En.ShopProducts
                         break;
                 }
 
-                if (ProductID != 0 || CategoryId != 0 || BrandId != 0 || IdAttributeColor != "" || ProductPrice != 0)
+                if (ProductID != 0 || BrandId != 0 || IdAttributeColor != "" || ProductPrice != 0)
                 { 
                         var att = Belvanor.ProductAttributeValues.Where(k => k.ColorSquaresRgb == IdAttributeColor).ToList();
                         Repeater_ProductsShop.DataSource = ListProductShop.Where(p => p.ProductUID == ProductID || p.BrandID == BrandId || p.C_ProductAttributeList.Select(k => k.C_ProductAttributeValueList.Select(r => r.ColorSquaresRgb == IdAttributeColor).FirstOrDefault()).FirstOrDefault() || (p.Price > 0 && p.Price <= ProductPrice)).ToList().Select(p => new
