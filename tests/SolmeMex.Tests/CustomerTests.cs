@@ -180,7 +180,7 @@ namespace SolmeMex.Tests
             string mail = Assert.Single(Mailbox.Find("Subject: Sample Shop - order #" + order[1] + " placed"));
             Assert.Contains("To: " + name + "@solmemex.test", mail);
             Assert.Contains("<b>Product " + offer + "</b>", mail);
-            Assert.Contains("Total</td><td>250.00 EGP", mail);
+            Assert.Contains("Total</td><td>310.00 EGP", mail);
 
             await b.Get(b.Doc.QuerySelector("a.order-link").GetAttribute("href"));
             Assert.Equal(order[0], b.Text("[id$=orderidlbl]"));
@@ -214,7 +214,7 @@ namespace SolmeMex.Tests
         }
 
         [Fact]
-        public async Task A_coupon_discounts_its_products_on_a_mixed_cart_and_the_order_keeps_that_total_but_a_wrong_code_is_refused()
+        public async Task A_coupon_discounts_its_products_on_a_mixed_cart_and_the_order_and_its_mail_keep_that_total_but_a_wrong_code_is_refused()
         {
             NoOrderDiscounts();
             var (b, id, name) = await Customer();
@@ -223,8 +223,11 @@ namespace SolmeMex.Tests
             Line(id, other, 2);
             string code = Db.Unique("SAVE");
             Discount("IsAvailableCouponCode", true, 10, code, listed);
+            int state = Db.Scalar<int>(@"INSERT INTO ""StateProvince"" (""CountryId"", ""Name"") VALUES (32, @p0) RETURNING ""Id""", Db.Unique("State "));
+            Db.Exec(@"INSERT INTO ""ShippingFee"" (""CountryID"", ""StateProvinceID"", ""ShippingItemsCount"", ""ShippingFees"") VALUES (32, @p0, 1, 5)", state);
 
             await b.Get("/Language/En/Customers/Checkout");
+            await b.Submit("DdlState", new Dictionary<string, string> { ["DdlState"] = state.ToString() });
             await b.Submit("Btn_ApplyCoupon", new Dictionary<string, string> { ["TxtCoupon"] = "nothing" });
             Assert.NotNull(b.Doc.QuerySelector("[id$=Pnl_CouponCodeWrong]"));
             await b.Submit("Btn_ApplyCoupon", new Dictionary<string, string> { ["TxtCoupon"] = code });
@@ -235,8 +238,13 @@ namespace SolmeMex.Tests
             // the listed line loses 10% (180); the other line counts its unit price once (50)
             Assert.Equal("230", b.Text("[id$=Totallbl]"));
 
+            Assert.Equal("20", b.Text("[id$=shiplbl]"));
+
             await b.Submit("Btn_Save", Billing(name + "@mail.test"));
             Assert.Equal(230m, Db.Scalar<decimal>(@"SELECT ""OrderTotal"" FROM ""Order"" WHERE ""CustomerId"" = @p0", id));
+            // the mail's rows add up: sub total less discount plus shipping
+            string mail = Assert.Single(Mailbox.Find("To: " + name + "@solmemex.test"), m => m.Contains(" placed"));
+            Assert.Contains("Sub total</td><td>300.00 EGP</td></tr><tr><td colspan='4'>Discount</td><td>70.00 EGP</td></tr><tr><td colspan='4'>Shipping fees</td><td>20.00 EGP</td></tr><tr><td colspan='4'>Total</td><td>250.00 EGP", mail);
         }
 
         [Fact]
@@ -330,31 +338,33 @@ namespace SolmeMex.Tests
         }
 
         [Fact]
-        public async Task Contact_us_sends_both_mails_for_the_drawn_code_and_refuses_a_wrong_code_or_none()
+        public async Task Contact_us_refuses_a_wrong_code_then_sends_both_mails_for_the_drawn_code_and_refuses_none()
         {
             string name = Db.Unique("Visitor ");
             var form = new Dictionary<string, string> { ["txtname"] = name, ["txtMobile"] = "0123", ["txtmail"] = "visitor@mail.test", ["txtRequirement"] = "Hello", ["txtVerificationCode"] = "zzzz" };
-            var b = new Browser();
             form["txtCompanyName"] = "Nile Traders";
-            form["txtVerificationCode"] = CaptchaReader.Read((await b.Get("/Language/En/Captcha.aspx")).Bytes);
-            await b.Get("/Language/En/ContactUs");
-            await b.Submit("Btn_Send", form);
-            Assert.Equal("", b.Text("[id$=lblCaptchaMessage]"));
-            Assert.Equal("", b.Doc.QuerySelector("[name$='ContentPlaceHolder1$txtname']").GetAttribute("value") ?? "");
-            var mails = Mailbox.Find(name);
-            Assert.Contains(mails, m => m.Contains("To: contact@solmemex.test") && m.Contains("Subject: Sample Store - Contact Us") && m.Contains("Nile Traders") && m.Contains("visitor@mail.test"));
-            Assert.Contains(Mailbox.Find("Subject: Sample Store - Contact Confirmation"), m => m.Contains("To: visitor@mail.test") && m.Contains(name));
-
-            name = Db.Unique("Visitor ");
-            form["txtname"] = name;
-            form["txtVerificationCode"] = "zzzz";
-            b = new Browser();
+            var b = new Browser();
             await b.Get("/Language/En/Captcha.aspx");
             await b.Get("/Language/En/ContactUs");
             Assert.Contains("Tahrir Street", b.Html);
             await b.Submit("Btn_Send", form);
             Assert.Equal("Please enter correct captcha !", b.Text("[id$=lblCaptchaMessage]"));
 
+            // the page asks for a new image, as a browser does, and the visitor types its code
+            var page = (b.Url, b.Html, b.Doc);
+            form["txtVerificationCode"] = CaptchaReader.Read((await b.Get("/Language/En/Captcha.aspx")).Bytes);
+            (b.Url, b.Html, b.Doc) = page;
+            await b.Submit("Btn_Send", form);
+            Assert.Equal("", b.Text("[id$=lblCaptchaMessage]"));
+            Assert.Equal("", b.Doc.QuerySelector("[name$='ContentPlaceHolder1$txtname']").GetAttribute("value") ?? "");
+            var mail = Assert.Single(Mailbox.Find(name), m => m.Contains("Subject: Sample Store - Contact Us"));
+            Assert.Contains("To: contact@solmemex.test", mail);
+            Assert.Contains("Nile Traders", mail);
+            Assert.Contains("visitor@mail.test", mail);
+            Assert.Contains(Mailbox.Find("Subject: Sample Store - Contact Confirmation"), m => m.Contains("To: visitor@mail.test") && m.Contains(name));
+
+            name = Db.Unique("Visitor ");
+            form["txtname"] = name;
             b = await new Browser().Get("/Language/En/ContactUs");
             await b.Submit("Btn_Send", form);
             Assert.Equal("", b.Text("[id$=lblCaptchaMessage]"));

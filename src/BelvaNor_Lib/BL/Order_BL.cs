@@ -63,7 +63,8 @@ namespace BelvaNor_Lib.BL
                 html.Append("<tr><td><img height='80' alt='" + HttpUtility.HtmlEncode(i.Name) + "' src='" + images + i.ProductId + "/" + i.Photo + "' /></td><td><b>" + HttpUtility.HtmlEncode(i.Name)
                     + "</b></td><td>" + money(i.UnitPriceExclTax) + "</td><td>" + i.Quantity + "</td><td>" + money(i.UnitPriceExclTax * i.Quantity) + "</td></tr>");
             html.Append("</tbody><tfoot>");
-            foreach (var row in new[] { Tuple.Create("Sub total", items.Sum(i => i.UnitPriceExclTax * i.Quantity)), Tuple.Create("Discount", order.OrderDiscount), Tuple.Create("Shipping fees", order.OrderShippingExclTax), Tuple.Create("Total", order.OrderTotal) })
+            decimal subTotal = items.Sum(i => i.UnitPriceExclTax * i.Quantity);
+            foreach (var row in new[] { Tuple.Create("Sub total", subTotal), Tuple.Create("Discount", subTotal - order.OrderTotal), Tuple.Create("Shipping fees", order.OrderShippingExclTax), Tuple.Create("Total", order.OrderTotal + order.OrderShippingExclTax) })
                 html.Append("<tr><td colspan='4'>" + row.Item1 + "</td><td>" + money(row.Item2) + "</td></tr>");
             return html.Append("</tfoot></table>").ToString();
         }

@@ -16,6 +16,6 @@
     <asp:HyperLink ID="HL_Ref" runat="server"></asp:HyperLink>
     <p><asp:Image ID="Img_Captcha" runat="server" ImageUrl="~/Language/En/Captcha.aspx" AlternateText="Verification code" />
         <asp:TextBox ID="txtVerificationCode" runat="server" placeholder="Verification code"></asp:TextBox>
-        <asp:Label ID="lblCaptchaMessage" runat="server"></asp:Label></p>
+        <asp:Label ID="lblCaptchaMessage" runat="server" EnableViewState="false"></asp:Label></p>
     <p><asp:LinkButton ID="Btn_Send" runat="server" OnClick="Btn_Send_Click" ValidationGroup="Contact">Send</asp:LinkButton></p>
 </asp:Content>
