@@ -297,15 +297,18 @@ namespace SolmeMex.Tests
             int id = Db.Scalar<int>(@"SELECT ""CategoryID"" FROM ""CategoryLanguage"" WHERE ""CategoryName"" = @p0 AND ""CategoryDescription"" = 'Desc'", name);
             string main = Db.Scalar<string>(@"SELECT ""MainImage"" FROM ""Category"" WHERE ""Id"" = @p0 AND ""ShowOnHomePage"" AND ""DisplayOrder"" = 4 AND ""ParentCategoryId"" = 0", id);
             string banner = Db.Scalar<string>(@"SELECT ""BannerImage"" FROM ""Category"" WHERE ""Id"" = @p0", id);
-            Assert.Equal(800, PngWidth((await new Browser().Get($"/Files/Products/{id}/{main}")).Bytes));
-            Assert.Equal(570, PngWidth((await new Browser().Get($"/Files/Products/{id}/{banner}")).Bytes));
 
             await b.Get($"{M}Categories/CategoryAddEdit?id={id}");
             Assert.Equal(name, b.Doc.QuerySelector("[name$='TxtCategoryName']").GetAttribute("value"));
-            Assert.NotNull(b.Doc.QuerySelector($"img[src='/Files/Products/{id}/{main}']"));
+            // a category's images lie in a folder of their own, not in the folder of the product with the same id
+            string mainSrc = b.Doc.QuerySelector($"img[src$='/{id}/{main}']").GetAttribute("src"), bannerSrc = b.Doc.QuerySelector($"img[src$='/{id}/{banner}']").GetAttribute("src");
+            Assert.StartsWith("/Files/Categories/", mainSrc);
+            Assert.StartsWith("/Files/Categories/", bannerSrc);
+            Assert.Equal(800, PngWidth((await new Browser().Get(mainSrc)).Bytes));
+            Assert.Equal(570, PngWidth((await new Browser().Get(bannerSrc)).Bytes));
             await b.Submit("BtnImgDel");
             Assert.Equal("", Db.Scalar<string>(@"SELECT ""MainImage"" FROM ""Category"" WHERE ""Id"" = @p0", id));
-            Assert.Equal(System.Net.HttpStatusCode.NotFound, (await new Browser().Get($"/Files/Products/{id}/{main}")).Status);
+            Assert.Equal(System.Net.HttpStatusCode.NotFound, (await new Browser().Get(mainSrc)).Status);
 
             await b.Get(M + "Categories/CategoryAddEdit");
             await b.Submit("BtnSubmit", V("TxtCategoryName", name + "Sub", "DdlParentCategory", id.ToString()));

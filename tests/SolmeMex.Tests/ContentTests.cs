@@ -229,21 +229,26 @@ namespace SolmeMex.Tests
         }
 
         [Fact]
-        public async Task A49_A_social_media_link_is_added_then_edited()
+        public async Task A49_A_social_media_link_is_added_with_its_icon_then_edited()
         {
             string name = Db.Unique("social");
             var b = await Admin();
             await b.Get("/Admins/Modules/SocialMedia/SocialMediaAddEdit");
-            await b.Submit("BtnSaveInfo", Form("TxtSocialName", name, "TxtSocialURL", "https://social.test/shop"));
+            await b.Submit("BtnSaveInfo", Form("TxtSocialName", name, "TxtSocialURL", "https://social.test/shop"), "", ("FileUpload1", "icon.png", Png));
             Assert.EndsWith("/Admins/Modules/SocialMedia/SocialMediaList", b.Url.AbsolutePath);
             Assert.Contains(name, b.Html);
             int id = Db.Scalar<int>(@"SELECT ""SocialID"" FROM ""SocialMedia"" WHERE ""SocialName"" = @p0", name);
             Assert.Equal("https://social.test/shop|t|1|1", Row(@"SELECT concat_ws('|', ""SocialURL"", ""Publish"", ""OrderBy"", ""AddedBy"") FROM ""SocialMedia"" WHERE ""SocialID"" = @p0", id));
+            string Icon() => Row(@"SELECT ""SocialIcon"" FROM ""SocialMedia"" WHERE ""SocialID"" = @p0", id);
+            Assert.EndsWith(".png", Icon());
+            var shop = await new Browser().Get("/Language/En/ContactUs");
+            var icon = await new Browser().Get(shop.Doc.QuerySelector($".social img[alt='{name}']").GetAttribute("src"));
+            Assert.Equal(Png, icon.Bytes);
 
             await b.Get("/Admins/Modules/SocialMedia/SocialMediaAddEdit?ID=" + id);
             Assert.Contains(name, b.Text("h1"));
             await b.Submit("BtnSaveInfo", Form("TxtSocialURL", "https://social.test/new", "DdlPublish", "False"));
-            Assert.Equal("https://social.test/new|f|1", Row(@"SELECT concat_ws('|', ""SocialURL"", ""Publish"", ""ModifiedBy"") FROM ""SocialMedia"" WHERE ""SocialID"" = @p0", id));
+            Assert.Equal("https://social.test/new|f|1|" + icon.Url.Segments.Last(), Row(@"SELECT concat_ws('|', ""SocialURL"", ""Publish"", ""ModifiedBy"", ""SocialIcon"") FROM ""SocialMedia"" WHERE ""SocialID"" = @p0", id));
         }
 
         [Fact]

@@ -188,24 +188,28 @@ namespace SolmeMex.Tests
         }
 
         [Fact]
-        public async Task Users_posted_for_a_role_become_its_members_and_those_left_out_leave_it()
+        public async Task Users_moved_into_a_new_role_become_its_members_and_those_moved_out_leave_it()
         {
             int role = CreateRole(Db.Unique("Packers"));
             string newcomer = Db.Unique("newcomer");
-            int newcomerId = CreateUserWithoutRole(newcomer, "pack-pass");
-            int leaverId = Db.CreateUser(Db.Unique("leaver"), "p", role);
+            int newcomerId = CreateUserWithoutRole(newcomer, "pack-pass"), otherId = CreateUserWithoutRole(Db.Unique("other"));
+            string members = @"SELECT string_agg(""Customer_Id""::text, ',' ORDER BY ""Customer_Id"") FROM ""Customer_CustomerRole_Mapping"" WHERE ""CustomerRole_Id"" = @p0 AND ""AddedBy"" = 0";
             var b = await AdminShellTests.LogIn();
             await b.Get(Pages + "UserInRole");
             await b.Submit("DdlRoles", new Dictionary<string, string> { ["DdlRoles"] = role.ToString() });
             Assert.Contains(newcomerId.ToString(), Options(b, "Lst_All"));
-            Assert.Equal(new[] { leaverId.ToString() }, Options(b, "Lst_Selected"));
+            Assert.Empty(Options(b, "Lst_Selected"));
 
-            await b.Submit("BtnSubmit", new Dictionary<string, string> { ["Lst_Selected"] = newcomerId.ToString(), ["Lst_All"] = null });
-            Assert.Equal(newcomerId, Db.Scalar<int>(@"SELECT string_agg(""Customer_Id""::text, ',') FROM ""Customer_CustomerRole_Mapping"" WHERE ""CustomerRole_Id"" = @p0 AND ""AddedBy"" = 0", role));
-            Assert.Equal(new[] { newcomerId.ToString() }, Options(b, "Lst_Selected"));
+            await b.Submit("BtnSubmit", new Dictionary<string, string> { ["Lst_Selected"] = newcomerId + "," + otherId, ["Lst_All"] = null });
+            Assert.Equal(newcomerId + "," + otherId, Db.Scalar<string>(members, role));
+            Assert.Equal(new[] { newcomerId.ToString(), otherId.ToString() }, Options(b, "Lst_Selected").OrderBy(int.Parse));
             Assert.DoesNotContain(newcomerId.ToString(), Options(b, "Lst_All"));
-            Assert.Contains(leaverId.ToString(), Options(b, "Lst_All"));
             Assert.Contains("Welcome to the back office", (await AdminShellTests.LogIn(newcomer, "pack-pass")).Html);
+
+            await b.Submit("BtnSubmit", new Dictionary<string, string> { ["Lst_Selected"] = null, ["Lst_All"] = newcomerId + "," + otherId });
+            Assert.Null(Db.Scalar<string>(members, role));
+            Assert.Empty(Options(b, "Lst_Selected"));
+            Assert.Contains(otherId.ToString(), Options(b, "Lst_All"));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 <%@ Page Title="Users in roles" Language="C#" MasterPageFile="~/Admins/SecurityMaster.Master" AutoEventWireup="true" CodeBehind="UserInRole.aspx.cs" Inherits="SolmeMex.Admins.Modules.Security.UserInRole" EnableEventValidation="false" %>
 <%@ Register Src="~/Admins/Usercontrols/Security/SecurityMenu.ascx" TagPrefix="uc" TagName="SecurityMenu" %>
+<%@ Register Assembly="SolmeMex" Namespace="SolmeMex.Bases" TagPrefix="site" %>
 <asp:Content ContentPlaceHolderID="Content_Title" runat="server">Users in roles</asp:Content>
 <asp:Content ContentPlaceHolderID="Content_MapPath" runat="server"><uc:SecurityMenu ID="SecurityMenu" runat="server" /></asp:Content>
 <asp:Content ContentPlaceHolderID="Content_Main" runat="server">
@@ -7,10 +8,10 @@
         <asp:DropDownList ID="DdlRoles" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DdlRoles_SelectedIndexChanged" /></p>
     <table>
         <tr><th>Users without a role</th><th></th><th>Users in the role</th></tr>
-        <tr><td><asp:ListBox ID="Lst_All" runat="server" SelectionMode="Multiple" Rows="12" /></td>
+        <tr><td><site:ClientListBox ID="Lst_All" runat="server" SelectionMode="Multiple" Rows="12" /></td>
             <td><input type="button" value="&gt;" onclick="moveUsers('<%= Lst_All.ClientID %>', '<%= Lst_Selected.ClientID %>')" /><br />
                 <input type="button" value="&lt;" onclick="moveUsers('<%= Lst_Selected.ClientID %>', '<%= Lst_All.ClientID %>')" /></td>
-            <td><asp:ListBox ID="Lst_Selected" runat="server" SelectionMode="Multiple" Rows="12" /></td></tr>
+            <td><site:ClientListBox ID="Lst_Selected" runat="server" SelectionMode="Multiple" Rows="12" /></td></tr>
     </table>
     <p><asp:Button ID="BtnSubmit" runat="server" Text="Save" OnClick="BtnSubmit_Click" OnClientClick="selectAllUsers()" /></p>
 </asp:Content>

@@ -58,6 +58,11 @@ namespace SolmeMex.Admins.Modules.SocialMedia
         }
         protected void BtnSaveInfo_Click(object sender, EventArgs e)
         {
+            if (FileUpload1.HasFile)
+            {
+                Hf_Image.Value = Guid.NewGuid().ToString() + FileUpload1.FileName.Substring(FileUpload1.FileName.LastIndexOf("."));
+                FileUpload1.PostedFile.SaveAs(Server.MapPath(GeneralUtilities.AppSettings("SocialMedia") + Hf_Image.Value));
+            }
             using (BGEntities objDB = new BGEntities())
             {
                 var _currentRecord = new BelvaNor_Lib.EF.SocialMedia();
