@@ -239,8 +239,7 @@ namespace SolmeMex.Tests
             Assert.Contains(name, b.Html);
             int id = Db.Scalar<int>(@"SELECT ""SocialID"" FROM ""SocialMedia"" WHERE ""SocialName"" = @p0", name);
             Assert.Equal("https://social.test/shop|t|1|1", Row(@"SELECT concat_ws('|', ""SocialURL"", ""Publish"", ""OrderBy"", ""AddedBy"") FROM ""SocialMedia"" WHERE ""SocialID"" = @p0", id));
-            string Icon() => Row(@"SELECT ""SocialIcon"" FROM ""SocialMedia"" WHERE ""SocialID"" = @p0", id);
-            Assert.EndsWith(".png", Icon());
+            Assert.EndsWith(".png", Row(@"SELECT ""SocialIcon"" FROM ""SocialMedia"" WHERE ""SocialID"" = @p0", id));
             var shop = await new Browser().Get("/Language/En/ContactUs");
             var icon = await new Browser().Get(shop.Doc.QuerySelector($".social img[alt='{name}']").GetAttribute("src"));
             Assert.Equal(Png, icon.Bytes);

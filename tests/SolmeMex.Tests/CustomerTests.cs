@@ -56,6 +56,15 @@ namespace SolmeMex.Tests
             Db.Exec(@"INSERT INTO ""Discount_ByNgetN_List"" (""DiscountID"", ""BuyN"", ""GetNfree"", ""AddBy"", ""AddDate"") VALUES (@p0, @p1, @p2, 1, now())", id, buy, free);
         }
 
+        /// <summary>A state of country 32 with shipping fee tiers: from so many items on, so much an item.</summary>
+        static int ShippingState(params (int items, decimal fee)[] tiers)
+        {
+            int state = Db.Scalar<int>(@"INSERT INTO ""StateProvince"" (""CountryId"", ""Name"") VALUES (32, @p0) RETURNING ""Id""", Db.Unique("State "));
+            foreach (var t in tiers)
+                Db.Exec(@"INSERT INTO ""ShippingFee"" (""CountryID"", ""StateProvinceID"", ""ShippingItemsCount"", ""ShippingFees"") VALUES (32, @p0, @p1, @p2)", state, t.items, t.fee);
+            return state;
+        }
+
         /// <summary>Order-wide discounts apply to every cart: none of an earlier test stays active.</summary>
         static void NoOrderDiscounts() => Db.Exec(@"UPDATE ""Discount"" SET ""Active"" = false WHERE ""DiscountTypeID"" IN (SELECT ""DiscountTypeUID"" FROM ""DiscountType"" WHERE ""AppliedToOrderSubTotal"")");
 
@@ -156,8 +165,7 @@ namespace SolmeMex.Tests
             BuyNGetN(offer, 2, 1);
             Line(id, offer, 3);
             Line(id, plain, 1);
-            int state = Db.Scalar<int>(@"INSERT INTO ""StateProvince"" (""CountryId"", ""Name"") VALUES (32, @p0) RETURNING ""Id""", Db.Unique("State "));
-            Db.Exec(@"INSERT INTO ""ShippingFee"" (""CountryID"", ""StateProvinceID"", ""ShippingItemsCount"", ""ShippingFees"") VALUES (32, @p0, 1, 20), (32, @p0, 3, 15), (32, @p0, 5, 1)", state);
+            int state = ShippingState((1, 20), (3, 15), (5, 1));
 
             await b.Get("/Language/En/Customers/Checkout");
             Assert.Equal("350.00", b.Text("[id$=SubTotalLbl]"));
@@ -223,8 +231,7 @@ namespace SolmeMex.Tests
             Line(id, other, 2);
             string code = Db.Unique("SAVE");
             Discount("IsAvailableCouponCode", true, 10, code, listed);
-            int state = Db.Scalar<int>(@"INSERT INTO ""StateProvince"" (""CountryId"", ""Name"") VALUES (32, @p0) RETURNING ""Id""", Db.Unique("State "));
-            Db.Exec(@"INSERT INTO ""ShippingFee"" (""CountryID"", ""StateProvinceID"", ""ShippingItemsCount"", ""ShippingFees"") VALUES (32, @p0, 1, 5)", state);
+            int state = ShippingState((1, 5));
 
             await b.Get("/Language/En/Customers/Checkout");
             await b.Submit("DdlState", new Dictionary<string, string> { ["DdlState"] = state.ToString() });
@@ -237,7 +244,6 @@ namespace SolmeMex.Tests
             Assert.Equal("10", b.Text("[id$=DiscountLbl]"));
             // the listed line loses 10% (180); the other line counts its unit price once (50)
             Assert.Equal("230", b.Text("[id$=Totallbl]"));
-
             Assert.Equal("20", b.Text("[id$=shiplbl]"));
 
             await b.Submit("Btn_Save", Billing(name + "@mail.test"));

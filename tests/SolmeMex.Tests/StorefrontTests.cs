@@ -33,6 +33,17 @@ namespace SolmeMex.Tests
             return id;
         }
 
+        /// <summary>An attribute of the product shown with the control type (1 drop-down, 5 colour, 6 size) and its values; returns the attribute's id.</summary>
+        static int Option(int productId, string attributeName, int controlType, params (string name, string rgb)[] values)
+        {
+            int attribute = Db.Scalar<int>(@"INSERT INTO ""ProductAttribute"" (""isActive"", ""DateCreated"", ""DateModified"") VALUES (true, now(), now()) RETURNING ""Id""");
+            Db.Exec(@"INSERT INTO ""ProductAttributeLanguage"" VALUES (@p0, 2, @p1, NULL)", attribute, attributeName);
+            int mapping = Db.Scalar<int>(@"INSERT INTO ""Product_ProductAttribute_Mapping"" (""ProductId"", ""ProductAttributeId"", ""AttributeControlTypeId"", ""DisplayOrder"") VALUES (@p0, @p1, @p2, @p2) RETURNING ""Id""", productId, attribute, controlType);
+            foreach (var v in values)
+                Db.Exec(@"INSERT INTO ""ProductAttributeValue"" (""ProductAttributeMappingId"", ""Name"", ""ColorSquaresRgb"", ""DisplayOrder"") VALUES (@p0, @p1, @p2, 1)", mapping, v.name, v.rgb);
+            return attribute;
+        }
+
         static void Sell(int productId, int quantity)
         {
             int customer = Db.CreateUser(Db.Unique("buyer"), "pass", 3);
@@ -263,10 +274,8 @@ namespace SolmeMex.Tests
         public async Task Shop_filters_branded_products_by_price_by_colour_and_by_brand()
         {
             string cheap = Db.Unique("Cheap"), dear = Db.Unique("Dear"), colour = "#" + Db.Unique("").Substring(0, 6), colourName = Db.Unique("Tint"), brandName = Db.Unique("Maker");
-            int cheapId = Product(cheap, price: 40, brand: CatalogueTests.Brand(brandName)), dearId = Product(dear, price: 400, brand: CatalogueTests.Brand(Db.Unique("Other")));
-            int attribute = Db.Scalar<int>(@"INSERT INTO ""ProductAttribute"" (""isActive"", ""DateCreated"", ""DateModified"") VALUES (true, now(), now()) RETURNING ""Id""");
-            int mapping = Db.Scalar<int>(@"INSERT INTO ""Product_ProductAttribute_Mapping"" (""ProductId"", ""ProductAttributeId"", ""AttributeControlTypeId"", ""DisplayOrder"") VALUES (@p0, @p1, 5, 1) RETURNING ""Id""", dearId, attribute);
-            Db.Exec(@"INSERT INTO ""ProductAttributeValue"" (""ProductAttributeMappingId"", ""Name"", ""ColorSquaresRgb"", ""DisplayOrder"") VALUES (@p0, @p1, @p2, 1)", mapping, colourName, colour);
+            Product(cheap, price: 40, brand: CatalogueTests.Brand(brandName));
+            Option(Product(dear, price: 400, brand: CatalogueTests.Brand(Db.Unique("Other"))), "Colour", 5, (colourName, colour));
 
             var b = await new Browser().Get("/Language/En/ShopProducts/Shop");
             await b.Submit("TxtAmount", new Dictionary<string, string> { ["TxtAmount"] = "0  100" });
@@ -314,16 +323,7 @@ namespace SolmeMex.Tests
         {
             string name = Db.Unique("Options");
             int id = Product(name, stock: 50);
-            int Option(string attributeName, int controlType, params (string name, string rgb)[] values)
-            {
-                int attribute = Db.Scalar<int>(@"INSERT INTO ""ProductAttribute"" (""isActive"", ""DateCreated"", ""DateModified"") VALUES (true, now(), now()) RETURNING ""Id""");
-                Db.Exec(@"INSERT INTO ""ProductAttributeLanguage"" VALUES (@p0, 2, @p1, NULL)", attribute, attributeName);
-                int mapping = Db.Scalar<int>(@"INSERT INTO ""Product_ProductAttribute_Mapping"" (""ProductId"", ""ProductAttributeId"", ""AttributeControlTypeId"", ""DisplayOrder"") VALUES (@p0, @p1, @p2, @p2) RETURNING ""Id""", id, attribute, controlType);
-                foreach (var v in values)
-                    Db.Exec(@"INSERT INTO ""ProductAttributeValue"" (""ProductAttributeMappingId"", ""Name"", ""ColorSquaresRgb"", ""DisplayOrder"") VALUES (@p0, @p1, @p2, 1)", mapping, v.name, v.rgb);
-                return attribute;
-            }
-            int colour = Option("Colour", 5, ("Red", "#ff0000"), ("Blue", "#0000ff")), size = Option("Size", 6, ("Small", null), ("Large", null)), volume = Option("Volume", 1, ("50 ml", null), ("100 ml", null));
+            int colour = Option(id, "Colour", 5, ("Red", "#ff0000"), ("Blue", "#0000ff")), size = Option(id, "Size", 6, ("Small", null), ("Large", null)), volume = Option(id, "Volume", 1, ("50 ml", null), ("100 ml", null));
             int ValueId(string valueName) => Db.Scalar<int>(@"SELECT v.""Id"" FROM ""ProductAttributeValue"" v JOIN ""Product_ProductAttribute_Mapping"" m ON m.""Id"" = v.""ProductAttributeMappingId"" WHERE m.""ProductId"" = @p0 AND v.""Name"" = @p1", id, valueName);
 
             var b = await new Browser().Get(Details(id, name));
