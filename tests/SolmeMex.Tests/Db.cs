@@ -48,7 +48,8 @@ namespace SolmeMex.Tests
 
         /// <summary>The password hash the site stores for a user name, password and salt.</summary>
         public static string Hash(string userName, string password, string salt) =>
-            Convert.ToBase64String(SHA256.HashData(Encoding.UTF8.GetBytes(userName.ToLower() + "+" + password + "+" + salt)));
+            Convert.ToBase64String(Rfc2898DeriveBytes.Pbkdf2(Encoding.UTF8.GetBytes(userName.ToLower() + "+" + password + "+" + salt),
+                Encoding.UTF8.GetBytes("SolmeMex.Customer.Password"), 10000, HashAlgorithmName.SHA256, 32));
 
         public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
     }

@@ -6,11 +6,14 @@ namespace Common
 {
     public static class Encryption
     {
-        /// <summary>One-way SHA-256 of the text, Base64: what Customer.Password stores.</summary>
+        /// <summary>The PBKDF2 salt; the user's own salt (the security stamp) comes within the text.</summary>
+        static readonly byte[] Salt = Encoding.UTF8.GetBytes("SolmeMex.Customer.Password");
+
+        /// <summary>One-way PBKDF2 (HMAC-SHA-256, 10,000 rounds) of the text, Base64: what Customer.Password stores.</summary>
         public static string Encrypt(string plainText)
         {
-            using (var sha = SHA256.Create())
-                return Convert.ToBase64String(sha.ComputeHash(Encoding.UTF8.GetBytes(plainText)));
+            using (var pbkdf2 = new Rfc2898DeriveBytes(Encoding.UTF8.GetBytes(plainText), Salt, 10000, HashAlgorithmName.SHA256))
+                return Convert.ToBase64String(pbkdf2.GetBytes(32));
         }
     }
 }

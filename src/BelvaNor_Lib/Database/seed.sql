@@ -96,6 +96,6 @@ SELECT setval(pg_get_serial_sequence('"WPM_Pages"', 'Wpm_PageUID'), (SELECT max(
 
 -- The back-office administrator: admin / Admin@123 (UserProfileManager.EncryptPassword).
 INSERT INTO "Customer" ("Id", "CustomerGuid", "Username", "Email", "Password", "PasswordSalt", "FirstName", "LastName", "Active", "IsAdmin", "ChangePassNextLogin", "CreatedOnUtc", "LastLoginDateUtc", "LastActivityDateUtc")
-VALUES (1, '8a1e3c55-2f4b-4d7a-9c61-0b5e2d9f4a13', 'admin', 'admin@solmemex.test', 'vzsBCLtATFTjyo06E/Fs5dWrn0Mk4ckmDFEtt5GQvkw=', '5b0f6a52-8d53-4c2e-9d1b-2f0e6c3a7d41', 'Site', 'Administrator', true, true, false, now(), now(), now());
+VALUES (1, '8a1e3c55-2f4b-4d7a-9c61-0b5e2d9f4a13', 'admin', 'admin@solmemex.test', 'rboNICYDfukMu0HXdBC0OFyh3CqkvIf7ISGu0XnPyeo=', '5b0f6a52-8d53-4c2e-9d1b-2f0e6c3a7d41', 'Site', 'Administrator', true, true, false, now(), now(), now());
 INSERT INTO "Customer_CustomerRole_Mapping" ("Customer_Id", "CustomerRole_Id", "AddedBy", "DateAdded") VALUES (1, 1, 1, now());
 SELECT setval(pg_get_serial_sequence('"Customer"', 'Id'), (SELECT max("Id") FROM "Customer"));
