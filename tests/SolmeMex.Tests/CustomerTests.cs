@@ -118,6 +118,8 @@ namespace SolmeMex.Tests
             await b.Get("/Language/En/Customers/Cart");
             await b.Submit("BtnUpdateCart", new Dictionary<string, string> { ["ctl00$Txt_Qty"] = "4" });
             Assert.Equal(4, Db.Scalar<int>(@"SELECT ""Quantity"" FROM ""ShoppingCartItem"" WHERE ""Id"" = @p0", first));
+            await b.Submit("BtnUpdateCart", new Dictionary<string, string> { ["ctl00$Txt_Qty"] = "-2" });
+            Assert.Equal(4, Db.Scalar<int>(@"SELECT ""Quantity"" FROM ""ShoppingCartItem"" WHERE ""Id"" = @p0", first));
             Assert.Equal("450", b.Text("[id$=LblTotal]"));
             await b.Submit("ctl01$Btn_Remove");
             Assert.Equal(0, Db.Scalar<int>(@"SELECT count(*) FROM ""ShoppingCartItem"" WHERE ""Id"" = @p0", second));
@@ -193,7 +195,7 @@ namespace SolmeMex.Tests
             await b.Get(b.Doc.QuerySelector("a.order-link").GetAttribute("href"));
             Assert.Equal(order[0], b.Text("[id$=orderidlbl]"));
             Assert.Contains("Thank you, your order has been placed.", b.Html);
-            Assert.Equal("250EGP", b.Text("[id$=totallbl]"));
+            Assert.Equal("250.0000EGP", b.Text("[id$=totallbl]"));
             Assert.Equal("Mona Adel", b.Text("[id$=namelbl]"));
             Assert.Contains("Product " + offer, b.Html);
             await b.Get("/Language/En/Customers/MyAccount");
@@ -278,7 +280,8 @@ namespace SolmeMex.Tests
 
             b = await new Browser().Get("/Language/En/Customers/CustomerRegister");
             await b.Submit("Btn_Save", form);
-            Assert.Equal("/", b.Url.AbsolutePath);
+            Assert.EndsWith("/Customers/CustomerRegister", b.Url.AbsolutePath);
+            Assert.Contains("alert('Username used please try another username')", b.Html);
             Assert.Equal(1, Db.Scalar<int>(@"SELECT count(*) FROM ""Customer"" WHERE ""Username"" = @p0", name));
         }
 
@@ -291,7 +294,9 @@ namespace SolmeMex.Tests
             Db.CreateUser(staff, "pass-1", 1);
             Assert.Contains("alert('you are not Authorized, please check username and password')", (await LogIn(name, "wrong")).Html);
             Assert.Contains("alert('your account not active')", (await LogIn(off, "pass-1")).Html);
-            Assert.Contains("alert('you are not Authorized')", (await LogIn(staff, "pass-1")).Html);
+            var refused = await LogIn(staff, "pass-1");
+            Assert.Contains("alert('you are not Authorized')", refused.Html);
+            Assert.EndsWith("/Customers/CustomerLogin", (await refused.Get("/Language/En/Customers/MyAccount")).Url.AbsolutePath);
             var b = await LogIn(Db.Unique("nobody"), "pass-1");
             Assert.EndsWith("/Customers/CustomerLogin", b.Url.AbsolutePath);
             Assert.DoesNotContain("alert('", b.Html);
@@ -304,7 +309,8 @@ namespace SolmeMex.Tests
             var b = await new Browser().Get("/Language/En/Customers/CustomerLogin");
             await b.Submit("Btn_Guest");
             Assert.EndsWith("/ShopProducts/Shop", b.Url.AbsolutePath);
-            int guest = int.Parse(b.Cookies.GetCookies(new Uri(Browser.Root))["LoginAsGuest"].Value.Split('=')[1]);
+            int guest = StorefrontTests.GuestId(b);
+            Assert.True(b.Cookies.GetCookies(new Uri(Browser.Root))["LoginFront_EEC_StillLogin"].HttpOnly);
             Assert.EndsWith("@guest.example|t", Db.Scalar<string>(@"SELECT concat(""Username"", '|', ""IsGuest"") FROM ""Customer"" WHERE ""Id"" = @p0", guest));
             int offer = Product(100);
             BuyNGetN(offer, 2, 1);
@@ -312,9 +318,17 @@ namespace SolmeMex.Tests
             Line(guest, Product(50), 1);
             await b.Get("/Language/En/Customers/Cart");
             Assert.Equal("250.00", b.Text("[id$=LblTotal]"));
+            // the returning guest goes on as itself
+            await (await b.Get("/Language/En/Customers/CustomerLogin")).Submit("Btn_Guest");
+            Assert.EndsWith("/ShopProducts/Shop", b.Url.AbsolutePath);
+            Assert.Equal(guest, StorefrontTests.GuestId(b));
+            // a username and password of its own make it a customer who logs in
+            string name = Db.Unique("guest");
+            await (await b.Get("/Language/En/Customers/MyAccount")).Submit("BtnChangePass", new Dictionary<string, string> { ["TxtUname"] = name, ["TxtPass"] = "pass-9" });
 
             Assert.Equal("/Language/En/", (await b.Get("/Language/En/Customers/Logout")).Url.AbsolutePath);
             Assert.EndsWith("/Customers/CustomerLogin", (await b.Get("/Language/En/Customers/Cart")).Url.AbsolutePath);
+            Assert.EndsWith("/Customers/MyAccount", (await LogIn(name, "pass-9", b)).Url.AbsolutePath);
         }
 
         [Fact]

@@ -55,6 +55,13 @@ namespace SolmeMex.Tests
                 Guid.NewGuid(), order, productId, quantity);
         }
 
+        /// <summary>Sells the product on more orders than any other product is on.</summary>
+        static void SellMost(int productId)
+        {
+            int most = Db.Scalar<int>(@"SELECT coalesce(max(n), 0) FROM (SELECT count(*) AS n FROM ""OrderItem"" GROUP BY ""ProductId"") s");
+            for (int i = 0; i <= most; i++) Sell(productId, 1);
+        }
+
         static int Blog(string name, int category, int author, bool published = true, bool home = false) =>
             Db.Scalar<int>(@"INSERT INTO ""Blog"" (""name"", ""Brief"", ""Details"", ""CategoryID"", ""LangID"", ""CurrencyID"", ""isPublished"", ""ShowInHomePage"", ""image"", ""imageThumb"", ""UserID"", ""AddDate"", ""ModifiedDate"")
                 VALUES (@p0, @p0 || ' brief', '<p>' || @p0 || ' details</p>', @p1, 1, 1, @p2, @p3, 'b.jpg', 'bt.jpg', @p4, now(), now()) RETURNING ""BlogUID""", name, category, published, home, author);
@@ -74,8 +81,8 @@ namespace SolmeMex.Tests
             return Regex.Match(a.GetAttribute("href"), @"__doPostBack\('([^']+)'").Groups[1].Value;
         }
 
-        static int GuestId(Browser b) =>
-            int.Parse(b.Cookies.GetCookies(new Uri(Browser.Root))["LoginAsGuest"].Value.Replace("GuestID=", ""));
+        internal static int GuestId(Browser b) =>
+            int.Parse(Regex.Match(b.Cookies.GetCookies(new Uri(Browser.Root))["LoginAsGuest"].Value, @"GuestID=(\d+)").Groups[1].Value);
 
         /// <summary>A visitor who put the product in the cart from its page, and so became a guest.</summary>
         static async Task<(Browser b, int guest)> Guest(int productId, string name)
@@ -123,6 +130,8 @@ namespace SolmeMex.Tests
             int freshId = Product(fresh, isNew: true, category: 37);
             Product(sale, price: 8, oldPrice: 12, category: 37);
             Sell(freshId, 100000);
+            string best = Db.Unique("Best");
+            SellMost(Product(best, category: 37));
 
             var b = await new Browser().Get("/Language/En/");
             Assert.Subset(new HashSet<string>(Names(b, ".tab-products")), new HashSet<string> { plain, fresh, sale });
@@ -137,7 +146,7 @@ namespace SolmeMex.Tests
             Assert.Contains(sale, Names(b, ".tab-products"));
             Assert.DoesNotContain(plain, Names(b, ".tab-products"));
             await b.Submit("Btn_BestSeller");
-            Assert.True(Names(b, ".tab-products").Length <= 1);
+            Assert.Equal(new[] { best }, Names(b, ".tab-products"));
             await b.Submit("Btn_AllProduct");
             Assert.Contains(plain, Names(b, ".tab-products"));
         }
@@ -316,6 +325,10 @@ namespace SolmeMex.Tests
             Assert.NotNull(b.Doc.QuerySelector("meta[property='product:price:amount'][content='12.5000']"));
             await new Browser().Get(Details(id, name));
             Assert.Equal(2, Db.Scalar<int>(@"SELECT ""VisitorCounter"" FROM ""Product"" WHERE ""Id"" = @p0", id));
+            // the name in the address is shown as text; a product without a category opens too
+            Assert.Equal("fish<chips", (await b.Get($"/Language/En/ProductDetails/{id}/fish%3Cchips")).Text("[id$=LblHeaderLink]"));
+            Db.Exec(@"DELETE FROM ""Product_Category_Mapping"" WHERE ""ProductId"" = @p0", relatedId);
+            Assert.Equal(related, (await b.Get(Details(relatedId, related))).Text(".product-info h1"));
         }
 
         [Fact]
@@ -369,14 +382,16 @@ namespace SolmeMex.Tests
             int id = Product(name);
             var b = await new Browser().Get(Details(id, name));
             await b.Submit("Btn_AddToWishlist");
-            Assert.EndsWith("/Language/En/ShopProducts/Shop", b.Url.AbsolutePath);
+            Assert.EndsWith("/Language/En/Customers/Wishlist", b.Url.AbsolutePath);
             int guest = GuestId(b);
-            Assert.Equal(0, CartRows(guest, id, 0));
+            Assert.Equal(1, CartRows(guest, id, 0));
 
-            await b.Get(Details(id, name));
+            string other = Db.Unique("WishPage");
+            int otherId = Product(other);
+            await b.Get(Details(otherId, other));
             await b.Submit("Btn_AddToWishlist");
             Assert.EndsWith("/Language/En/Customers/Wishlist", b.Url.AbsolutePath);
-            Assert.Equal(1, CartRows(guest, id, 0));
+            Assert.Equal(1, CartRows(guest, otherId, 0));
         }
 
         [Fact]
@@ -476,11 +491,14 @@ namespace SolmeMex.Tests
             string fresh = Db.Unique("TestNew"), plain = Db.Unique("TestPlain");
             int freshId = Product(fresh, isNew: true);
             Product(plain);
-            Sell(freshId, 1);
+            SellMost(freshId);
             foreach (var page in new[] { "WebForm3", "WebForm4", "WebFormTestTabSLider" })
             {
                 var b = await new Browser().Get("/Language/En/TestPage/" + page);
                 Assert.Equal(System.Net.HttpStatusCode.OK, b.Status);
+                Assert.Contains(fresh, b.Text(".best-sellers"));
+                await b.Submit("Btn_BestSeller");
+                Assert.Contains(fresh, b.Text(".tab-products"));
                 await b.Submit("Btn_NewProduct");
                 Assert.DoesNotContain(plain, b.Text(".tab-products"));
                 Assert.True(b.Doc.QuerySelectorAll(".tab-products .product").Length > 0);

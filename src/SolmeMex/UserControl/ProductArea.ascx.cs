@@ -184,7 +184,7 @@ namespace SolmeMex.UserControl
         {
             using (BelvaNor_Lib.EF.BGEntities db = new BelvaNor_Lib.EF.BGEntities())
             {
-                int productuid = Convert.ToInt32(db.OrderItems.GroupBy(x => x.ProductId).Where(g => g.Count() > 0).ToList()[0].Select(c => c.ProductId).FirstOrDefault());
+                int productuid = db.OrderItems.GroupBy(x => x.ProductId).Where(g => g.Count() > 0).OrderByDescending(g => g.Count()).Select(g => g.Key).FirstOrDefault();
 
 
 
@@ -215,7 +215,7 @@ namespace SolmeMex.UserControl
             using (BelvaNor_Lib.EF.BGEntities db = new BelvaNor_Lib.EF.BGEntities())
             {
                 List<System.Linq.IGrouping<int, BelvaNor_Lib.EF.OrderItem>> result = db.OrderItems.GroupBy(x => x.ProductId).Where(g => g.Count() > 0).ToList();
-                bool hasepaied = result.ToString() != "0";
+                bool hasepaied = result.Count != 0;
 
 
             }

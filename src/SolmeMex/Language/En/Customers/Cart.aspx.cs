@@ -125,9 +125,12 @@ namespace SolmeMex.Language.En.Customers
 
                 int CartID = Convert.ToInt32(HF_CartID.Value);
                 int Qty = Convert.ToInt32(Txt_Qty.Text);
+                int UserId = BelvaNorFrontContext.UserFrontProfile != null ? BelvaNorFrontContext.UserFrontProfile.UserEntity.Id : Convert.ToInt32(Request.Cookies["LoginAsGuest"]?["GuestID"]);
                 using (BGEntities DB = new BGEntities())
                 {
-                    DB.ShoppingCartItems.Where(x => x.Id == CartID).FirstOrDefault().Quantity = Qty;
+                    ShoppingCartItem CartItem = DB.ShoppingCartItems.Where(x => x.Id == CartID && x.CustomerId == UserId).FirstOrDefault();
+                    if (CartItem != null && Qty > 0)
+                        CartItem.Quantity = Qty;
                     DB.SaveChanges();
                 }
             }
@@ -155,7 +158,8 @@ namespace SolmeMex.Language.En.Customers
                     }
                     int ItemID = Convert.ToInt32(e.CommandArgument);
                     ShoppingCartItem ShoppingCartItemEntity = DB.ShoppingCartItems.Where(x => x.Id == ItemID && x.CustomerId == UserId).FirstOrDefault();
-                    DB.ShoppingCartItems.Remove(ShoppingCartItemEntity);
+                    if (ShoppingCartItemEntity != null)
+                        DB.ShoppingCartItems.Remove(ShoppingCartItemEntity);
                     DB.SaveChanges();
                     fillList();
                     Page.Response.Redirect(Page.Request.Url.ToString(), true);

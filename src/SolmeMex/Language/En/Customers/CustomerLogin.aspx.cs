@@ -54,7 +54,8 @@ namespace NorsaLor.Language.En.Customers
             if (HF_ID.Value != "")
             {
                 Login();
-                Response.Redirect("MyAccount");
+                if (BelvaNor_Lib.Controllers.BelvaNorFrontContext.UserFrontProfile != null)
+                    Response.Redirect("MyAccount");
             }
             else
             {
@@ -73,6 +74,7 @@ namespace NorsaLor.Language.En.Customers
                     BelvaNor_Lib.Controllers.BelvaNorFrontContext.UserFrontProfile = UserProfile;
                     if (UserProfile.UserEntity.CustomerRole_Id != 3 && UserProfile.UserEntity.CustomerRole_Id != 4)
                     {
+                        BelvaNor_Lib.Controllers.BelvaNorFrontContext.UserFrontProfile = null;
                         Page.ClientScript.RegisterStartupScript(this.GetType(), "script", "alert('you are not Authorized');", true);
                         return;
                     }
@@ -128,6 +130,7 @@ namespace NorsaLor.Language.En.Customers
                     BelvaNor_Lib.Controllers.BelvaNorFrontContext.UserFrontProfile = UserProfile;
                     if (UserProfile.UserEntity.CustomerRole_Id != 3 && UserProfile.UserEntity.CustomerRole_Id != 4)
                     {
+                        BelvaNor_Lib.Controllers.BelvaNorFrontContext.UserFrontProfile = null;
                         Page.ClientScript.RegisterStartupScript(this.GetType(), "script", "alert('you are not Authorized');", true);
                         return;
                     }
@@ -180,6 +183,8 @@ namespace NorsaLor.Language.En.Customers
             LoginFront_EEC["Username"] = struser;
             LoginFront_EEC["Password"] = password;
             LoginFront_EEC.Expires = DateTime.Now.AddYears(5);
+            LoginFront_EEC.HttpOnly = true;
+            LoginFront_EEC.Secure = Request.IsSecureConnection;
             Response.Cookies.Add(LoginFront_EEC);
         }
         #endregion
@@ -227,15 +232,18 @@ namespace NorsaLor.Language.En.Customers
                     HF_ID.Value = Convert.ToString(customer.Id);
                     cookie = new HttpCookie("LoginAsGuest");
                     cookie["GuestID"] = Convert.ToString(customer.Id);
+                    cookie["GuestKey"] = Convert.ToString(customer.CustomerGuid);
                     cookie.Expires = DateTime.Now.AddYears(5);
                     Response.Cookies.Add(cookie);
 
+                    createStillLoginCookie(customer.Username, customer.Password);
+                }
+                { // a new or a returning guest: the product it chose goes to its cart
                     int myValue = Convert.ToInt32(Session["Session_ProductId"]);
 
-                    createStillLoginCookie(customer.Username, customer.Password);
                     if (myValue != 0)
                     {
-                        int redirect = BelvaNor_Lib.BL.Customer_BL.AddToShopingCart(Convert.ToInt32(customer.Id), 1, Convert.ToInt32(Session["Session_ProductId"]?.ToString()), Convert.ToInt32(Session["ProductQuantityCart"]?.ToString()), Session["AttributeProductCart"]?.ToString());
+                        int redirect = BelvaNor_Lib.BL.Customer_BL.AddToShopingCart(Convert.ToInt32(cookie["GuestID"]), 1, Convert.ToInt32(Session["Session_ProductId"]?.ToString()), Convert.ToInt32(Session["ProductQuantityCart"]?.ToString()), Session["AttributeProductCart"]?.ToString());
                         if (redirect != -1)
                         {
                             Response.Redirect("/Language/En/Customers/Cart");

@@ -100,6 +100,8 @@ namespace NorsaLor.Language.En.Customers
             try
             {
                 Save();
+                if (ClientScript.IsStartupScriptRegistered(GetType(), "script"))
+                    return;
                 if (HF_ID.Value != "")
                     Response.Redirect("MyAccount");
                 else
@@ -160,9 +162,9 @@ namespace NorsaLor.Language.En.Customers
                             return;
                         }
                     }
-                    if (HF_ID.Value != "") //Edit
+                    if (HF_ID.Value != "" && BelvaNorFrontContext.UserFrontProfile != null) //Edit
                     {
-                        int ID = System.Convert.ToInt32(HF_ID.Value);
+                        int ID = BelvaNorFrontContext.UserFrontProfile.UserEntity.Id;
                         userprofile = db.Customers.Where(c => c.Id == ID).FirstOrDefault();
                         userprofile.FirstName = TxtFirstName.Text.Trim();
                         userprofile.LastName = TxtLastName.Text.Trim();

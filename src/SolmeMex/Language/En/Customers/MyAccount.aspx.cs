@@ -173,7 +173,7 @@ namespace SolmeMex.Language.En.Customers
                     customer.Username = TxtUname.Text;
                     customer.Email = TxtEmail.Text;
                     customer.Password = Common.Encryption.Encrypt(Convert.ToString(Convert.ToString(TxtUname.Text.ToLower() + Convert.ToString("+")) +
-                          TxtPass.Text + "+" + BelvaNor_Lib.Security.UserProfileManager.GetSecurityStamp(TxtUname.Text)));
+                          TxtPass.Text + "+" + customer.PasswordSalt));
                     db.SaveChanges();
 
 

@@ -92,7 +92,7 @@ namespace SolmeMex.Language.En.Customers
                 LblVatNumber.Text = search.Address.VatNumber;
                 orderidlbl.Text = search.OrderUID.ToString();
                 lblDate.Text = search.CreatedOnUtc.AddHours(2).ToString("dddd, dd MMMM yyyy HH:mm:ss");
-                totallbl.Text = Convert.ToInt32(search.OrderTotal).ToString() + Common.GeneralUtilities.AppSettings("currency");
+                totallbl.Text = search.OrderTotal.ToString() + Common.GeneralUtilities.AppSettings("currency");
                 if ((from x in search.OrderItems select x).ToList().Count != 0)
                 {
                     Repeater_Items.DataSource = from x in search.OrderItems

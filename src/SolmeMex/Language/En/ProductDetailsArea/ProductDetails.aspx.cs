@@ -170,7 +170,7 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
             }
         }
         protected void GetHeaderWord() {
-            LblHeaderLink.Text = Page.RouteData.Values["ProductName"].ToString();
+            LblHeaderLink.Text = HttpUtility.HtmlEncode(Page.RouteData.Values["ProductName"].ToString());
         }
         protected void FillProductImage() {
             using (BGEntities entity = new BGEntities()) {
@@ -211,7 +211,7 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
                 HF_StockQuantity.Value = Model.StockQuantity.ToString();
                 HF_Sku.Value = Model.Sku.ToString();
                 HF_FullDescription.Value = Model.FullDescription.ToString();
-                HF_CategoryName.Value = Model.ProductCategoryList.Select(k => k.CategoryName).FirstOrDefault().ToString();
+                HF_CategoryName.Value = Convert.ToString(Model.ProductCategoryList.Select(k => k.CategoryName).FirstOrDefault());
             }
         }
         private void FillRelatedProductList() {
@@ -320,10 +320,11 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
 
                         HttpCookie myCookie = new HttpCookie("LoginAsGuest");
                         myCookie["GuestID"] = System.Convert.ToString(Cst.Id);
+                        myCookie["GuestKey"] = System.Convert.ToString(Cst.CustomerGuid);
                         myCookie.Expires = DateTime.Now.AddYears(5);
                         Response.Cookies.Add(myCookie);
 
-                        int hfPro_id = Convert.ToInt32(Session["Session_ProductId"]);
+                        int hfPro_id = Convert.ToInt32(HfProductID.Value);
                         createStillLoginCookie(Cst.Username, Cst.Password);
 
                         if (hfPro_id != 0) {
@@ -461,6 +462,7 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
 
                         HttpCookie myCookie = new HttpCookie("LoginAsGuest");
                         myCookie["GuestID"] = System.Convert.ToString(Cst.Id);
+                        myCookie["GuestKey"] = System.Convert.ToString(Cst.CustomerGuid);
                         myCookie.Expires = DateTime.Now.AddYears(5);
                         Response.Cookies.Add(myCookie);
 
@@ -492,6 +494,8 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
             st_loginfront_still_login["Username"] = struser;
             st_loginfront_still_login["Password"] = password;
             st_loginfront_still_login.Expires = DateTime.Now.AddYears(5);
+            st_loginfront_still_login.HttpOnly = true;
+            st_loginfront_still_login.Secure = Request.IsSecureConnection;
             Response.Cookies.Add(st_loginfront_still_login);
         }
         protected void TxtQty_TextChanged(object sender, System.EventArgs e) {
@@ -555,7 +559,7 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
         protected void FillReviewRate() {
             using (BGEntities entity = new BGEntities()) {
                 HfProductID.Value = Page.RouteData.Values["ID"].ToString();
-                LblReviewProductName.Text = Page.RouteData.Values["ProductName"]?.ToString();
+                LblReviewProductName.Text = HttpUtility.HtmlEncode(Page.RouteData.Values["ProductName"]?.ToString());
                 int productid = Convert.ToInt32(HfProductID.Value);
                 var query = entity.ProductReviews.Where(d => d.ProductId == productid);
                 var List = query.Select(d => new {

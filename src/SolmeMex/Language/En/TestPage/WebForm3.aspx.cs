@@ -62,6 +62,7 @@ namespace NorsaLor.Language.En.TestPage
                     from x in context.OrderItems
                     group x by x.ProductId into g
                     where g.Count() > 0
+                    orderby g.Count() descending
                     select g;
                 var getbestseller = bestseller.ToList();
                 var productbestseller = getbestseller.Count > 0 ? Convert.ToInt32(getbestseller[0].Select(c => c.ProductId).FirstOrDefault()) : 0;
@@ -200,9 +201,10 @@ namespace NorsaLor.Language.En.TestPage
                       from x in context.OrderItems
                       group x by x.ProductId into g
                       where g.Count() > 0
+                      orderby g.Count() descending
                       select g;
                 var getbestseller = bestseller.ToList();
-                var productbestseller = Convert.ToInt32(getbestseller[0].Select(c => c.ProductId).FirstOrDefault());
+                var productbestseller = getbestseller.Count > 0 ? Convert.ToInt32(getbestseller[0].Select(c => c.ProductId).FirstOrDefault()) : 0;
 
                 FillProductShop(false, productbestseller, 1000000);
             }

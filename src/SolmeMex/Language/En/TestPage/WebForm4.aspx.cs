@@ -49,6 +49,7 @@ namespace NorsaLor.Language.En.TestPage
                 var cQuery = from x in bg.OrderItems
                              group x by x.ProductId into g
                              where g.Count() > 0
+                             orderby g.Count() descending
                              select g;
                 var c = cQuery.ToList();
                 int product_id = c.Count > 0 ? Convert.ToInt32(c[0].Select(o => o.ProductId).FirstOrDefault()) : 0;
@@ -161,6 +162,7 @@ namespace NorsaLor.Language.En.TestPage
                 var cQuery = from x in bg.OrderItems
                              group x by x.ProductId into g
                              where g.Count() > 0
+                             orderby g.Count() descending
                              select g;
                 var c = cQuery.ToList();
                 int product_id = c.Count > 0 ? Convert.ToInt32(c[0].Select(o => o.ProductId).FirstOrDefault()) : 0;
