@@ -25,6 +25,7 @@ namespace NorsaLor.UserControl
 			{
 				var Data_Blog = from x in db.Blogs
 						where x.ShowInHomePage == true && x.isPublished == true
+						orderby x.AddDate descending
 						select new { x.image, x.Customer.FirstName, x.Customer.LastName, x.Brief, x.AddDate, x.BlogUID, x.name };
 				Repeater_BlogInfo.DataSource = Data_Blog.ToList().Take(3);
 				Repeater_BlogInfo.DataBind();

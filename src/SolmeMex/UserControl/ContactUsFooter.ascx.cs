@@ -43,6 +43,7 @@ namespace NorsaLor.UserControl
 			string str;
 			StreamReader SR = File.OpenText(Page.Server.MapPath("/Admins/MailTemplates/ContactUs.aspx"));
 			string TempText = SR.ReadToEnd();
+			SR.Close();
 			string comment = HttpUtility.HtmlEncode(txtRequirement.Text);
 			if (HL_Ref.Text != "")
 			{
@@ -72,6 +73,7 @@ namespace NorsaLor.UserControl
 		{
 			StreamReader SR = File.OpenText(Page.Server.MapPath("/Admins/MailTemplates/ENContactUsConfirmation.aspx"));
 			string TempText = SR.ReadToEnd();
+			SR.Close();
 			string str = TempText.Replace("@@ServerName@@", Page.Request.ServerVariables["Server_Name"]);
 			str = str.Replace("@@Name@@", HttpUtility.HtmlEncode(txtname.Text));
 			Common.SendMail.SendSMTPEmail_English(	GeneralUtilities.AppSettings("Sender"), 

@@ -119,6 +119,7 @@ namespace SolmeMex.Language.En
                 comment += "<hr /> Refrance for quotation : <a href='" + Server.HtmlEncode(HL_Ref.NavigateUrl) + "'>" + Server.HtmlEncode(HL_Ref.Text) + "</a>";
             }
                 string myemailbody = myreader.ReadToEnd();
+                myreader.Close();
                 myemailbody = myemailbody.Replace("@@ServerName@@", Request.ServerVariables["Server_Name"]);
                 myemailbody = myemailbody.Replace("@@CompanyName@@", Server.HtmlEncode(txtCompanyName.Text));
                 myemailbody = myemailbody.Replace("@@Name@@", Server.HtmlEncode(txtname.Text));
@@ -134,6 +135,7 @@ namespace SolmeMex.Language.En
             
                 StreamReader myreader = System.IO.File.OpenText(Page.Server.MapPath("/Admins/MailTemplates/ENContactUsConfirmation.aspx"));
                 string myemailbody = myreader.ReadToEnd();
+                myreader.Close();
             myemailbody = myemailbody.Replace("@@ServerName@@", this.Page.Request.ServerVariables["Server_Name"]);
             myemailbody = myemailbody.Replace("@@Name@@", Server.HtmlEncode(this.txtname.Text));
             SendMail.SendSMTPEmail_English(GeneralUtilities.AppSettings("Sender"), txtmail.Text, "Sample Store - Contact Confirmation", myemailbody, GeneralUtilities.AppSettings("SMTP"), GeneralUtilities.AppSettings("MailUsername"), GeneralUtilities.AppSettings("MailPassword"), Convert.ToInt32(GeneralUtilities.AppSettings("OutPort")), GeneralUtilities.AppSettings("Domain"), Convert.ToBoolean(GeneralUtilities.AppSettings("EnabelSsl")), Convert.ToBoolean(GeneralUtilities.AppSettings("UseDefaultCredentials")), "");

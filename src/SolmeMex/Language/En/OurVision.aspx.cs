@@ -28,7 +28,7 @@ namespace NorsaLor.Language.En
 		{
 			using (BGEntities db = new BGEntities())
 			{
-				var Wrapperdata = db.WPM_Pages.Where(x => x.Wpm_PageName == "Our Vision").ToList();
+				var Wrapperdata = db.WPM_Pages.Where(x => (x.Wpm_IsDeleted == false) && (x.Wpm_IsActive == true) && x.Wpm_PageName == "Our Vision").ToList();
 				Repeater_HeaderWord.DataSource = Wrapperdata;
 				Repeater_HeaderWord.DataBind();
 			}
@@ -38,7 +38,7 @@ namespace NorsaLor.Language.En
 		{
 			using (BGEntities db = new BGEntities())
 			{
-				var Wrapperdata = db.WPM_Pages.Where(x => x.Wpm_PageName == "Our Vision").ToList();
+				var Wrapperdata = db.WPM_Pages.Where(x => (x.Wpm_IsDeleted == false) && (x.Wpm_IsActive == true) && x.Wpm_PageName == "Our Vision").ToList();
 				Repeater_About.DataSource = Wrapperdata;
 				Repeater_About.DataBind();
 			}

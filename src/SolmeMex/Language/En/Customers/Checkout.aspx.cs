@@ -331,6 +331,11 @@ namespace SolmeMex.Language.En.Customers
         {
             if (Page.IsValid)
             {
+                if (HF_DiscountPercentage.Value != "") // the coupon's total is worked out here again, not taken from the form
+                {
+                    HF_DiscountPercentage.Value = "";
+                    Btn_ApplyCoupon_Click(sender, e);
+                }
                 HttpCookie cookie = Request.Cookies["LoginAsGuest"];
                 if (cookie != null)
                 {
@@ -442,6 +447,8 @@ namespace SolmeMex.Language.En.Customers
                             var NewOrderGuid = Guid.NewGuid();
                             List<C_Customer_ShoppingCartItem> Result = new List<C_Customer_ShoppingCartItem>();
                             Result = ShoppingCart_BL.GetShoppingCart(guest_id, 1, 2);
+                            HF_ProductsCount.Value = Convert.ToInt32(Result.Sum(x => x.Quantity)).ToString();
+                            Calc();
                             Total = Totallbl.Text;
 
                             var Order = new Order();
@@ -477,7 +484,7 @@ namespace SolmeMex.Language.En.Customers
                                 Order.OrderGuid = NewOrderGuid;
                                 Order.OrderGuidInt = GeneralUtilities.GetGuidToUInt32(NewOrderGuid);
                                 Order.OrderStatusId = 1;//(1 = pending ))
-                                Order.OrderSubtotalExclTax = Convert.ToDecimal(HF_TotalProduct.Value);
+                                Order.OrderSubtotalExclTax = Result.Sum(x => x.Quantity * Convert.ToDecimal(x.Price));
                                 Order.OrderTotal = Convert.ToDecimal(TotalWithDiscoun);
                                 Order.PaymentStatusId = 1;
                         
@@ -652,6 +659,8 @@ namespace SolmeMex.Language.En.Customers
                             var NewOrderGuid = Guid.NewGuid();
                             List<C_Customer_ShoppingCartItem> Result = new List<C_Customer_ShoppingCartItem>();
                             Result = ShoppingCart_BL.GetShoppingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, 1, 2);
+                            HF_ProductsCount.Value = Convert.ToInt32(Result.Sum(x => x.Quantity)).ToString();
+                            Calc();
                             Total = Totallbl.Text;
 
                             var Order = new Order();
@@ -690,7 +699,7 @@ namespace SolmeMex.Language.En.Customers
                                 Order.OrderGuid = NewOrderGuid;
                                 Order.OrderGuidInt = GeneralUtilities.GetGuidToUInt32(NewOrderGuid);
                                 Order.OrderStatusId = 1;//(1 = pending ))
-                                Order.OrderSubtotalExclTax = Convert.ToDecimal(HF_TotalProduct.Value);
+                                Order.OrderSubtotalExclTax = Result.Sum(x => x.Quantity * Convert.ToDecimal(x.Price));
                                 Order.OrderTotal = Convert.ToDecimal(TotalWithDiscoun);
                                 Order.PaymentStatusId = 1;
                 

@@ -246,7 +246,8 @@ namespace SolmeMex.Language.En
 
                     int customerId = BelvaNorFrontContext.UserFrontProfile != null ? BelvaNorFrontContext.UserFrontProfile.UserEntity.Id : Convert.ToInt32(Request.Cookies["LoginAsGuest"]["GuestID"]);
                     var prod = DbContext.ShoppingCartItems.Where(x => x.ProductId == ItemID && x.CustomerId == customerId && x.ShoppingCartTypeId == (int)Utility.ShoppingCartTypes.ShoppingCart).FirstOrDefault();
-                    DbContext.ShoppingCartItems.Remove(prod);
+                    if (prod != null)
+                        DbContext.ShoppingCartItems.Remove(prod);
                     DbContext.SaveChanges();
 
                     //Refresh page after deleting an item
