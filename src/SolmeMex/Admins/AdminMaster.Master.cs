@@ -36,6 +36,10 @@ namespace SolmeMex.Admins
                         }
 
                     }
+                    else
+                    {
+                        Response.Redirect("/Admins/logout");
+                    }
 
                 }
             }

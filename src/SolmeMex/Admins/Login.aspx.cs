@@ -22,7 +22,7 @@ namespace SolmeMex.Admins
 		{
 			using (var context = new BelvaNor_Lib.EF.BGEntities())
 			{
-				int CustomerID = Convert.ToInt32(HF_ID.Value);
+				int CustomerID = BelvaNor_Lib.Security.BaseGlobal.UserProfile.UserEntity.Id;
 
 				var Customer = context.Customers.Where(u => u.Id == CustomerID).FirstOrDefault();
 				Customer.Password = BelvaNor_Lib.Security.UserProfileManager.EncryptPassword(Customer.Username, TxtPasswordReset.Text, Customer.PasswordSalt);
