@@ -85,6 +85,11 @@ namespace SolmeMex.Tests
             Assert.Equal(catId.ToString(), b.Fields()[b.Name("DdlCategoryType")]);
             await b.Submit("BtnSaveInfo", Form("TxtBlogName", name + "-2", "DdlPublish", "False"));
             Assert.Equal($"{name}-2|f|Blogs_{id}.png", Row(@"SELECT concat_ws('|', ""name"", ""isPublished"", ""image"") FROM ""Blog"" WHERE ""BlogUID"" = @p0", id));
+
+            // files that are not images are not stored
+            await b.Get(Blogs + "BlogAddEdit?BlogUID=" + id);
+            await b.Submit("BtnSaveInfo", null, "", ("FileUploadImg", "x.aspx", Png), ("FileUploadImgThumb", "notes.txt", new byte[] { 65 }));
+            Assert.Equal($"Blogs_{id}.png|BlogsThumb_{id}.png", Row(@"SELECT concat_ws('|', ""image"", ""imageThumb"") FROM ""Blog"" WHERE ""BlogUID"" = @p0", id));
         }
 
         [Fact]
@@ -121,6 +126,14 @@ namespace SolmeMex.Tests
             await b.Submit("BtnSaveInfo", Form("TxtCategoryName", name + "-2"), "", ("FileUploadImg", "new.png", Png));
             Assert.Equal($"{name}-2|Category_{id}.png|1", Row(@"SELECT concat_ws('|', ""CategoryName"", ""ImagesFileName"", ""ModifiedBy"") FROM ""BlogCategory"" WHERE ""ID"" = @p0", id));
             Assert.Equal(HttpStatusCode.OK, (await new Browser().Get($"/Files/Categories/Category_{id}.png")).Status);
+
+            // files that are not images are not stored
+            await b.Get(Blogs + "BlogCategoriesAddEdit?CategoryUID=" + id);
+            await b.Submit("BtnSaveInfo", null, "", ("FileUploadImg", "x.aspx", Png));
+            Assert.Equal($"Category_{id}.png", Row(@"SELECT ""ImagesFileName"" FROM ""BlogCategory"" WHERE ""ID"" = @p0", id));
+            await b.Get(Blogs + "BlogCategoriesAddEdit");
+            await b.Submit("BtnSaveInfo", Form("TxtCategoryName", name + "-3", "TxtHttpUrl", "http://news.test"), "", ("FileUploadImg", "notes.txt", new byte[] { 65 }));
+            Assert.Null(Row(@"SELECT ""ImagesFileName"" FROM ""BlogCategory"" WHERE ""CategoryName"" = @p0", name + "-3"));
         }
 
         [Fact]
@@ -246,7 +259,8 @@ namespace SolmeMex.Tests
 
             await b.Get("/Admins/Modules/SocialMedia/SocialMediaAddEdit?ID=" + id);
             Assert.Contains(name, b.Text("h1"));
-            await b.Submit("BtnSaveInfo", Form("TxtSocialURL", "https://social.test/new", "DdlPublish", "False"));
+            // a file that is not an image is not stored: the icon stays
+            await b.Submit("BtnSaveInfo", Form("TxtSocialURL", "https://social.test/new", "DdlPublish", "False"), "", ("FileUpload1", "x.aspx", Png));
             Assert.Equal("https://social.test/new|f|1|" + icon.Url.Segments.Last(), Row(@"SELECT concat_ws('|', ""SocialURL"", ""Publish"", ""ModifiedBy"", ""SocialIcon"") FROM ""SocialMedia"" WHERE ""SocialID"" = @p0", id));
         }
 
@@ -287,10 +301,17 @@ namespace SolmeMex.Tests
             Assert.Equal(HttpStatusCode.OK, (await new Browser().Get("/Files/HomeSlides/" + photo)).Status);
             Assert.Equal(HttpStatusCode.NotFound, (await new Browser().Get("/Files/HomeSlides/slide.png")).Status);
 
+            // a file sent with the folder it was picked from is stored like any other
+            await b.Get("/Admins/Modules/HomeSlides/HomeSlidesAddEdit?SliderNo=2&LangID=2");
+            await b.Submit("BtnSaveInfo", Form("TxtSlideName", title + "-f", "TxtSlideURL", "/x"), "", ("FileUpload1", "pictures/slide.png", Png));
+            Assert.EndsWith("/HomeSlidesList.aspx", b.Url.AbsolutePath);
+            Assert.Matches("^Slide_[0-9a-f-]{36}\\.png$", Row(@"SELECT ""SlidePhotoName"" FROM ""HomeSlide"" WHERE ""SlideTitle"" = @p0", title + "-f"));
+
             int id = Db.Scalar<int>(@"SELECT ""SlideUID"" FROM ""HomeSlide"" WHERE ""SlideTitle"" = @p0", title);
             await b.Get($"/Admins/Modules/HomeSlides/HomeSlidesAddEdit?ID={id}&SliderNo=2&LangID=2");
             Assert.Equal($"Edit Home Slides ({title})", b.Text("h1"));
-            await b.Submit("BtnSaveInfo", Form("TxtSlideName", title + "-2"));
+            // a file that is not an image is not stored: the photo stays
+            await b.Submit("BtnSaveInfo", Form("TxtSlideName", title + "-2"), "", ("FileUpload1", "x.aspx", Png));
             Assert.Equal($"{title}-2|{photo}", Row(@"SELECT concat_ws('|', ""SlideTitle"", ""SlidePhotoName"") FROM ""HomeSlide"" WHERE ""SlideUID"" = @p0", id));
 
             await b.Get("/Admins/Modules/HomeSlides/HomeSlidesAddEdit?SliderNo=9&LangID=2");

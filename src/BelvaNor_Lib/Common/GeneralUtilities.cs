@@ -14,6 +14,12 @@ namespace Common
             return ConfigurationManager.AppSettings[key];
         }
 
+        /// <summary>Whether the file name ends with an image extension the back office stores (.jpg, .jpeg, .png, .gif, .bmp).</summary>
+        public static bool IsImageFile(string fileName)
+        {
+            return new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }.Contains(System.IO.Path.GetExtension(fileName).ToLowerInvariant());
+        }
+
         public static ImageCodecInfo GetEncoder(ImageFormat format)
         {
             return ImageCodecInfo.GetImageEncoders().FirstOrDefault(codec => codec.FormatID == format.Guid);

@@ -81,7 +81,7 @@ namespace NorsaLor.Admins.Modules.BlogSection
                     _blog.CurrencyID = 1;
                     _blog.CategoryID = Convert.ToInt32(DdlCategoryType.SelectedValue);
                     _blog.UserID = BaseGlobal.UserProfile.UserEntity.Id;
-                    if (FileUploadImg.FileName != "")
+                    if (Common.GeneralUtilities.IsImageFile(FileUploadImg.FileName))
                     {
                         _blog.image = FileUploadImg.PostedFile.FileName;
                         _blog.image = "Blogs_" + _blog.BlogUID.ToString() + _blog.image.Substring(_blog.image.LastIndexOf("."));
@@ -92,7 +92,7 @@ namespace NorsaLor.Admins.Modules.BlogSection
                         FileUploadImg.PostedFile.SaveAs(Server.MapPath(Common.GeneralUtilities.AppSettings("BlogsThumbnailImages") + _blog.image));
                     } // end if
 
-                    if (FileUploadImgThumb.FileName != "")
+                    if (Common.GeneralUtilities.IsImageFile(FileUploadImgThumb.FileName))
                     {
                         _blog.imageThumb = FileUploadImgThumb.PostedFile.FileName;
                         _blog.imageThumb = "BlogsThumb_" + _blog.BlogUID.ToString() + _blog.imageThumb.Substring(_blog.imageThumb.LastIndexOf("."));
@@ -136,14 +136,14 @@ namespace NorsaLor.Admins.Modules.BlogSection
                     _dbContext.Blogs.Add(_blog);
                     if (_dbContext.SaveChanges() != -1)
                     {
-                        if (FileUploadImg.FileName != "")
+                        if (Common.GeneralUtilities.IsImageFile(FileUploadImg.FileName))
                         {
                             _blog.image = FileUploadImg.PostedFile.FileName;
                             _blog.image = "Blogs_" + _blog.BlogUID.ToString() + _blog.image.Substring(_blog.image.LastIndexOf("."));
                             FileUploadImg.PostedFile.SaveAs(Server.MapPath(Common.GeneralUtilities.AppSettings("BlogsThumbnailImages") + _blog.image));
                         } // end if
 
-                        if (FileUploadImgThumb.FileName != "")
+                        if (Common.GeneralUtilities.IsImageFile(FileUploadImgThumb.FileName))
                         {
                             _blog.imageThumb = FileUploadImgThumb.PostedFile.FileName;
                             _blog.imageThumb = "BlogsThumb_" + _blog.BlogUID.ToString() + _blog.imageThumb.Substring(_blog.imageThumb.LastIndexOf("."));

@@ -60,7 +60,7 @@ namespace NorsaLor.Admins.Modules.BlogSection
                     _blogcategory.HttpUrl = TxtHttpUrl.Text;
                     _blogcategory.isPublish = Convert.ToBoolean(DdlPublish.SelectedValue);
                     _blogcategory.ShowInHomePage = Convert.ToBoolean(DdlShowInHomePage.SelectedValue);
-                    if (FileUploadImg.FileName != "")
+                    if (Common.GeneralUtilities.IsImageFile(FileUploadImg.FileName))
                     {
                         _blogcategory.ImagesFileName = FileUploadImg.PostedFile.FileName;
                         _blogcategory.ImagesFileName = "Category_" + _blogcategory.ID.ToString() + _blogcategory.ImagesFileName.Substring(_blogcategory.ImagesFileName.LastIndexOf("."));
@@ -93,7 +93,7 @@ namespace NorsaLor.Admins.Modules.BlogSection
                     _dbContext.BlogCategories.Add(_blogcategory);
                     if (_dbContext.SaveChanges() != -1)
                     {
-                        if (FileUploadImg.FileName != "")
+                        if (Common.GeneralUtilities.IsImageFile(FileUploadImg.FileName))
                         {
                             _blogcategory.ImagesFileName = FileUploadImg.PostedFile.FileName;
                             _blogcategory.ImagesFileName = "Categories_" + _blogcategory.ID.ToString() + _blogcategory.ImagesFileName.Substring(_blogcategory.ImagesFileName.LastIndexOf("."));

@@ -136,9 +136,9 @@ namespace SolmeMex.Admins.Modules.BrandsProduct
             // Get an ImageCodecInfo object that represents the JPEG codec.
             ImageCodecInfo imageCodecInfo = GeneralUtilities.GetEncoder(ImageFormat.Jpeg);
             ImageFormat Format = ImageFormat.Jpeg;
-            if (FileUpload1.HasFile)
+            if (FileUpload1.HasFile && GeneralUtilities.IsImageFile(FileUpload1.FileName))
             {
-                string img_2_BeSaved = Hf_LogoCode.Value + FileUpload1.FileName.Substring(FileUpload1.FileName.LastIndexOf("."));
+                string img_2_BeSaved = Path.GetFileName(Hf_LogoCode.Value + FileUpload1.FileName.Substring(FileUpload1.FileName.LastIndexOf(".")));
                 if (!Directory.Exists(Page.MapPath(Path_Main)))
                 {
                     Directory.CreateDirectory(Page.MapPath(Path_Main));
@@ -196,7 +196,7 @@ namespace SolmeMex.Admins.Modules.BrandsProduct
 
         private void BtnImgDel_Click(object sender, EventArgs e)
         {
-            if (File.Exists(Page.Server.MapPath(GeneralUtilities.AppSettings("BrandsImagesUploadPath") + "/" + HF_BrandID.Value + "/" + Hf_Logo.Value)))
+            if (File.Exists(Page.Server.MapPath(GeneralUtilities.AppSettings("BrandsImagesUploadPath") + "/" + HF_BrandID.Value + "/" + Path.GetFileName(Hf_Logo.Value))))
             {
                 using (var ctx = new BGEntities())
                 {
@@ -206,7 +206,7 @@ namespace SolmeMex.Admins.Modules.BrandsProduct
                     ctx.SaveChanges();
                     ctx.Dispose();
 
-                    File.Delete(Page.Server.MapPath(GeneralUtilities.AppSettings("BrandsImagesUploadPath") + "/" + HF_BrandID.Value + "/" + Hf_Logo.Value));
+                    File.Delete(Page.Server.MapPath(GeneralUtilities.AppSettings("BrandsImagesUploadPath") + "/" + HF_BrandID.Value + "/" + Path.GetFileName(Hf_Logo.Value)));
                     BtnImgDel.Visible = false;
                     MainImg.ImageUrl = "~/Files/default-placeholder-300x300.png";
                 }

@@ -216,9 +216,9 @@ namespace SolmeMex.Admins.Modules.Categories
 
             ImageFormat format = ImageFormat.Jpeg;
 
-            if (FileUpload1.HasFile)
+            if (FileUpload1.HasFile && GeneralUtilities.IsImageFile(FileUpload1.FileName))
             {
-                string fileExtension = Hf_ImageCode.Value + FileUpload1.FileName.Substring(FileUpload1.FileName.LastIndexOf("."));
+                string fileExtension = Path.GetFileName(Hf_ImageCode.Value + FileUpload1.FileName.Substring(FileUpload1.FileName.LastIndexOf(".")));
 
                 if (!Directory.Exists(MapPath(Path_Main)))
                 {
@@ -286,9 +286,9 @@ namespace SolmeMex.Admins.Modules.Categories
 
             System.Drawing.Imaging.ImageFormat format = ImageFormat.Jpeg;
 
-            if (FileUpload_Banner.HasFile)
+            if (FileUpload_Banner.HasFile && GeneralUtilities.IsImageFile(FileUpload_Banner.FileName))
             {
-                string fileExtension = Hf_BannerImageCode.Value + FileUpload_Banner.FileName.Substring(FileUpload_Banner.FileName.LastIndexOf("."));
+                string fileExtension = Path.GetFileName(Hf_BannerImageCode.Value + FileUpload_Banner.FileName.Substring(FileUpload_Banner.FileName.LastIndexOf(".")));
 
                 if (!Directory.Exists(this.Page.MapPath(Path_Main)))
                 {
@@ -461,7 +461,7 @@ namespace SolmeMex.Admins.Modules.Categories
 
         protected void BtnImgDel_Click1(object sender, EventArgs e)
         {
-            if (File.Exists(this.Page.Server.MapPath(GeneralUtilities.AppSettings("CategoriesImagesUploadPath") + "/Files/Products/" + HF_CategoryID.Value + "/" + Hf_Image.Value)))
+            if (File.Exists(this.Page.Server.MapPath(GeneralUtilities.AppSettings("CategoriesImagesUploadPath") + "/Files/Products/" + HF_CategoryID.Value + "/" + Path.GetFileName(Hf_Image.Value))))
             {
                 using (BGEntities DbContext = new BGEntities())
                 {
@@ -470,7 +470,7 @@ namespace SolmeMex.Admins.Modules.Categories
                     category.MainImage = "";
                     DbContext.SaveChanges();
                     DbContext.Dispose();
-                    File.Delete(this.Page.Server.MapPath(GeneralUtilities.AppSettings("CategoriesImagesUploadPath") + "/Files/Products/" + HF_CategoryID.Value + "/" + Hf_Image.Value));
+                    File.Delete(this.Page.Server.MapPath(GeneralUtilities.AppSettings("CategoriesImagesUploadPath") + "/Files/Products/" + HF_CategoryID.Value + "/" + Path.GetFileName(Hf_Image.Value)));
                     BtnImgDel.Visible = false;
                     MainImg.ImageUrl = "~/Files/default-placeholder-300x300.png";
                 }
@@ -480,7 +480,7 @@ namespace SolmeMex.Admins.Modules.Categories
         protected void BtnBannerImgDel_Click1(object sender, EventArgs e)
         {
 
-            if (File.Exists(this.Page.Server.MapPath(GeneralUtilities.AppSettings("CategoriesImagesUploadPath") + "/Files/Products/" + HF_CategoryID.Value + "/" + Hf_BannerImage.Value)))
+            if (File.Exists(this.Page.Server.MapPath(GeneralUtilities.AppSettings("CategoriesImagesUploadPath") + "/Files/Products/" + HF_CategoryID.Value + "/" + Path.GetFileName(Hf_BannerImage.Value))))
             {
                 using (BGEntities DbContext = new BGEntities())
                 {
@@ -489,7 +489,7 @@ namespace SolmeMex.Admins.Modules.Categories
                     category.BannerImage = "";
                     DbContext.SaveChanges();
                     DbContext.Dispose();
-                    File.Delete(this.Page.Server.MapPath(GeneralUtilities.AppSettings("CategoriesImagesUploadPath") + "/Files/Products/" + HF_CategoryID.Value + "/" + Hf_BannerImage.Value));
+                    File.Delete(this.Page.Server.MapPath(GeneralUtilities.AppSettings("CategoriesImagesUploadPath") + "/Files/Products/" + HF_CategoryID.Value + "/" + Path.GetFileName(Hf_BannerImage.Value)));
                     BtnBannerImgDel.Visible = false;
                     BannerImg.ImageUrl = "~/Files/default-placeholder-300x300.png";
                 }

@@ -135,11 +135,11 @@ public class HomeSlidesAddEdit : System.Web.UI.Page
         using (BGEntities DbContext = new BGEntities())
         {
             DbContext.Database.CommandTimeout = dbContextTimeout;
-            if (FileUpload1.PostedFile.FileName != "")
+            if (FileUpload1.PostedFile.FileName != "" && Common.GeneralUtilities.IsImageFile(FileUpload1.FileName))
             {
 
-                FileUpload1.PostedFile.SaveAs(Server.MapPath(SliderImagePath + FileUpload1.PostedFile.FileName));
-                string imgpath = Server.MapPath(SliderImagePath + FileUpload1.PostedFile.FileName);
+                FileUpload1.PostedFile.SaveAs(Server.MapPath(SliderImagePath + System.IO.Path.GetFileName(FileUpload1.PostedFile.FileName)));
+                string imgpath = Server.MapPath(SliderImagePath + System.IO.Path.GetFileName(FileUpload1.PostedFile.FileName));
                 if (System.IO.File.Exists(imgpath))
                 {
                     System.IO.File.Delete(imgpath);
@@ -204,7 +204,7 @@ public class HomeSlidesAddEdit : System.Web.UI.Page
     }
     protected void SaveImage(int SetNewWidth_Main, int SetNewHeight_Main, string Path_Main, int SetNewWidth_thumbs = 0, int SetNewHeight_thumbs = 0, string Path_thumbs = "")
     {
-        if (FileUpload1.HasFile)
+        if (FileUpload1.HasFile && Common.GeneralUtilities.IsImageFile(FileUpload1.FileName))
         {
             string imgrandname = System.Guid.NewGuid().ToString() + FileUpload1.FileName.Substring(FileUpload1.FileName.LastIndexOf("."));
 

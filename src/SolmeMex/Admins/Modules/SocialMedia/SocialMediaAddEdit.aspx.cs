@@ -58,7 +58,7 @@ namespace SolmeMex.Admins.Modules.SocialMedia
         }
         protected void BtnSaveInfo_Click(object sender, EventArgs e)
         {
-            if (FileUpload1.HasFile)
+            if (FileUpload1.HasFile && GeneralUtilities.IsImageFile(FileUpload1.FileName))
             {
                 Hf_Image.Value = Guid.NewGuid().ToString() + FileUpload1.FileName.Substring(FileUpload1.FileName.LastIndexOf("."));
                 FileUpload1.PostedFile.SaveAs(Server.MapPath(GeneralUtilities.AppSettings("SocialMedia") + Hf_Image.Value));
