@@ -246,9 +246,10 @@ namespace SolmeMex.Tests
         public async Task Related_products_are_linked_and_unlinked()
         {
             string tag = Db.Unique("Rel");
-            int brand = Brand(tag + "B"), main = Product(tag + "Main", brand), other = Product(tag + "Other", brand);
+            int brand = Brand(tag + "B"), main = Product(tag + "Main", brand), other = Product(tag + "Other", brand), cat = Category(tag + "C");
             var b = await AdminShellTests.LogIn();
             await b.Get($"{M}ProductRelatedProduct/ProductRelatedProducts?id={main}");
+            Assert.Contains(b.Doc.QuerySelectorAll("select[name$='ddlCategory'] option"), o => o.GetAttribute("value") == cat.ToString() && o.TextContent.Contains(tag + "C"));
             Assert.False(HasRow(b, tag + "Main"));
             await Row(b, tag + "Other", "BtnSelect");
             Assert.Equal(1, Count("RelatedProduct", @"""ProductId1"" = @p0 AND ""ProductId2"" = @p1", main, other));
@@ -438,6 +439,27 @@ namespace SolmeMex.Tests
             Assert.Equal(name + "X", b.Doc.QuerySelector("[name$='TxtAttributeSpecificationName']").GetAttribute("value"));
             await b.Submit("Btn_Delete");
             Assert.Equal(0, Count("SpecificationAttribute", @"""Id"" = @p0", id));
+        }
+
+        [Fact]
+        public async Task A_specification_attribute_shows_the_name_of_each_language_and_is_deleted_with_its_names_options_and_product_uses()
+        {
+            string name = Db.Unique("SL");
+            int lang = Db.Scalar<int>(@"INSERT INTO ""Language"" (""Name"", ""Published"") VALUES (@p0, false) RETURNING ""LangUID""", name);
+            int id = Db.Scalar<int>(@"INSERT INTO ""SpecificationAttribute"" (""DisplayOrder"") VALUES (1) RETURNING ""Id""");
+            Db.Exec(@"INSERT INTO ""SpecificationAttributeLanguage"" VALUES (@p0, @p1, @p2 || '-fr'), (@p0, 2, @p2)", id, lang, name);
+            int option = Db.Scalar<int>(@"INSERT INTO ""SpecificationAttributeOption"" (""SpecificationAttributeId"", ""Name"", ""DisplayOrder"") VALUES (@p0, 'Steel', 1) RETURNING ""Id""", id);
+            Db.Exec(@"INSERT INTO ""Product_SpecificationAttribute_Mapping"" (""ProductId"", ""SpecificationID"", ""SpecificationAttributeOptionId"", ""AttributeTypeId"", ""AllowFiltering"", ""ShowOnProductPage"", ""DisplayOrder"")
+                VALUES (@p0, @p1, @p2, 0, false, true, 1)", Product(name, Brand(name + "B")), id, option);
+            var b = await AdminShellTests.LogIn();
+            await b.Get($"{M}SpecificationList/SpecificationAttributeAddEdit?id={id}");
+            Assert.Equal(name, b.Doc.QuerySelector("[name$='TxtAttributeSpecificationName']").GetAttribute("value"));
+
+            await b.Submit("Btn_Delete");
+            Assert.EndsWith(M + "SpecificationList/SpecificationAttributeList", b.Url.AbsolutePath);
+            Assert.Equal(0, Count("SpecificationAttributeLanguage", @"""SpecificationAttributeID"" = @p0", id) + Count("SpecificationAttributeOption", @"""SpecificationAttributeId"" = @p0", id)
+                + Count("Product_SpecificationAttribute_Mapping", @"""SpecificationID"" = @p0", id));
+            Db.Exec(@"DELETE FROM ""Language"" WHERE ""LangUID"" = @p0", lang);
         }
     }
 }

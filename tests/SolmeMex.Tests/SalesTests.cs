@@ -193,8 +193,10 @@ namespace SolmeMex.Tests
         public async Task Shipping_fee_tiers_are_added_edited_listed_per_country_and_deleted()
         {
             int country = Country(Db.Unique("Land ")), state = State(country, Db.Unique("North "));
+            State(Country(Db.Unique("Land ")), Db.Unique("Elsewhere "));
             var b = await AdminShellTests.LogIn();
             await b.Get(M + "Sales/ShippingFeesAddEdit.aspx?CountryID=" + country);
+            Assert.Equal(new[] { "", state.ToString() }, b.Doc.QuerySelectorAll("select[name$='DdlStateProvinces'] option").Select(o => o.GetAttribute("value")));
             await b.Submit("BtnSubmit", V("DdlStateProvinces", state.ToString(), "TxtShippingItemsCount", "1", "TxtShippingFees", "30"));
             Assert.EndsWith("/ShippingFeesList", b.Url.AbsolutePath);
             await b.Get(M + "Sales/ShippingFeesAddEdit.aspx?CountryID=" + country);
@@ -227,6 +229,13 @@ namespace SolmeMex.Tests
             await b.Submit("BtnSubmit", V("DdlStateProvinces", state.ToString(), "TxtShippingItemsCount", "2", "TxtShippingFees", "40"));
             Assert.Contains("Add the fee for 1 item first", b.Html);
             Assert.Equal(0L, Db.Scalar<long>(@"SELECT count(*) FROM ""ShippingFee"" WHERE ""StateProvinceID"" = @p0", state));
+
+            // the same for all states of a country, whatever fees another country has
+            Db.Exec(@"INSERT INTO ""ShippingFee"" (""CountryID"", ""ShippingItemsCount"", ""ShippingFees"") VALUES (@p0, 1, 20)", Country(Db.Unique("Land ")));
+            await b.Get(M + "Sales/ShippingFeesAddEdit.aspx?CountryID=" + country);
+            await b.Submit("BtnSubmit", V("DdlStateProvinces", "", "TxtShippingItemsCount", "2", "TxtShippingFees", "40"));
+            Assert.Contains("Add the fee for 1 item first", b.Html);
+            Assert.Equal(0L, Db.Scalar<long>(@"SELECT count(*) FROM ""ShippingFee"" WHERE ""CountryID"" = @p0", country));
         }
 
         // A-31, A-32
@@ -335,6 +344,8 @@ namespace SolmeMex.Tests
             await b.Submit("Btn_Delete");
             Assert.EndsWith("/OrderList", b.Url.AbsolutePath);
             Assert.Equal(0L, Db.Scalar<long>(@"SELECT count(*) FROM ""Order"" WHERE ""OrderUID"" = @p0", order));
+            await b.Get(M + "Sales/OrderAddEdit.aspx?OrderID=" + order);
+            Assert.EndsWith("/OrderList", b.Url.AbsolutePath);
         }
 
         // A-35, A-36

@@ -164,10 +164,10 @@ namespace SolmeMex.Admins.Modules.Categories
                         int UID = Convert.ToInt32(e.CommandArgument);
                         using (BGEntities DbContext = new BGEntities())
                         {
-                            var objRecordToDelete = DbContext.CategoryLanguages.Where(x => x.CategoryID == UID).FirstOrDefault();
-                            if (objRecordToDelete != null)
+                            var objRecordToDelete = DbContext.CategoryLanguages.Where(x => x.CategoryID == UID).ToList();
+                            if (objRecordToDelete.Any())
                             {
-                                DbContext.CategoryLanguages.Remove(objRecordToDelete);
+                                DbContext.CategoryLanguages.RemoveRange(objRecordToDelete);
                                 DbContext.SaveChanges();
                             }
 

@@ -48,7 +48,7 @@ namespace SolmeMex.Admins.Modules.ProductRelatedProduct
                     PopulateSublistItem2(category.Id, categoriesHierarchy, allCategories);
 
                 }
-                List<Category> newList = new List<Category>();
+                var newList = categoriesHierarchy.Select(c => new { c.Id, Name = string.Join(" >> ", GetCategoryBreadCrumb(c, allCategories).Select(b => b.CategoryLanguages.Select(l => l.CategoryName).FirstOrDefault())) }).ToList();
 
                 ddlCategory.DataTextField = "Name";
                 ddlCategory.DataValueField = "id";

@@ -144,6 +144,7 @@ namespace SolmeMex.Admins.Modules.Products
                         dbContext.Product_SpecificationAttribute_Mapping.RemoveRange(s.Product_SpecificationAttribute_Mapping);
                         dbContext.Product_Category_Mapping.RemoveRange(s.Product_Category_Mapping);
                         dbContext.Product_Manufacturer_Mapping.RemoveRange(s.Product_Manufacturer_Mapping);
+                        dbContext.ProductLanguages.RemoveRange(s.ProductLanguages);
                         dbContext.Products.Remove(s);
                         if (dbContext.SaveChanges() != -1)
                         {

@@ -71,7 +71,10 @@ namespace NorsaLor.Admins.Modules.Sales
                 int order_id = Convert.ToInt32(oredrID);
 
                 Order Order = db.Orders.Where(x => x.OrderUID == order_id).FirstOrDefault();
-
+                if (Order == null)
+                {
+                    Response.Redirect("OrderList");
+                }
 
                 if (!string.IsNullOrEmpty(Request.QueryString["SendMail"]))
                 {

@@ -71,7 +71,8 @@ namespace SolmeMex.Admins.Modules.Sales
 
             using (BGEntities DB = new BGEntities())
             {
-                List<StateProvince> StateProvinces = DB.StateProvinces.OrderBy(x => x.Name).ToList();
+                int CountryID = Convert.ToInt32(DdlCountries.SelectedValue);
+                List<StateProvince> StateProvinces = DB.StateProvinces.Where(x => x.CountryId == CountryID).OrderBy(x => x.Name).ToList();
                 DdlStateProvinces.DataTextField = "name";
                 DdlStateProvinces.DataValueField = "ID";
                 DdlStateProvinces.DataSource = StateProvinces;
@@ -105,7 +106,7 @@ namespace SolmeMex.Admins.Modules.Sales
                 int? province_id = _ShippingFees.StateProvinceID;
                 using (BGEntities DB = new BGEntities())
                 {
-                    if (DB.ShippingFees.Where(x => x.ShippingItemsCount == 1 && x.StateProvinceID == province_id).ToList().Select(a => { return a.ShippingItemsCount == 1; }).FirstOrDefault())
+                    if (DB.ShippingFees.Where(x => x.ShippingItemsCount == 1 && x.StateProvinceID == province_id && x.CountryID == _ShippingFees.CountryID).ToList().Select(a => { return a.ShippingItemsCount == 1; }).FirstOrDefault())
                     {
                         _ShippingFees.ShippingItemsCount = Convert.ToInt32(TxtShippingItemsCount.Text);
                         _ShippingFees.ShippingFees = Convert.ToDouble(TxtShippingFees.Text);

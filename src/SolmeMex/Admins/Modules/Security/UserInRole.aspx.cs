@@ -57,7 +57,7 @@ namespace SolmeMex.Admins.Modules.Security
                 db.Configuration.AutoDetectChangesEnabled = false;
                 db.Configuration.ValidateOnSaveEnabled = false;
 
-                List<int> UsersInRoleList = db.Customer_CustomerRole_Mapping.Where(ur => ur.CustomerRole_Id != 3 | 
+                List<int> UsersInRoleList = db.Customer_CustomerRole_Mapping.Where(ur => ur.CustomerRole_Id != 3 & 
                                                                          ur.CustomerRole_Id != 4).Select(ur => ur.Customer_Id).ToList();
 
                 List<V_Customers> UsersList = db.V_Customers.Where(c=> c.CustomerRole_Id==null&!UsersInRoleList.Contains(c.Id)).ToList();

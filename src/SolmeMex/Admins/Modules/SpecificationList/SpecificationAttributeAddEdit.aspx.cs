@@ -39,7 +39,7 @@ namespace SolmeMex.Admins.Modules.SpecificationList
                             x => x.SpecificationAttributeID, (u, x) => new { u, x }).Where(joined => joined.u.Id == specification_id).Select(
                             joined => new
                             {
-                                AttributeLanguageList = joined.x.Language.SpecificationAttributeLanguages,
+                                AttributeLanguageList = entity.SpecificationAttributeLanguages.Where(l => l.SpecificationAttributeID == joined.u.Id),
                                 Name = joined.x.SpecificationName,
                                 DisplayOrder = joined.u.DisplayOrder
                             }
@@ -56,7 +56,7 @@ namespace SolmeMex.Admins.Modules.SpecificationList
 
                             foreach (SpecificationAttributeLanguage SpecAtt in Specification.AttributeLanguageList)
                             {
-                                if (HF_SpecificationID.Value == SpecAtt.SpecificationAttributeID.ToString())
+                                if (HF_SpecificationID.Value == SpecAtt.SpecificationAttributeID.ToString() && SpecAtt.LanguageID == language_id)
                                 {
                                     TxtAttributeSpecificationName.Text = SpecAtt.SpecificationName.ToString();
                                 }
@@ -238,11 +238,13 @@ namespace SolmeMex.Admins.Modules.SpecificationList
                 int specification_id = Convert.ToInt32(HF_SpecificationID.Value);
 
                 SpecificationAttribute specificationAttribute = new SpecificationAttribute();
-                SpecificationAttributeLanguage specAttLang = new SpecificationAttributeLanguage();
+                List<SpecificationAttributeLanguage> specAttLang = new List<SpecificationAttributeLanguage>();
                 specificationAttribute = entity.SpecificationAttributes.Where(c => c.Id == specification_id).FirstOrDefault();
 
-                specAttLang = entity.SpecificationAttributeLanguages.Where(c => c.SpecificationAttributeID == specification_id).FirstOrDefault();
-                entity.SpecificationAttributeLanguages.Remove(specAttLang);
+                specAttLang = entity.SpecificationAttributeLanguages.Where(c => c.SpecificationAttributeID == specification_id).ToList();
+                entity.SpecificationAttributeLanguages.RemoveRange(specAttLang);
+                entity.Product_SpecificationAttribute_Mapping.RemoveRange(entity.Product_SpecificationAttribute_Mapping.Where(c => c.SpecificationID == specification_id).ToList());
+                entity.SpecificationAttributeOptions.RemoveRange(entity.SpecificationAttributeOptions.Where(c => c.SpecificationAttributeId == specification_id).ToList());
                 entity.SaveChanges();
                 entity.SpecificationAttributes.Remove(specificationAttribute);
                 entity.SaveChanges();
