@@ -329,10 +329,10 @@ namespace SolmeMex.Tests
             await b.Get(M + "Sales/OrderAddEdit.aspx?OrderID=" + order + "&SendMail=1");
             string shop = Assert.Single(Mailbox.Find(city)), confirmation = Assert.Single(Mailbox.Find(user + "@solmemex.test").Where(m => !m.Contains(city)));
             Assert.Contains("To: shop@solmemex.test", shop);
-            Assert.Contains("Subject: Sample Shop -  New order # placed", shop);
+            Assert.Contains("Subject: Sample Shop -  New order #" + number + " placed", shop);
             Assert.Contains("VAT-77", shop);
             Assert.Contains("To: " + user + "@solmemex.test", confirmation);
-            Assert.Contains("Subject: Sample Shop - order # placed", confirmation);
+            Assert.Contains("Subject: Sample Shop - order #" + number + " placed", confirmation);
             Assert.Contains("Dear Test,", confirmation);
             foreach (var mail in new[] { shop, confirmation })
             {

@@ -31,12 +31,16 @@ namespace NorsaLor.Admins.Modules.BlogSection
                         Title = "Update Blog";
                         int BlogUID = Convert.ToInt32(Request.QueryString["BlogUID"]);
                         Blog _blog = _dbContext.Blogs.Where(x => x.BlogUID == BlogUID).FirstOrDefault();
+                        if (_blog == null)
+                        {
+                            Response.Redirect("BlogList.aspx");
+                        }
                         this.TxtBlogName.Text = _blog.name;
                         this.TxtBlogBrief.Text = _blog.Brief;
                         this.TxtDescription.Text = _blog.Details;
                         this.DdlPublish.SelectedValue = _blog.isPublished.ToString();
                         this.DdlShowInHomePage.SelectedValue = _blog.ShowInHomePage.ToString();
-                        if (_blog.image != "")
+                        if (!string.IsNullOrEmpty(_blog.image))
                         {
                             this.MainImg.ImageUrl = System.Configuration.ConfigurationManager.AppSettings["BlogsThumbnailImages"] + _blog.image;
                         }
@@ -45,7 +49,7 @@ namespace NorsaLor.Admins.Modules.BlogSection
                             this.MainImg.ImageUrl = "/images/no-image.jpg";
                         }
 
-                        if (_blog.imageThumb != "")
+                        if (!string.IsNullOrEmpty(_blog.imageThumb))
                         {
                             this.MainImgThumb.ImageUrl = System.Configuration.ConfigurationManager.AppSettings["BlogsThumbnailImages"] + _blog.imageThumb;
                         }
@@ -68,6 +72,10 @@ namespace NorsaLor.Admins.Modules.BlogSection
                 {
                     int BlogUID = Convert.ToInt32(Request.QueryString["BlogUID"]);
                     Blog _blog = _dbContext.Blogs.Where(x => x.BlogUID == BlogUID).FirstOrDefault();
+                    if (_blog == null)
+                    {
+                        Response.Redirect("BlogList.aspx");
+                    }
                     _blog.name = TxtBlogName.Text;
                     _blog.Brief = TxtBlogBrief.Text;
                     _blog.Details=TxtDescription.Text;

@@ -29,12 +29,16 @@ namespace NorsaLor.Admins.Modules.BlogSection
                         Title = "Update Category";
                         int CategoryUID = Convert.ToInt32(Request.QueryString["CategoryUID"]);
                         BlogCategory _blogcategory = _dbContext.BlogCategories.Where(x => x.ID == CategoryUID).FirstOrDefault();
+                        if (_blogcategory == null)
+                        {
+                            Response.Redirect("BlogCategoriesList.aspx");
+                        }
                         this.TxtCategoryName.Text = _blogcategory.CategoryName;
                         this.TxtDescription.Text = _blogcategory.CategoryDescription;
                         this.TxtHttpUrl.Text = _blogcategory.HttpUrl;
                         this.DdlShowInHomePage.SelectedValue = Convert.ToBoolean(_blogcategory.ShowInHomePage).ToString();
                         this.DdlPublish.SelectedValue = Convert.ToBoolean(_blogcategory.isPublish).ToString();
-                        if (_blogcategory.ImagesFileName != "")
+                        if (!string.IsNullOrEmpty(_blogcategory.ImagesFileName))
                         {
                             this.MainImg.ImageUrl = System.Configuration.ConfigurationManager.AppSettings["CategoriesImages"] + _blogcategory.ImagesFileName;
                         }
@@ -55,6 +59,10 @@ namespace NorsaLor.Admins.Modules.BlogSection
                 {
                     int BlogCategoryUID = Convert.ToInt32(Request.QueryString["CategoryUID"]);
                     BlogCategory _blogcategory = _dbContext.BlogCategories.Where(x => x.ID == BlogCategoryUID).FirstOrDefault();
+                    if (_blogcategory == null)
+                    {
+                        Response.Redirect("BlogCategoriesList.aspx");
+                    }
                     _blogcategory.CategoryName = TxtCategoryName.Text;
                     _blogcategory.CategoryDescription = TxtDescription.Text;
                     _blogcategory.HttpUrl = TxtHttpUrl.Text;

@@ -32,7 +32,7 @@ namespace NorsaLor.Admins.Modules.BlogSection
                         TxtPhotoName.Text = PhotoToEdit.Name;
                         TxtDescription.Text = PhotoToEdit.Description;
                         DdlPublish.SelectedValue = Convert.ToBoolean(PhotoToEdit.isPublish).ToString();
-                        if (PhotoToEdit.Image != "")
+                        if (!string.IsNullOrEmpty(PhotoToEdit.Image))
                             MainImg.ImageUrl = ConfigurationManager.AppSettings["MediaPhotoGalleryImages"] + PhotoToEdit.Image;
                         else
                             MainImg.ImageUrl = "/images/no-image.jpg";
@@ -55,7 +55,7 @@ namespace NorsaLor.Admins.Modules.BlogSection
                     if (FileUploadImg.FileName != "")
                     {
                         string postedName = FileUploadImg.PostedFile.FileName;
-                        string imageName = "Photo_" + PhotoToEdit.PhotoID.ToString() + postedName.Substring(postedName.LastIndexOf("."));
+                        string imageName = "Photo_" + PhotoToEdit.PhotoID.ToString() + Path.GetExtension(postedName);
                         if (IsImageFileName(imageName))
                         {
                             PhotoToEdit.Image = imageName;
@@ -63,8 +63,8 @@ namespace NorsaLor.Admins.Modules.BlogSection
                         }
                     }
                     dc.SaveChanges();
+                    Response.Redirect("/Admins/Modules/BlogSection/BlogPhotoGallery?BlogID=" + PhotoToEdit.BlogID.ToString());
                 }
-                Response.Redirect("/Admins/Modules/BlogSection/BlogPhotoGallery");
             }
             if (string.IsNullOrEmpty(Request.QueryString["PhotoID"]) && !string.IsNullOrEmpty(Request.QueryString["BlogID"]))
             {
@@ -84,7 +84,7 @@ namespace NorsaLor.Admins.Modules.BlogSection
                         if (FileUploadImg.FileName != "")
                         {
                             string postedName = FileUploadImg.PostedFile.FileName;
-                            string imageName = "Photo_" + PhotoToAdd.PhotoID.ToString() + postedName.Substring(postedName.LastIndexOf("."));
+                            string imageName = "Photo_" + PhotoToAdd.PhotoID.ToString() + Path.GetExtension(postedName);
                             if (IsImageFileName(imageName))
                             {
                                 PhotoToAdd.Image = imageName;

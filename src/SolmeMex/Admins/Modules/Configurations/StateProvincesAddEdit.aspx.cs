@@ -73,7 +73,7 @@ namespace NorsaLor.Admins.Modules.Configurations
                 DdlCountries.DataSource = returnValue;
                 DdlCountries.DataBind();
 
-                if (String.IsNullOrEmpty(Request.QueryString["CountryId"]))
+                if (!String.IsNullOrEmpty(Request.QueryString["CountryId"]))
                 {
                     DdlCountries.SelectedValue = Convert.ToString(Request.QueryString["CountryId"]);
                 }
@@ -113,6 +113,10 @@ namespace NorsaLor.Admins.Modules.Configurations
 
                     int StateProvince_ID = Convert.ToInt32(HF_StateProvinceID.Value);
                     StateProvince entity = _db.StateProvinces.Where(x=>x.Id == StateProvince_ID).FirstOrDefault();
+                    if (entity == null)
+                    {
+                        Page.Response.Redirect("StateProvincesList");
+                    }
 
                     entity.CountryId = Convert.ToInt32(DdlCountries.SelectedValue);
                     entity.Name = TxtStateProvince.Text;

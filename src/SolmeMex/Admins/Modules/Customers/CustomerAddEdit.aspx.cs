@@ -283,8 +283,11 @@ namespace SolmeMex.Admins.Modules.Customers
                 int UserID = Convert.ToInt32(HF_ID.Value);
                 data = _context.Customers.Where(c => c.Id == UserID).FirstOrDefault();
 
-                _context.Customers.Remove(data);
-                _context.SaveChanges();
+                if (data != null)
+                {
+                    _context.Customers.Remove(data);
+                    _context.SaveChanges();
+                }
 
 
                 Response.Redirect(ListURL);

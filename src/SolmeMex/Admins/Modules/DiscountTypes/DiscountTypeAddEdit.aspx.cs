@@ -37,7 +37,10 @@ namespace NorsaLor.Admins.Modules.DiscountTypes
                     var Brand = (from d in db.DiscountTypes
                                  where d.DiscountTypeUID == hf_DiscountTypeId
                                  select d).FirstOrDefault();
-
+                    if (Brand == null)
+                    {
+                        Response.Redirect("/Admins/Modules/DiscountTypes/DiscountTypeList");
+                    }
 
                     TxtDiscountTypeName.Text = Brand.DiscountTypeName.ToString();
                     TxtDiscountTypeBrief.Text = Brand.DiscountTypeBrief.ToString();
@@ -73,6 +76,10 @@ namespace NorsaLor.Admins.Modules.DiscountTypes
                     int DiscountType_ID = Convert.ToInt32(HF_DiscountTypeID.Value);
 
                     newPro = db.DiscountTypes.Where(x => x.DiscountTypeUID == DiscountType_ID).FirstOrDefault();
+                    if (newPro == null)
+                    {
+                        Response.Redirect("/Admins/Modules/DiscountTypes/DiscountTypeList");
+                    }
                     newPro.DiscountTypeName = TxtDiscountTypeName.Text;
                     newPro.DiscountTypeBrief = TxtDiscountTypeBrief.Text;
 

@@ -98,6 +98,11 @@ public class HomeSlidesList : System.Web.UI.Page
             {
                 int SlideUID = Convert.ToInt32(e.CommandArgument);
                 HomeSlide sdelete = DbContext.HomeSlides.Where(x => x.SlideUID == SlideUID).FirstOrDefault();
+                if (sdelete == null)
+                {
+                    FillSlides();
+                    return;
+                }
                 string imgpath = Server.MapPath(Common.GeneralUtilities.AppSettings("HomeSliderMain")) + "/" + sdelete.SlidePhotoName;
                 if (System.IO.File.Exists(imgpath))
                 {

@@ -103,7 +103,7 @@ namespace SolmeMex.Admins.Modules.ProductRelatedProduct
                 
                 var query = dbMemebir.Products.Join(dbMemebir.ProductLanguages, p => p.Id, x => x.ProductID, (p,x) => new { p, x })
                     .Where(h => RelatedProducts_ID_List.Contains((h.p.Id)) == false)
-                    .Where(h => h.p.Id != productId).OrderBy(h => h.x.ProductName)
+                    .Where(h => h.p.Id != productId && h.x.LanguageID == 2).OrderBy(h => h.x.ProductName)
                     .Select(h => new
                         {
                             Id = h.p.Id,
@@ -116,7 +116,7 @@ namespace SolmeMex.Admins.Modules.ProductRelatedProduct
 
 
                 var query2 = dbMemebir.Products.Join(dbMemebir.ProductLanguages, p => p.Id, x => x.ProductID, (p, x) => new { p, x })
-                  .Where(h => RelatedProducts_ID_List.Contains(h.p.Id)).OrderBy(h => h.x.ProductName)
+                  .Where(h => RelatedProducts_ID_List.Contains(h.p.Id) && h.x.LanguageID == 2).OrderBy(h => h.x.ProductName)
                       .Select(h => new
                       {
                           Id = h.p.Id,
@@ -147,7 +147,7 @@ namespace SolmeMex.Admins.Modules.ProductRelatedProduct
                     {
                         int UID = Convert.ToInt32(e.CommandArgument);
                         int productId = Convert.ToInt32(hf_ProductID.Value);
-                        entities.RelatedProducts.Remove(entities.RelatedProducts.Where(x => x.ProductId1 == productId && x.ProductId2 == UID).FirstOrDefault());
+                        entities.RelatedProducts.RemoveRange(entities.RelatedProducts.Where(x => x.ProductId1 == productId && x.ProductId2 == UID).ToList());
                         entities.SaveChanges();
                         FillGridList();
                     }

@@ -187,16 +187,15 @@ namespace NorsaLor.Admins.Modules.Sales
 
             mailTo = Common.GeneralUtilities.AppSettings("Sender");
             mailFrom = Common.GeneralUtilities.AppSettings("Sender");
-            mailSubject = Common.GeneralUtilities.AppSettings("ProjectName") + " -  New order #" + Session["OrderGuidInt"] + " placed";
+            mailSubject = Common.GeneralUtilities.AppSettings("ProjectName") + " -  New order #" + OrderEntity.OrderGuidInt + " placed";
 
             string messageBody =
-                 System.IO.File.OpenText(
-                        Server.MapPath("/Admins/MailTemplates/OrderMail.aspx"))
-                        .ReadToEnd();
+                 System.IO.File.ReadAllText(
+                        Server.MapPath("/Admins/MailTemplates/OrderMail.aspx"));
 
             messageBody = messageBody.Replace("@@ServerName@@", Request.ServerVariables["Server_Name"]);
             messageBody = messageBody.Replace("@@ProjectName@@", Common.GeneralUtilities.AppSettings("ProjectName"));
-            messageBody = messageBody.Replace("@@OrderID@@", (string)Session["OrderUID"]);
+            messageBody = messageBody.Replace("@@OrderID@@", OrderEntity.OrderUID.ToString());
 
             messageBody = messageBody.Replace("@@FirstName@@", HttpUtility.HtmlEncode(OrderEntity.Customer.FirstName));
             messageBody = messageBody.Replace("@@LastName@@", HttpUtility.HtmlEncode(OrderEntity.Customer.LastName));
@@ -239,15 +238,14 @@ namespace NorsaLor.Admins.Modules.Sales
 
             mailTo = OrderEntity.Customer.Email;
             mailFrom = Common.GeneralUtilities.AppSettings("Sender");
-            mailSubject = Common.GeneralUtilities.AppSettings("ProjectName") + " - order #" + Session["OrderGuidInt"] + " placed";
+            mailSubject = Common.GeneralUtilities.AppSettings("ProjectName") + " - order #" + OrderEntity.OrderGuidInt + " placed";
 
             string messageBody =
-                 System.IO.File.OpenText(
-                        Server.MapPath("/Admins/MailTemplates/OrderMailConfirmation.aspx"))
-                        .ReadToEnd();
+                 System.IO.File.ReadAllText(
+                        Server.MapPath("/Admins/MailTemplates/OrderMailConfirmation.aspx"));
 
             messageBody = messageBody.Replace("@@ServerName@@", Request.ServerVariables["Server_Name"]);
-            messageBody = messageBody.Replace("@@OrderID@@", (string)Session["OrderUID"]);
+            messageBody = messageBody.Replace("@@OrderID@@", OrderEntity.OrderUID.ToString());
             messageBody = messageBody.Replace("@@ProjectName@@", Common.GeneralUtilities.AppSettings("ProjectName"));
 
             messageBody = messageBody.Replace("@@Name@@", HttpUtility.HtmlEncode(OrderEntity.Customer.FirstName));
@@ -334,6 +332,8 @@ namespace NorsaLor.Admins.Modules.Sales
                 if (item_lst.Order.OrderTotal > totalOrderPrice)
                     totalOrderPrice = item_lst.Order.OrderTotal;
 
+                totalShippmntPrice = item_lst.Order.OrderShippingExclTax;
+
             }
             messageBody = messageBody + "</tbody><tfoot>";
             messageBody = messageBody + "<tr style='background: #f8f8f8;border: 1px solid #ddd;'><td colspan='4' class='text-align-right'> Sub total</td><td class='text-align-center'>" + Common.GeneralUtilities.CurrencyReplacer(String.Format("{0:c}", totalPrice).ToString()) + " " + currency.ToString() + "<br/></td></tr>";
@@ -341,7 +341,7 @@ namespace NorsaLor.Admins.Modules.Sales
             messageBody = messageBody + "<tr style='background: #f8f8f8;border: 1px solid #ddd;'><td colspan='4' class='text-align-right'>  Shopping fees</td><td class='text-align-center'>" + Common.GeneralUtilities.CurrencyReplacer(String.Format("{0:c}", totalShippmntPrice).ToString()) + " " + currency.ToString() + "<br/></td></tr>";
             messageBody = messageBody + "<tr style='background: #f8f8f8;border: 1px solid #ddd;'><td colspan='4' class='text-align-right'> Payment fees</td><td class='text-align-center'>" + Common.GeneralUtilities.CurrencyReplacer(String.Format("{0:c}", totalPaymentPrice).ToString()) + " " + currency.ToString() + "<br/></td></tr>";
 
-            messageBody = messageBody + "<tr style='background: #f8f8f8;border: 1px solid #ddd;'><td colspan='4' class='text-align-right'> Total</td><td class='text-align-center'>" + Common.GeneralUtilities.CurrencyReplacer(String.Format("{0:c}", totalOrderPrice).ToString()) + " " + currency.ToString() + "</td></tr>";
+            messageBody = messageBody + "<tr style='background: #f8f8f8;border: 1px solid #ddd;'><td colspan='4' class='text-align-right'> Total</td><td class='text-align-center'>" + Common.GeneralUtilities.CurrencyReplacer(String.Format("{0:c}", totalOrderPrice + totalShippmntPrice).ToString()) + " " + currency.ToString() + "</td></tr>";
             messageBody = messageBody + "</tfoot></table>";
 
             return messageBody;

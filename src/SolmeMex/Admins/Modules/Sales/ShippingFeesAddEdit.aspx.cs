@@ -57,7 +57,7 @@ namespace SolmeMex.Admins.Modules.Sales
                 DdlCountries.DataValueField = "ID";
                 DdlCountries.DataSource = Countries;
                 DdlCountries.DataBind();
-                if (string.IsNullOrEmpty(Request.QueryString["CountryId"]))
+                if (!string.IsNullOrEmpty(Request.QueryString["CountryId"]))
                 {
                     DdlCountries.SelectedValue = Convert.ToString(Request.QueryString["CountryId"]);
                     FillStates();

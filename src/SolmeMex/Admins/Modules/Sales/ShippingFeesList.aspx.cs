@@ -67,7 +67,8 @@ namespace SolmeMex.Admins.Modules.Sales
         {
             using (BGEntities db = new BGEntities())
             {
-                List<StateProvince> q = db.StateProvinces.OrderBy(x => x.Name).ToList();
+                int CountryID = Convert.ToInt32(DdlCountries.SelectedValue);
+                List<StateProvince> q = db.StateProvinces.Where(x => x.CountryId == CountryID).OrderBy(x => x.Name).ToList();
                 DdlStateProvinces.DataTextField = "Name";
                 DdlStateProvinces.DataValueField = "Id";
                 DdlStateProvinces.DataSource = q;

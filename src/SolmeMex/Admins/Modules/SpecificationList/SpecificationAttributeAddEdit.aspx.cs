@@ -44,6 +44,10 @@ namespace SolmeMex.Admins.Modules.SpecificationList
                                 DisplayOrder = joined.u.DisplayOrder
                             }
                         ).FirstOrDefault();
+                        if (Specification == null)
+                        {
+                            Response.Redirect("/Admins/Modules/SpecificationList/SpecificationAttributeList");
+                        }
 
                         // fill specification attribute filds
                         TxtDisplayOrder.Text = Convert.ToString(Specification.DisplayOrder);
@@ -162,7 +166,10 @@ namespace SolmeMex.Admins.Modules.SpecificationList
                     }
 
                     // current language filed
-                    specificationAttributeLanguage.LanguageID = 2;
+                    if (specificationAttributeLanguage != null)
+                    {
+                        specificationAttributeLanguage.LanguageID = 2;
+                    }
 
                     entity.SaveChanges();
 
