@@ -31,12 +31,16 @@ namespace NorsaLor.Admins.Modules.BlogSection
                         Title = "Update Blog";
                         int BlogUID = Convert.ToInt32(Request.QueryString["BlogUID"]);
                         Blog _blog = _dbContext.Blogs.Where(x => x.BlogUID == BlogUID).FirstOrDefault();
+                        if (_blog == null)
+                        {
+                            Response.Redirect("BlogList.aspx");
+                        }
                         this.TxtBlogName.Text = _blog.name;
                         this.TxtBlogBrief.Text = _blog.Brief;
                         this.TxtDescription.Text = _blog.Details;
                         this.DdlPublish.SelectedValue = _blog.isPublished.ToString();
                         this.DdlShowInHomePage.SelectedValue = _blog.ShowInHomePage.ToString();
-                        if (_blog.image != "")
+                        if (!string.IsNullOrEmpty(_blog.image))
                         {
                             this.MainImg.ImageUrl = System.Configuration.ConfigurationManager.AppSettings["BlogsThumbnailImages"] + _blog.image;
                         }
@@ -45,7 +49,7 @@ namespace NorsaLor.Admins.Modules.BlogSection
                             this.MainImg.ImageUrl = "/images/no-image.jpg";
                         }
 
-                        if (_blog.imageThumb != "")
+                        if (!string.IsNullOrEmpty(_blog.imageThumb))
                         {
                             this.MainImgThumb.ImageUrl = System.Configuration.ConfigurationManager.AppSettings["BlogsThumbnailImages"] + _blog.imageThumb;
                         }
@@ -68,6 +72,10 @@ namespace NorsaLor.Admins.Modules.BlogSection
                 {
                     int BlogUID = Convert.ToInt32(Request.QueryString["BlogUID"]);
                     Blog _blog = _dbContext.Blogs.Where(x => x.BlogUID == BlogUID).FirstOrDefault();
+                    if (_blog == null)
+                    {
+                        Response.Redirect("BlogList.aspx");
+                    }
                     _blog.name = TxtBlogName.Text;
                     _blog.Brief = TxtBlogBrief.Text;
                     _blog.Details=TxtDescription.Text;
@@ -81,7 +89,7 @@ namespace NorsaLor.Admins.Modules.BlogSection
                     _blog.CurrencyID = 1;
                     _blog.CategoryID = Convert.ToInt32(DdlCategoryType.SelectedValue);
                     _blog.UserID = BaseGlobal.UserProfile.UserEntity.Id;
-                    if (FileUploadImg.FileName != "")
+                    if (Common.GeneralUtilities.IsImageFile(FileUploadImg.FileName))
                     {
                         _blog.image = FileUploadImg.PostedFile.FileName;
                         _blog.image = "Blogs_" + _blog.BlogUID.ToString() + _blog.image.Substring(_blog.image.LastIndexOf("."));
@@ -92,7 +100,7 @@ namespace NorsaLor.Admins.Modules.BlogSection
                         FileUploadImg.PostedFile.SaveAs(Server.MapPath(Common.GeneralUtilities.AppSettings("BlogsThumbnailImages") + _blog.image));
                     } // end if
 
-                    if (FileUploadImgThumb.FileName != "")
+                    if (Common.GeneralUtilities.IsImageFile(FileUploadImgThumb.FileName))
                     {
                         _blog.imageThumb = FileUploadImgThumb.PostedFile.FileName;
                         _blog.imageThumb = "BlogsThumb_" + _blog.BlogUID.ToString() + _blog.imageThumb.Substring(_blog.imageThumb.LastIndexOf("."));
@@ -136,14 +144,14 @@ namespace NorsaLor.Admins.Modules.BlogSection
                     _dbContext.Blogs.Add(_blog);
                     if (_dbContext.SaveChanges() != -1)
                     {
-                        if (FileUploadImg.FileName != "")
+                        if (Common.GeneralUtilities.IsImageFile(FileUploadImg.FileName))
                         {
                             _blog.image = FileUploadImg.PostedFile.FileName;
                             _blog.image = "Blogs_" + _blog.BlogUID.ToString() + _blog.image.Substring(_blog.image.LastIndexOf("."));
                             FileUploadImg.PostedFile.SaveAs(Server.MapPath(Common.GeneralUtilities.AppSettings("BlogsThumbnailImages") + _blog.image));
                         } // end if
 
-                        if (FileUploadImgThumb.FileName != "")
+                        if (Common.GeneralUtilities.IsImageFile(FileUploadImgThumb.FileName))
                         {
                             _blog.imageThumb = FileUploadImgThumb.PostedFile.FileName;
                             _blog.imageThumb = "BlogsThumb_" + _blog.BlogUID.ToString() + _blog.imageThumb.Substring(_blog.imageThumb.LastIndexOf("."));

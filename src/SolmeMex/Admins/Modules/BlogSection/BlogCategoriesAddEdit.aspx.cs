@@ -29,12 +29,16 @@ namespace NorsaLor.Admins.Modules.BlogSection
                         Title = "Update Category";
                         int CategoryUID = Convert.ToInt32(Request.QueryString["CategoryUID"]);
                         BlogCategory _blogcategory = _dbContext.BlogCategories.Where(x => x.ID == CategoryUID).FirstOrDefault();
+                        if (_blogcategory == null)
+                        {
+                            Response.Redirect("BlogCategoriesList.aspx");
+                        }
                         this.TxtCategoryName.Text = _blogcategory.CategoryName;
                         this.TxtDescription.Text = _blogcategory.CategoryDescription;
                         this.TxtHttpUrl.Text = _blogcategory.HttpUrl;
                         this.DdlShowInHomePage.SelectedValue = Convert.ToBoolean(_blogcategory.ShowInHomePage).ToString();
                         this.DdlPublish.SelectedValue = Convert.ToBoolean(_blogcategory.isPublish).ToString();
-                        if (_blogcategory.ImagesFileName != "")
+                        if (!string.IsNullOrEmpty(_blogcategory.ImagesFileName))
                         {
                             this.MainImg.ImageUrl = System.Configuration.ConfigurationManager.AppSettings["CategoriesImages"] + _blogcategory.ImagesFileName;
                         }
@@ -55,12 +59,16 @@ namespace NorsaLor.Admins.Modules.BlogSection
                 {
                     int BlogCategoryUID = Convert.ToInt32(Request.QueryString["CategoryUID"]);
                     BlogCategory _blogcategory = _dbContext.BlogCategories.Where(x => x.ID == BlogCategoryUID).FirstOrDefault();
+                    if (_blogcategory == null)
+                    {
+                        Response.Redirect("BlogCategoriesList.aspx");
+                    }
                     _blogcategory.CategoryName = TxtCategoryName.Text;
                     _blogcategory.CategoryDescription = TxtDescription.Text;
                     _blogcategory.HttpUrl = TxtHttpUrl.Text;
                     _blogcategory.isPublish = Convert.ToBoolean(DdlPublish.SelectedValue);
                     _blogcategory.ShowInHomePage = Convert.ToBoolean(DdlShowInHomePage.SelectedValue);
-                    if (FileUploadImg.FileName != "")
+                    if (Common.GeneralUtilities.IsImageFile(FileUploadImg.FileName))
                     {
                         _blogcategory.ImagesFileName = FileUploadImg.PostedFile.FileName;
                         _blogcategory.ImagesFileName = "Category_" + _blogcategory.ID.ToString() + _blogcategory.ImagesFileName.Substring(_blogcategory.ImagesFileName.LastIndexOf("."));
@@ -93,7 +101,7 @@ namespace NorsaLor.Admins.Modules.BlogSection
                     _dbContext.BlogCategories.Add(_blogcategory);
                     if (_dbContext.SaveChanges() != -1)
                     {
-                        if (FileUploadImg.FileName != "")
+                        if (Common.GeneralUtilities.IsImageFile(FileUploadImg.FileName))
                         {
                             _blogcategory.ImagesFileName = FileUploadImg.PostedFile.FileName;
                             _blogcategory.ImagesFileName = "Categories_" + _blogcategory.ID.ToString() + _blogcategory.ImagesFileName.Substring(_blogcategory.ImagesFileName.LastIndexOf("."));
