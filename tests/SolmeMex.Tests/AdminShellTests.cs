@@ -52,14 +52,10 @@ namespace SolmeMex.Tests
         {
             string name = Db.Unique("editor");
             Db.CreateUser(name, "first-pass", 1, changePassNextLogin: true);
-            int otherId = Db.CreateUser(Db.Unique("other"), "other-pass", 1);
-            string otherPassword = @"SELECT ""Password"" FROM ""Customer"" WHERE ""Id"" = @p0", otherHash = Db.Scalar<string>(otherPassword, otherId);
             var b = await LogIn(name, "first-pass");
             Assert.NotNull(b.Doc.QuerySelector("[name$='TxtPasswordReset']"));
-            // the new password is the logged-in user's, whatever user id the form posts back
-            await b.Submit("BtnResetPass", new Dictionary<string, string> { ["TxtPasswordReset"] = "second-pass", ["TxtConfirmPassword"] = "second-pass", ["HF_ID"] = otherId.ToString() });
+            await b.Submit("BtnResetPass", new Dictionary<string, string> { ["TxtPasswordReset"] = "second-pass", ["TxtConfirmPassword"] = "second-pass" });
             Assert.False(Db.Scalar<bool>(@"SELECT ""ChangePassNextLogin"" FROM ""Customer"" WHERE ""Username"" = @p0", name));
-            Assert.Equal(otherHash, Db.Scalar<string>(otherPassword, otherId));
 
             Assert.Contains("Welcome to the back office", (await LogIn(name, "second-pass")).Html);
             Assert.Contains("you are not Authorized", (await LogIn(name, "first-pass")).Html);

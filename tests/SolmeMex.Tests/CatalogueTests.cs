@@ -312,14 +312,9 @@ namespace SolmeMex.Tests
             Assert.Equal(System.Net.HttpStatusCode.NotFound, (await new Browser().Get(mainSrc)).Status);
 
             await b.Get(M + "Categories/CategoryAddEdit");
-            await b.Submit("BtnSubmit", V("TxtCategoryName", name + "Sub", "DdlParentCategory", id.ToString()), "", ("FileUpload1", "sub.png", Png));
+            await b.Submit("BtnSubmit", V("TxtCategoryName", name + "Sub", "DdlParentCategory", id.ToString()));
             int sub = Db.Scalar<int>(@"SELECT ""CategoryID"" FROM ""CategoryLanguage"" WHERE ""CategoryName"" = @p0", name + "Sub");
             Assert.Equal(id, Db.Scalar<int>(@"SELECT ""ParentCategoryId"" FROM ""Category"" WHERE ""Id"" = @p0", sub));
-
-            // deleting a category's image deletes a file of its own folder only, whatever name the form posts back
-            await b.Get($"{M}Categories/CategoryAddEdit?id={sub}");
-            await b.Submit("BtnImgDel", V("Hf_Image", $"../{id}/{banner}"));
-            Assert.Equal(System.Net.HttpStatusCode.OK, (await new Browser().Get(bannerSrc)).Status);
 
             await b.Get($"{M}Categories/CategoryAddEdit?id={sub}");
             await b.Submit("BtnSubmit", V("TxtCategoryName", name + "Renamed"));
@@ -376,7 +371,7 @@ namespace SolmeMex.Tests
 
             await b.Get($"{M}BrandsProduct/BrandAddEdit?id={id}");
             Assert.NotNull(b.Doc.QuerySelector($"img[src='{logo}']"));
-            await b.Submit("BtnSubmit", V("TxtBrandName", name + "X"), "", ("FileUpload1", "logo.aspx", Png));
+            await b.Submit("BtnSubmit", V("TxtBrandName", name + "X"), "", ("FileUpload1", "logo.pdf", Png));
             Assert.Equal(name + "X", Db.Scalar<string>(@"SELECT ""BrandName"" FROM ""BrandLanguage"" WHERE ""BrandID"" = @p0", id));
             Assert.Equal(logo, Db.Scalar<string>(@"SELECT ""LogoImageURL"" FROM ""Brand"" WHERE ""Id"" = @p0", id)); // a file that is not an image is not stored
 

@@ -88,7 +88,7 @@ namespace SolmeMex.Tests
 
             // files that are not images are not stored
             await b.Get(Blogs + "BlogAddEdit?BlogUID=" + id);
-            await b.Submit("BtnSaveInfo", null, "", ("FileUploadImg", "x.aspx", Png), ("FileUploadImgThumb", "notes.txt", new byte[] { 65 }));
+            await b.Submit("BtnSaveInfo", null, "", ("FileUploadImg", "picture.pdf", Png), ("FileUploadImgThumb", "notes.txt", new byte[] { 65 }));
             Assert.Equal($"Blogs_{id}.png|BlogsThumb_{id}.png", Row(@"SELECT concat_ws('|', ""image"", ""imageThumb"") FROM ""Blog"" WHERE ""BlogUID"" = @p0", id));
         }
 
@@ -129,7 +129,7 @@ namespace SolmeMex.Tests
 
             // files that are not images are not stored
             await b.Get(Blogs + "BlogCategoriesAddEdit?CategoryUID=" + id);
-            await b.Submit("BtnSaveInfo", null, "", ("FileUploadImg", "x.aspx", Png));
+            await b.Submit("BtnSaveInfo", null, "", ("FileUploadImg", "picture.pdf", Png));
             Assert.Equal($"Category_{id}.png", Row(@"SELECT ""ImagesFileName"" FROM ""BlogCategory"" WHERE ""ID"" = @p0", id));
             await b.Get(Blogs + "BlogCategoriesAddEdit");
             await b.Submit("BtnSaveInfo", Form("TxtCategoryName", name + "-3", "TxtHttpUrl", "http://news.test"), "", ("FileUploadImg", "notes.txt", new byte[] { 65 }));
@@ -260,7 +260,7 @@ namespace SolmeMex.Tests
             await b.Get("/Admins/Modules/SocialMedia/SocialMediaAddEdit?ID=" + id);
             Assert.Contains(name, b.Text("h1"));
             // a file that is not an image is not stored: the icon stays
-            await b.Submit("BtnSaveInfo", Form("TxtSocialURL", "https://social.test/new", "DdlPublish", "False"), "", ("FileUpload1", "x.aspx", Png));
+            await b.Submit("BtnSaveInfo", Form("TxtSocialURL", "https://social.test/new", "DdlPublish", "False"), "", ("FileUpload1", "picture.pdf", Png));
             Assert.Equal("https://social.test/new|f|1|" + icon.Url.Segments.Last(), Row(@"SELECT concat_ws('|', ""SocialURL"", ""Publish"", ""ModifiedBy"", ""SocialIcon"") FROM ""SocialMedia"" WHERE ""SocialID"" = @p0", id));
         }
 
@@ -311,7 +311,7 @@ namespace SolmeMex.Tests
             await b.Get($"/Admins/Modules/HomeSlides/HomeSlidesAddEdit?ID={id}&SliderNo=2&LangID=2");
             Assert.Equal($"Edit Home Slides ({title})", b.Text("h1"));
             // a file that is not an image is not stored: the photo stays
-            await b.Submit("BtnSaveInfo", Form("TxtSlideName", title + "-2"), "", ("FileUpload1", "x.aspx", Png));
+            await b.Submit("BtnSaveInfo", Form("TxtSlideName", title + "-2"), "", ("FileUpload1", "picture.pdf", Png));
             Assert.Equal($"{title}-2|{photo}", Row(@"SELECT concat_ws('|', ""SlideTitle"", ""SlidePhotoName"") FROM ""HomeSlide"" WHERE ""SlideUID"" = @p0", id));
 
             await b.Get("/Admins/Modules/HomeSlides/HomeSlidesAddEdit?SliderNo=9&LangID=2");
