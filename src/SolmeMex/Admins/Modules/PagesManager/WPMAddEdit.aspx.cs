@@ -150,9 +150,9 @@ namespace SolmeMex.Admins.Modules.PagesManager
             {
                 Hf_ImageCode.Value = Guid.NewGuid().ToString();
             }
-            if (FileUpload1.HasFile)
+            if (FileUpload1.HasFile && GeneralUtilities.IsImageFile(FileUpload1.FileName))
             {
-                string f = Hf_ImageCode.Value + FileUpload1.FileName.Substring(FileUpload1.FileName.LastIndexOf("."));
+                string f = Path.GetFileName(Hf_ImageCode.Value + FileUpload1.FileName.Substring(FileUpload1.FileName.LastIndexOf(".")));
 
                 if (!Directory.Exists(MapPath(Path_Main)))
                 {

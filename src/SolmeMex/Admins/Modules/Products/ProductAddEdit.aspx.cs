@@ -732,9 +732,9 @@ namespace SolmeMex.Admins.Modules.Products
             myImageCodecInfo = GeneralUtilities.GetEncoder(ImageFormat.Jpeg);
             ImageFormat imgFormat = ImageFormat.Jpeg;
 
-            if (FileUpload1.HasFile)
+            if (FileUpload1.HasFile && GeneralUtilities.IsImageFile(FileUpload1.FileName))
             {
-                string name = Hf_ImageCode.Value + FileUpload1.FileName.Substring(FileUpload1.FileName.LastIndexOf("."));
+                string name = Path.GetFileName(Hf_ImageCode.Value + FileUpload1.FileName.Substring(FileUpload1.FileName.LastIndexOf(".")));
                 if (!Directory.Exists(MapPath(Path_Main)))
                 {
                     Directory.CreateDirectory(MapPath(Path_Main));
@@ -795,9 +795,9 @@ namespace SolmeMex.Admins.Modules.Products
                 Hf_PictureName.Value = "photo_" + name;
             }
 
-            if (FileUpload2.HasFile)
+            if (FileUpload2.HasFile && GeneralUtilities.IsImageFile(FileUpload2.FileName))
             {
-                string name = Hf_ImageCode2.Value + FileUpload2.FileName.Substring(FileUpload2.FileName.LastIndexOf("."));
+                string name = Path.GetFileName(Hf_ImageCode2.Value + FileUpload2.FileName.Substring(FileUpload2.FileName.LastIndexOf(".")));
                 if (!Directory.Exists(MapPath(Path_Main)))
                 {
                     Directory.CreateDirectory(MapPath(Path_Main));
@@ -1383,6 +1383,8 @@ namespace SolmeMex.Admins.Modules.Products
         }
         protected void RadAsyncUpload1_FileUploaded(object sender, FileUploadedEventArgs e)
         {
+            if (!GeneralUtilities.IsImageFile(e.File.FileName))
+                return;
 
 
 
