@@ -118,6 +118,7 @@ namespace SolmeMex.Language.En.Customers
 
         protected void BtnUpdateCart_Click1(object sender, EventArgs e)
         {
+            int UserId = BelvaNorFrontContext.UserFrontProfile != null ? BelvaNorFrontContext.UserFrontProfile.UserEntity.Id : Convert.ToInt32(Request.Cookies["LoginAsGuest"]?["GuestID"]);
             foreach (RepeaterItem item in Repeater_Items.Items)
             {
                 HiddenField HF_CartID = item.FindControl("HF_CartID") as HiddenField;
@@ -125,7 +126,6 @@ namespace SolmeMex.Language.En.Customers
 
                 int CartID = Convert.ToInt32(HF_CartID.Value);
                 int Qty = Convert.ToInt32(Txt_Qty.Text);
-                int UserId = BelvaNorFrontContext.UserFrontProfile != null ? BelvaNorFrontContext.UserFrontProfile.UserEntity.Id : Convert.ToInt32(Request.Cookies["LoginAsGuest"]?["GuestID"]);
                 using (BGEntities DB = new BGEntities())
                 {
                     ShoppingCartItem CartItem = DB.ShoppingCartItems.Where(x => x.Id == CartID && x.CustomerId == UserId).FirstOrDefault();
