@@ -310,7 +310,9 @@ namespace SolmeMex.Tests
             await b.Submit("Btn_Guest");
             Assert.EndsWith("/ShopProducts/Shop", b.Url.AbsolutePath);
             int guest = StorefrontTests.GuestId(b);
-            Assert.True(b.Cookies.GetCookies(new Uri(Browser.Root))["LoginFront_EEC_StillLogin"].HttpOnly);
+            var stillLogin = b.Cookies.GetCookies(new Uri(Browser.Root))["LoginFront_EEC_StillLogin"];
+            Assert.True(stillLogin.HttpOnly);
+            Assert.DoesNotContain(Db.Scalar<string>(@"SELECT ""Password"" FROM ""Customer"" WHERE ""Id"" = @p0", guest), stillLogin.Value);
             Assert.EndsWith("@guest.example|t", Db.Scalar<string>(@"SELECT concat(""Username"", '|', ""IsGuest"") FROM ""Customer"" WHERE ""Id"" = @p0", guest));
             int offer = Product(100);
             BuyNGetN(offer, 2, 1);

@@ -236,7 +236,7 @@ namespace NorsaLor.Language.En.Customers
                     cookie.Expires = DateTime.Now.AddYears(5);
                     Response.Cookies.Add(cookie);
 
-                    createStillLoginCookie(customer.Username, customer.Password);
+                    createStillLoginCookie(customer.Username, null); // the password hash stays on the server
                 }
                 { // a new or a returning guest: the product it chose goes to its cart
                     int myValue = Convert.ToInt32(Session["Session_ProductId"]);
