@@ -9,7 +9,7 @@ namespace BelvaNor_Lib.BL
     {
         /// <summary>The published products of a category (0: of every category) that have a name in the language,
         /// in display order, with their published pictures and option values. Every caller passes -1 as the last argument.</summary>
-        public static IEnumerable<C_ProductList> GetProductsList(int Category_UID, int LangId = 2, int unknownOption = -1)
+        public static IEnumerable<C_ProductList> GetProductsList(int Category_UID, int LangId = 2, int unused = -1)
         {
             using (var db = new BGEntities())
             {
@@ -65,7 +65,7 @@ namespace BelvaNor_Lib.BL
         }
 
         /// <summary>One product with its texts in the language, brand name and category names; null when there is no such product.</summary>
-        public static C_ProductEntity GetProductEntity(int productId, int LangId, int unknownOption)
+        public static C_ProductEntity GetProductEntity(int productId, int LangId, int unused)
         {
             using (var db = new BGEntities())
             {

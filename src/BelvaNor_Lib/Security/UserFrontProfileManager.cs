@@ -5,9 +5,9 @@ namespace BelvaNor_Lib.Security
         /// <summary>null for an unknown user; otherwise the customer, authenticated and authorized when the password matches.</summary>
         public static UserFrontProfile Login(string userName, string password)
         {
-            var admin = UserProfileManager.Login(userName, password);
-            if (admin == null) return null;
-            return new UserFrontProfile { UserEntity = admin.UserEntity, IsAuthenticated = admin.IsAuthenticated, IsAuthorized = admin.IsAuthenticated };
+            var profile = UserProfileManager.Login(userName, password);
+            if (profile == null) return null;
+            return new UserFrontProfile { UserEntity = profile.UserEntity, IsAuthenticated = profile.IsAuthenticated, IsAuthorized = profile.IsAuthenticated };
         }
     }
 }
