@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using BelvaNor_Lib.EF;
+using BelvaNor_Lib.Utilities;
 
 namespace BelvaNor_Lib.BL
 {
@@ -22,7 +23,7 @@ namespace BelvaNor_Lib.BL
                             Quantity = quantity, AttributesJSON = attributesJson, CreatedOnUtc = DateTime.UtcNow };
                         db.ShoppingCartItems.Add(item);
                     }
-                    else if (shoppingCartTypeId == 1)
+                    else if (shoppingCartTypeId == (int)Utility.ShoppingCartTypes.ShoppingCart)
                     {
                         item.Quantity += quantity;
                     }

@@ -4,6 +4,7 @@ using System.Linq;
 using BelvaNor_Lib.BL;
 using BelvaNor_Lib.EF;
 using BelvaNor_Lib.Models;
+using BelvaNor_Lib.Utilities;
 
 namespace BelvaNor_Lib.DiscountsOrOffers
 {
@@ -22,7 +23,7 @@ namespace BelvaNor_Lib.DiscountsOrOffers
         /// <summary>null when no discount applies.</summary>
         public DiscountAtOrderModel CalculateDiscount()
         {
-            var cart = ShoppingCart_BL.GetShoppingCart(customerId, 1, 2);
+            var cart = ShoppingCart_BL.GetShoppingCart(customerId, (int)Utility.ShoppingCartTypes.ShoppingCart, 2);
             decimal before = Math.Round(cart.Sum(x => x.Quantity * x.Price), 2), free = Math.Round(cart.Where(x => x.BuyNGetNFree).Sum(x => x.Price), 2), subTotal = before - free;
             var now = DateTime.UtcNow;
             List<Discount> discounts;
