@@ -1,6 +1,7 @@
 using BelvaNor_Lib;
 using BelvaNor_Lib.Controllers;
 using BelvaNor_Lib.EF;
+using BelvaNor_Lib.Utilities;
 using SolmeMex.UserControl;
 using System;
 using System.Collections.Generic;
@@ -70,7 +71,7 @@ namespace SolmeMex.Language.En
 
                 if (BelvaNorFrontContext.UserFrontProfile != null)
                 {
-                    int Num_Product = db.ShoppingCartItems.Where(x => x.CustomerId == BelvaNorFrontContext.UserFrontProfile.UserEntity.Id && x.ShoppingCartTypeId == 1).Select(x => x.ProductId).Count();
+                    int Num_Product = db.ShoppingCartItems.Where(x => x.CustomerId == BelvaNorFrontContext.UserFrontProfile.UserEntity.Id && x.ShoppingCartTypeId == (int)Utility.ShoppingCartTypes.ShoppingCart).Select(x => x.ProductId).Count();
                     if (Num_Product > 0)
                     {
                         Lbl_Reset.Visible = false;
@@ -79,8 +80,8 @@ namespace SolmeMex.Language.En
                 }
                 else if (cookie != null)
                 {
-                    int guest_id = Convert.ToInt32(cookie.Values["GuestID"].ToString());
-                    int Num_Product = db.ShoppingCartItems.Where(x => x.CustomerId == guest_id && x.ShoppingCartTypeId == 1).Select(x => x.ProductId).Count();
+                    int guest_id = Convert.ToInt32(cookie.Values["GuestID"]);
+                    int Num_Product = db.ShoppingCartItems.Where(x => x.CustomerId == guest_id && x.ShoppingCartTypeId == (int)Utility.ShoppingCartTypes.ShoppingCart).Select(x => x.ProductId).Count();
                     if (Num_Product > 0)
                     {
                         Lbl_Reset.Visible = false;
@@ -99,7 +100,7 @@ namespace SolmeMex.Language.En
             {
                 using (BelvaNor_Lib.EF.BGEntities db = new BelvaNor_Lib.EF.BGEntities())
                 {
-                    var Pdata = from x in db.ShoppingCartItems.Where(x => x.CustomerId == BelvaNorFrontContext.UserFrontProfile.UserEntity.Id && x.ShoppingCartTypeId == 1)
+                    var Pdata = from x in db.ShoppingCartItems.Where(x => x.CustomerId == BelvaNorFrontContext.UserFrontProfile.UserEntity.Id && x.ShoppingCartTypeId == (int)Utility.ShoppingCartTypes.ShoppingCart)
                                 select new
                                 {
                                     ProductId = x.ProductId,
@@ -110,18 +111,16 @@ namespace SolmeMex.Language.En
                                     Quantity = x.Quantity,
                                     Price = x.Product.Price
                                 };
-                    var NameList = Pdata.ToList();
-
-                    Repeater_Product_Details.DataSource = NameList;
+                    Repeater_Product_Details.DataSource = Pdata.ToList();
                     Repeater_Product_Details.DataBind();
                 }
             }
             else if (cookie != null)
             {
-                int guest_id = Convert.ToInt32(cookie.Values["GuestID"].ToString());
+                int guest_id = Convert.ToInt32(cookie.Values["GuestID"]);
                 using (BelvaNor_Lib.EF.BGEntities db = new BelvaNor_Lib.EF.BGEntities())
                 {
-                    var Pdata = from x in db.ShoppingCartItems.Where(x => x.CustomerId == guest_id && x.ShoppingCartTypeId == 1)
+                    var Pdata = from x in db.ShoppingCartItems.Where(x => x.CustomerId == guest_id && x.ShoppingCartTypeId == (int)Utility.ShoppingCartTypes.ShoppingCart)
                                 select new
                                 {
                                     ProductId = x.ProductId,
@@ -132,9 +131,7 @@ namespace SolmeMex.Language.En
                                     Quantity = x.Quantity,
                                     Price = x.Product.Price
                                 };
-                    var NameList = Pdata.ToList();
-
-                    Repeater_Product_Details.DataSource = NameList;
+                    Repeater_Product_Details.DataSource = Pdata.ToList();
                     Repeater_Product_Details.DataBind();
                 }
             }
@@ -157,8 +154,8 @@ namespace SolmeMex.Language.En
                     if (BelvaNorFrontContext.UserFrontProfile != null)
                         customer_id = BelvaNorFrontContext.UserFrontProfile.UserEntity.Id;
                     else if (cookie != null)
-                        customer_id = Convert.ToInt32(cookie.Values["GuestID"].ToString());
-                    ShoppingCartItem CartItem = db.ShoppingCartItems.Where(x => x.ProductId == ItemID && x.CustomerId == customer_id && x.ShoppingCartTypeId == 1).FirstOrDefault();
+                        customer_id = Convert.ToInt32(cookie.Values["GuestID"]);
+                    ShoppingCartItem CartItem = db.ShoppingCartItems.Where(x => x.ProductId == ItemID && x.CustomerId == customer_id && x.ShoppingCartTypeId == (int)Utility.ShoppingCartTypes.ShoppingCart).FirstOrDefault();
                     if (CartItem != null)
                     {
                         db.ShoppingCartItems.Remove(CartItem);

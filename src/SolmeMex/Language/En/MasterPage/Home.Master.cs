@@ -120,10 +120,10 @@ namespace SolmeMex.Language.En
         {
             using (BGEntities DbContext = new BGEntities())
             {
-                var image = DbContext.WPM_Pages.Where(x => x.Wpm_PageName == "TopHeader").ToList();
+                var topHeader = DbContext.WPM_Pages.Where(x => x.Wpm_PageName == "TopHeader").ToList();
 
 
-                Repeater_TopHeader.DataSource = image;
+                Repeater_TopHeader.DataSource = topHeader;
                 Repeater_TopHeader.DataBind();
             }
         }
@@ -161,21 +161,21 @@ namespace SolmeMex.Language.En
 
                 if (BelvaNorFrontContext.UserFrontProfile != null)
                 {
-                    var cart_inSession = DbContext.ShoppingCartItems.Where(x => x.CustomerId == BelvaNorFrontContext.UserFrontProfile.UserEntity.Id && x.ShoppingCartTypeId == (int)Utility.ShoppingCartTypes.ShoppingCart).Select(x => x.ProductId).Count();
-                    if (cart_inSession > 0)
+                    var cartCount = DbContext.ShoppingCartItems.Where(x => x.CustomerId == BelvaNorFrontContext.UserFrontProfile.UserEntity.Id && x.ShoppingCartTypeId == (int)Utility.ShoppingCartTypes.ShoppingCart).Select(x => x.ProductId).Count();
+                    if (cartCount > 0)
                     {
                         Lbl_Reset.Visible = false;
-                        Lbl_CartNum.Text = Convert.ToString(cart_inSession);
+                        Lbl_CartNum.Text = Convert.ToString(cartCount);
                     }
                 }
                 else if (Cookie_GuestID != null)
                 {
-                    int guest_id = Convert.ToInt32(Cookie_GuestID["GuestID"].ToString());
-                    var cart = DbContext.ShoppingCartItems.Where(x => x.CustomerId == guest_id && x.ShoppingCartTypeId == (int)Utility.ShoppingCartTypes.ShoppingCart).Select(x => x.ProductId).Count();
-                    if (cart > 0)
+                    int guest_id = Convert.ToInt32(Cookie_GuestID["GuestID"]);
+                    var cartCount = DbContext.ShoppingCartItems.Where(x => x.CustomerId == guest_id && x.ShoppingCartTypeId == (int)Utility.ShoppingCartTypes.ShoppingCart).Select(x => x.ProductId).Count();
+                    if (cartCount > 0)
                     {
                         Lbl_Reset.Visible = false;
-                        Lbl_CartNum.Text = Convert.ToString(cart);
+                        Lbl_CartNum.Text = Convert.ToString(cartCount);
                     }
 
                 }
@@ -207,7 +207,7 @@ namespace SolmeMex.Language.En
             }
             else if (Cookie_GuestID != null)
             {
-                int guest_id = Convert.ToInt32(Cookie_GuestID["GuestID"].ToString());
+                int guest_id = Convert.ToInt32(Cookie_GuestID["GuestID"]);
                 using (BGEntities DbContext = new BGEntities())
                 {
 
