@@ -20,8 +20,8 @@ namespace NorsaLor.UserControl
 		{
 			using (BGEntities db = new BGEntities())
 			{
-				var Wrapperdata = db.WPM_Pages.Where(s => s.Wpm_PageName == "About Area").ToList();
-				Repeater_AboutArea.DataSource = Wrapperdata;
+				var Aboutdata = db.WPM_Pages.Where(s => s.Wpm_PageName == "About Area").ToList();
+				Repeater_AboutArea.DataSource = Aboutdata;
 				Repeater_AboutArea.DataBind();
 			}
 		}

@@ -24,8 +24,8 @@ namespace SolmeMex.Language.En
         {
             using (BGEntities db = new BGEntities())
             {
-                List<WPM_Pages> ox = db.WPM_Pages.Where(x => x.Wpm_PageName == "Aboutus").ToList();
-                Repeater_HeaderWord.DataSource = ox;
+                List<WPM_Pages> headerWord = db.WPM_Pages.Where(x => x.Wpm_PageName == "Aboutus").ToList();
+                Repeater_HeaderWord.DataSource = headerWord;
                 Repeater_HeaderWord.DataBind();
             }
         }
@@ -33,8 +33,8 @@ namespace SolmeMex.Language.En
         {
             using (BGEntities db = new BGEntities())
             {
-                List<WPM_Pages> ox = db.WPM_Pages.Where(x => x.Wpm_PageName == "Aboutus").ToList();
-                Repeater_About.DataSource = ox;
+                List<WPM_Pages> aboutInfo = db.WPM_Pages.Where(x => x.Wpm_PageName == "Aboutus").ToList();
+                Repeater_About.DataSource = aboutInfo;
                 Repeater_About.DataBind();
             }
         }
@@ -43,23 +43,23 @@ namespace SolmeMex.Language.En
             using (BGEntities db = new BGEntities())
             {
                 //***********  SEO Tag  ***************
-                var ox = db.WPM_Pages.Where(x => x.Wpm_IsDeleted == false && x.Wpm_IsActive == true && x.Wpm_PageName == "Aboutus").FirstOrDefault();
-                if (ox != null)
+                var pageinfo = db.WPM_Pages.Where(x => x.Wpm_IsDeleted == false && x.Wpm_IsActive == true && x.Wpm_PageName == "Aboutus").FirstOrDefault();
+                if (pageinfo != null)
                 {
-                    this.Page.Title = ox.Wpm_PageTitle;
-                    this.Page.MetaKeywords = ox.Wpm_MetaKeywords;
-                    this.Page.MetaDescription = ox.Wpm_MetaDescription;
-                    ContactusContent = ox.Wpm_Content;
-
-                    HtmlMeta serverKeywordsMeta = new HtmlMeta();
-                    serverKeywordsMeta.Attributes.Add("name", "description");
-                    serverKeywordsMeta.Content = ox.Wpm_MetaDescription;
-                    this.Page.Header.Controls.Add(serverKeywordsMeta);
+                    this.Page.Title = pageinfo.Wpm_PageTitle;
+                    this.Page.MetaKeywords = pageinfo.Wpm_MetaKeywords;
+                    this.Page.MetaDescription = pageinfo.Wpm_MetaDescription;
+                    ContactusContent = pageinfo.Wpm_Content;
 
                     HtmlMeta serverDescriptionMeta = new HtmlMeta();
-                    serverDescriptionMeta.Attributes.Add("name", "keywords");
-                    serverDescriptionMeta.Content = ox.Wpm_MetaKeywords;
+                    serverDescriptionMeta.Attributes.Add("name", "description");
+                    serverDescriptionMeta.Content = pageinfo.Wpm_MetaDescription;
                     this.Page.Header.Controls.Add(serverDescriptionMeta);
+
+                    HtmlMeta serverKeywordsMeta = new HtmlMeta();
+                    serverKeywordsMeta.Attributes.Add("name", "keywords");
+                    serverKeywordsMeta.Content = pageinfo.Wpm_MetaKeywords;
+                    this.Page.Header.Controls.Add(serverKeywordsMeta);
 
                     HtmlMeta ogtitle = new HtmlMeta();
                     ogtitle.Attributes.Add("property", "og:title");

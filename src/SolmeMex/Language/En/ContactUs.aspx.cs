@@ -41,7 +41,7 @@ namespace SolmeMex.Language.En
                 }
                 if (Request.QueryString["name"] != null)
                 {
-                    txtname.Text = Convert.ToString(Request.QueryString["name"]);
+                    txtname.Text = Request.QueryString["name"];
                     txtmail.Text = Request.QueryString["Email"];
                     txtRequirement.Text += Request.QueryString["Msg"];
                 }
@@ -51,8 +51,8 @@ namespace SolmeMex.Language.En
         {
             using (BGEntities db = new BGEntities())
             {
-                List<WPM_Pages> ox = db.WPM_Pages.Where(x => x.Wpm_PageName == "ContactUs").ToList();
-                Repeater_HeaderWord.DataSource = ox;
+                List<WPM_Pages> headerWord = db.WPM_Pages.Where(x => x.Wpm_PageName == "ContactUs").ToList();
+                Repeater_HeaderWord.DataSource = headerWord;
                 Repeater_HeaderWord.DataBind();
             }
         }
@@ -60,8 +60,8 @@ namespace SolmeMex.Language.En
         {
             using (BGEntities db = new BGEntities())
             {
-                var facts = db.WPM_Pages.Where(x => x.Wpm_PageName == "Contact_Map");
-                Repeater_Contact_Map.DataSource = facts.ToList();
+                var contactMap = db.WPM_Pages.Where(x => x.Wpm_PageName == "Contact_Map");
+                Repeater_Contact_Map.DataSource = contactMap.ToList();
                 Repeater_Contact_Map.DataBind();
             }
         }
@@ -70,23 +70,23 @@ namespace SolmeMex.Language.En
             using (BGEntities db = new BGEntities())
             {
                 //***********  SEO Tag  ***************
-                var ox = db.WPM_Pages.Where(x => x.Wpm_IsDeleted == false && x.Wpm_IsActive == true && x.Wpm_PageName == "ContactUs").FirstOrDefault();
-                if (ox != null)
+                var pageinfo = db.WPM_Pages.Where(x => x.Wpm_IsDeleted == false && x.Wpm_IsActive == true && x.Wpm_PageName == "ContactUs").FirstOrDefault();
+                if (pageinfo != null)
                 {
-                    this.Page.Title = ox.Wpm_PageTitle;
-                    this.Page.MetaKeywords = ox.Wpm_MetaKeywords;
-                    this.Page.MetaDescription = ox.Wpm_MetaDescription;
-                    ContactusContent = ox.Wpm_Content;
-
-                    HtmlMeta serverKeywordsMeta = new HtmlMeta();
-                    serverKeywordsMeta.Attributes.Add("name", "description");
-                    serverKeywordsMeta.Content = ox.Wpm_MetaDescription;
-                    this.Page.Header.Controls.Add(serverKeywordsMeta);
+                    this.Page.Title = pageinfo.Wpm_PageTitle;
+                    this.Page.MetaKeywords = pageinfo.Wpm_MetaKeywords;
+                    this.Page.MetaDescription = pageinfo.Wpm_MetaDescription;
+                    ContactusContent = pageinfo.Wpm_Content;
 
                     HtmlMeta serverDescriptionMeta = new HtmlMeta();
-                    serverDescriptionMeta.Attributes.Add("name", "keywords");
-                    serverDescriptionMeta.Content = ox.Wpm_MetaKeywords;
+                    serverDescriptionMeta.Attributes.Add("name", "description");
+                    serverDescriptionMeta.Content = pageinfo.Wpm_MetaDescription;
                     this.Page.Header.Controls.Add(serverDescriptionMeta);
+
+                    HtmlMeta serverKeywordsMeta = new HtmlMeta();
+                    serverKeywordsMeta.Attributes.Add("name", "keywords");
+                    serverKeywordsMeta.Content = pageinfo.Wpm_MetaKeywords;
+                    this.Page.Header.Controls.Add(serverKeywordsMeta);
 
                     HtmlMeta ogtitle = new HtmlMeta();
                     ogtitle.Attributes.Add("property", "og:title");

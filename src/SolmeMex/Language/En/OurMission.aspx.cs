@@ -28,8 +28,8 @@ namespace NorsaLor.Language.En
 		{
 			using (BGEntities db = new BGEntities())
 			{
-				var Wrapperdata = db.WPM_Pages.Where(x=>(x.Wpm_IsDeleted == false) && (x.Wpm_IsActive == true) && x.Wpm_PageName == "Our Mission").ToList();
-				Repeater_HeaderWord.DataSource = Wrapperdata;
+				var headerWord = db.WPM_Pages.Where(x=>(x.Wpm_IsDeleted == false) && (x.Wpm_IsActive == true) && x.Wpm_PageName == "Our Mission").ToList();
+				Repeater_HeaderWord.DataSource = headerWord;
 				Repeater_HeaderWord.DataBind();
 			}
 		}
@@ -38,8 +38,8 @@ namespace NorsaLor.Language.En
 		{
 			using (BGEntities db = new BGEntities())
 			{
-				var Wrapperdata = db.WPM_Pages.Where(x =>(x.Wpm_IsDeleted == false) && (x.Wpm_IsActive == true) && x.Wpm_PageName == "Our Mission").ToList();
-				Repeater_About.DataSource = Wrapperdata;
+				var missionInfo = db.WPM_Pages.Where(x =>(x.Wpm_IsDeleted == false) && (x.Wpm_IsActive == true) && x.Wpm_PageName == "Our Mission").ToList();
+				Repeater_About.DataSource = missionInfo;
 				Repeater_About.DataBind();
 			}
 		}

@@ -20,7 +20,7 @@ namespace NorsaLor.Language.En
 			if (!IsPostBack)
 			{
 				Getdata();
-				GetOurMissionInfo();
+				GetOurVisionInfo();
 			}
 		}
 
@@ -28,18 +28,18 @@ namespace NorsaLor.Language.En
 		{
 			using (BGEntities db = new BGEntities())
 			{
-				var Wrapperdata = db.WPM_Pages.Where(x => (x.Wpm_IsDeleted == false) && (x.Wpm_IsActive == true) && x.Wpm_PageName == "Our Vision").ToList();
-				Repeater_HeaderWord.DataSource = Wrapperdata;
+				var headerWord = db.WPM_Pages.Where(x => (x.Wpm_IsDeleted == false) && (x.Wpm_IsActive == true) && x.Wpm_PageName == "Our Vision").ToList();
+				Repeater_HeaderWord.DataSource = headerWord;
 				Repeater_HeaderWord.DataBind();
 			}
 		}
 
-		protected void GetOurMissionInfo()
+		protected void GetOurVisionInfo()
 		{
 			using (BGEntities db = new BGEntities())
 			{
-				var Wrapperdata = db.WPM_Pages.Where(x => (x.Wpm_IsDeleted == false) && (x.Wpm_IsActive == true) && x.Wpm_PageName == "Our Vision").ToList();
-				Repeater_About.DataSource = Wrapperdata;
+				var visionInfo = db.WPM_Pages.Where(x => (x.Wpm_IsDeleted == false) && (x.Wpm_IsActive == true) && x.Wpm_PageName == "Our Vision").ToList();
+				Repeater_About.DataSource = visionInfo;
 				Repeater_About.DataBind();
 			}
 		}
