@@ -215,7 +215,7 @@ namespace SolmeMex.UserControl
             using (BelvaNor_Lib.EF.BGEntities db = new BelvaNor_Lib.EF.BGEntities())
             {
                 List<System.Linq.IGrouping<int, BelvaNor_Lib.EF.OrderItem>> result = db.OrderItems.GroupBy(x => x.ProductId).Where(g => g.Count() > 0).ToList();
-                bool hasepaied = result.Count != 0;
+                bool hasBestSeller = result.Count != 0;
 
 
             }

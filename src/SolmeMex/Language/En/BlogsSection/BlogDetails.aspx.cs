@@ -65,7 +65,7 @@ namespace NorsaLor.Language.En.BlogsSection
                     Repeater_FillBlogDetails.DataSource = data;
                     Repeater_FillBlogDetails.DataBind();
 
-                    Lbldetails.Text = Convert.ToString(data.Select(c => c.Details).FirstOrDefault());
+                    Lbldetails.Text = data.Select(c => c.Details).FirstOrDefault();
                 }
             }
         }

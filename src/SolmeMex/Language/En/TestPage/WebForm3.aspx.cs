@@ -65,7 +65,7 @@ namespace NorsaLor.Language.En.TestPage
                     orderby g.Count() descending
                     select g;
                 var getbestseller = bestseller.ToList();
-                var productbestseller = getbestseller.Count > 0 ? Convert.ToInt32(getbestseller[0].Select(c => c.ProductId).FirstOrDefault()) : 0;
+                var productbestseller = getbestseller.Count > 0 ? getbestseller[0].Select(c => c.ProductId).FirstOrDefault() : 0;
 
                 Repeater_BestSeller.DataSource =
                     (from p in model
@@ -204,7 +204,7 @@ namespace NorsaLor.Language.En.TestPage
                       orderby g.Count() descending
                       select g;
                 var getbestseller = bestseller.ToList();
-                var productbestseller = getbestseller.Count > 0 ? Convert.ToInt32(getbestseller[0].Select(c => c.ProductId).FirstOrDefault()) : 0;
+                var productbestseller = getbestseller.Count > 0 ? getbestseller[0].Select(c => c.ProductId).FirstOrDefault() : 0;
 
                 FillProductShop(false, productbestseller, 1000000);
             }
@@ -239,11 +239,11 @@ namespace NorsaLor.Language.En.TestPage
         {
             if (e.CommandName == "Wishlist")
             {
-                int intMyArg = Convert.ToInt32(e.CommandArgument);
+                int productId = Convert.ToInt32(e.CommandArgument);
                 if (BelvaNorFrontContext.UserFrontProfile != null)
                 {
-                    int ID = Customer_BL.AddToShopingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, 0, intMyArg, 1, "");
-                    if (ID != -1)
+                    int cartItemId = Customer_BL.AddToShopingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, 0, productId, 1, "");
+                    if (cartItemId != -1)
                     {
                         Page.ClientScript.RegisterStartupScript(this.GetType(), "script", "alert('Product add to your wishlist');", true);
                         Response.Redirect("/Language/En/Customers/Wishlist");

@@ -46,13 +46,13 @@ namespace NorsaLor.Language.En.TestPage
             {
                 var categoryQuery = bg.Product_Category_Mapping.Where(p => p.Product.Published == true && p.Product.Deleted == false).OrderBy(p => p.DisplayOrder);
                 var category = categoryQuery.ToList();
-                var cQuery = from x in bg.OrderItems
+                var bestSellerQuery = from x in bg.OrderItems
                              group x by x.ProductId into g
                              where g.Count() > 0
                              orderby g.Count() descending
                              select g;
-                var c = cQuery.ToList();
-                int product_id = c.Count > 0 ? Convert.ToInt32(c[0].Select(o => o.ProductId).FirstOrDefault()) : 0;
+                var bestSellers = bestSellerQuery.ToList();
+                int product_id = bestSellers.Count > 0 ? bestSellers[0].Select(o => o.ProductId).FirstOrDefault() : 0;
 
                 this.Repeater_BestSeller.DataSource = category.Where(p => p.Product.Id == product_id).Select(p => new
                 {
@@ -159,13 +159,13 @@ namespace NorsaLor.Language.En.TestPage
         {
             using (BGEntities bg = new BGEntities())
             {
-                var cQuery = from x in bg.OrderItems
+                var bestSellerQuery = from x in bg.OrderItems
                              group x by x.ProductId into g
                              where g.Count() > 0
                              orderby g.Count() descending
                              select g;
-                var c = cQuery.ToList();
-                int product_id = c.Count > 0 ? Convert.ToInt32(c[0].Select(o => o.ProductId).FirstOrDefault()) : 0;
+                var bestSellers = bestSellerQuery.ToList();
+                int product_id = bestSellers.Count > 0 ? bestSellers[0].Select(o => o.ProductId).FirstOrDefault() : 0;
                 FillProductShop(false,product_id,1000000);
             }
         }
@@ -177,19 +177,19 @@ namespace NorsaLor.Language.En.TestPage
         {
             using (BGEntities bg = new BGEntities())
             {
-                var categoryQuery = from x in bg.Products where x.OldPrice != 0 select x;
-                var category = categoryQuery.Count();
+                var discountedQuery = from x in bg.Products where x.OldPrice != 0 select x;
+                var discountedCount = discountedQuery.Count();
             }
         }
         protected void ShowBestSeller()
         {
             using (BGEntities bg = new BGEntities())
             {
-                var cQuery = from x in bg.OrderItems
+                var bestSellerQuery = from x in bg.OrderItems
                              group x by x.ProductId into g
                              where g.Count() > 0
                              select g;
-                var c = cQuery.ToList();
+                var bestSellers = bestSellerQuery.ToList();
             }
         }
         protected void Repeater_AllProduct_ItemCommand(object source, System.Web.UI.WebControls.RepeaterCommandEventArgs e)

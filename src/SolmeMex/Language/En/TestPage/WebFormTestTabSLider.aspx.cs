@@ -45,7 +45,7 @@ namespace NorsaLor.Language.En.TestPage
                                                          p => p.Product.Published == true
                                                     && p.Product.Deleted == false).OrderBy(p => p.DisplayOrder).ToList();
                 var bestSellerProduct = entity.OrderItems.GroupBy(x => x.ProductId).Where(g => g.Count() > 0).OrderByDescending(g => g.Count()).ToList();
-                int product_id = bestSellerProduct.Count > 0 ? Convert.ToInt32(bestSellerProduct[0].Select(c => c.ProductId).FirstOrDefault()) : 0;
+                int product_id = bestSellerProduct.Count > 0 ? bestSellerProduct[0].Select(c => c.ProductId).FirstOrDefault() : 0;
                 Repeater_BestSeller.DataSource = _product_category_mapping.Where(p => p.Product.Id == product_id).Select(p => new { ProductName = p.Product.ProductLanguages.Select(s => s.ProductName).FirstOrDefault(), p.Product.Price, p.Product.OldPrice, p.Product.MarkAsNew, p.Product.Id, PhotoName = p.Product.ProductPictures.OrderBy(w => w.PhotoURL).Select(s => s.PhotoName).FirstOrDefault() }).Take(4).ToList().Distinct();
                 Repeater_BestSeller.DataBind();
             }
@@ -115,7 +115,7 @@ namespace NorsaLor.Language.En.TestPage
             using (BGEntities entity = new BGEntities())
             {
                 var bestSellerProduct = entity.OrderItems.GroupBy(x => x.ProductId).Where(g => g.Count() > 0).OrderByDescending(g => g.Count()).ToList();
-                int product_id = bestSellerProduct.Count > 0 ? Convert.ToInt32(bestSellerProduct[0].Select(c => c.ProductId).FirstOrDefault()) : 0;
+                int product_id = bestSellerProduct.Count > 0 ? bestSellerProduct[0].Select(c => c.ProductId).FirstOrDefault() : 0;
 
                 FillProductShop(false, product_id, 1000000);
             }
@@ -136,7 +136,7 @@ namespace NorsaLor.Language.En.TestPage
         {
             using (BGEntities entity = new BGEntities())
             {
-                bool hiddenfield = entity.OrderItems.GroupBy(x => x.ProductId).Where(g => g.Count() > 0).ToList().Count != 0;
+                bool hasBestSeller = entity.OrderItems.GroupBy(x => x.ProductId).Where(g => g.Count() > 0).ToList().Count != 0;
             }
         }
         protected void Repeater_AllProduct_ItemCommand(object source, RepeaterCommandEventArgs e)
