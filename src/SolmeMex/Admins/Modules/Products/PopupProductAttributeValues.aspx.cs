@@ -25,7 +25,7 @@ namespace SolmeMex.Admins.Modules.Products
             using (BGEntities db = new BGEntities())
             {
                 int hf_productAttrMapId = Convert.ToInt32(HF_ProductAttributeMappingId.Value);
-                var q = db.ProductAttributeValues.Where(c => c.ProductAttributeMappingId == hf_productAttrMapId).OrderBy(c => c.DisplayOrder).Select(c => new
+                var attributeValues = db.ProductAttributeValues.Where(c => c.ProductAttributeMappingId == hf_productAttrMapId).OrderBy(c => c.DisplayOrder).Select(c => new
                 {
                     c.Id,
                     c.ProductAttributeMappingId,
@@ -34,7 +34,7 @@ namespace SolmeMex.Admins.Modules.Products
                     c.DisplayOrder
                 }).ToList();
 
-                RepeaterAttributeValue.DataSource = q;
+                RepeaterAttributeValue.DataSource = attributeValues;
                 RepeaterAttributeValue.DataBind();
             }
         }
@@ -56,10 +56,10 @@ namespace SolmeMex.Admins.Modules.Products
                         {
                             HF_AttributeValueID.Value = Convert.ToString(e.CommandArgument);
                             int hf_attrValueID = Convert.ToInt32(HF_AttributeValueID.Value);
-                            ProductAttributeValue q = db.ProductAttributeValues.Where(p => p.Id == hf_attrValueID).FirstOrDefault();
-                            TxtValueName.Text = q.Name;
-                            TxtColor.Text = q.ColorSquaresRgb;
-                            TxtattributeDisplayOrder.Text = Convert.ToString(q.DisplayOrder);
+                            ProductAttributeValue attributeValue = db.ProductAttributeValues.Where(p => p.Id == hf_attrValueID).FirstOrDefault();
+                            TxtValueName.Text = attributeValue.Name;
+                            TxtColor.Text = attributeValue.ColorSquaresRgb;
+                            TxtattributeDisplayOrder.Text = Convert.ToString(attributeValue.DisplayOrder);
                         }
                         break;
                     }
@@ -68,8 +68,8 @@ namespace SolmeMex.Admins.Modules.Products
                         using (BGEntities db = new BGEntities())
                         {
                             int id = Convert.ToInt32(e.CommandArgument);
-                            ProductAttributeValue q = db.ProductAttributeValues.Where(p => p.Id == id).FirstOrDefault();
-                            db.ProductAttributeValues.Remove(q);
+                            ProductAttributeValue attributeValue = db.ProductAttributeValues.Where(p => p.Id == id).FirstOrDefault();
+                            db.ProductAttributeValues.Remove(attributeValue);
                             db.SaveChanges();
                             FillProductAttribute();
                         }

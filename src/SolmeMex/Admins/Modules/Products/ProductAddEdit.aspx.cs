@@ -1,6 +1,7 @@
 using BelvaNor_Lib.BL.WPM;
 using BelvaNor_Lib.EF;
 using BelvaNor_Lib.Security;
+using BelvaNor_Lib.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
@@ -72,14 +73,14 @@ namespace SolmeMex.Admins.Modules.Products
                             {
                                 if (HF_LanguageID.Value == p.LanguageID.ToString())
                                 {
-                                    TxtName.Text = p.ProductName.ToString();
-                                    TxtShortDescription.Text = p.ShortDescription.ToString();
-                                    TxtFullDescription.Text = p.FullDescription.ToString();
-                                    TxtMetaDescription.Text = p.MetaDescription.ToString();
-                                    TxtMetaTitle.Text = p.MetaTitle.ToString();
-                                    TxtMetaKeywords.Text = p.MetaKeywords.ToString();
-                                    TxtTags.Text = p.Tags.ToString();
-                                    TxtSku.Text = Convert.ToString(p.Sku);
+                                    TxtName.Text = p.ProductName;
+                                    TxtShortDescription.Text = p.ShortDescription;
+                                    TxtFullDescription.Text = p.FullDescription;
+                                    TxtMetaDescription.Text = p.MetaDescription;
+                                    TxtMetaTitle.Text = p.MetaTitle;
+                                    TxtMetaKeywords.Text = p.MetaKeywords;
+                                    TxtTags.Text = p.Tags;
+                                    TxtSku.Text = p.Sku;
 
                                 }
                             }
@@ -302,11 +303,11 @@ namespace SolmeMex.Admins.Modules.Products
                         product.MarkAsNewStartDateTimeUtc = Convert.ToDateTime(TxtMarkAsNewStartDate.Text);
                     if (TxtMarkAsNewEndDate.Text != "")
                         product.MarkAsNewEndDateTimeUtc = Convert.ToDateTime(TxtMarkAsNewEndDate.Text);
-                    product.MarkAsNew = Convert.ToBoolean(CH_MarkAsNew.Checked);
-                    product.DisableBuyButton = Convert.ToBoolean(CH_DisableBuyButton.Checked);
-                    product.DisableWishlistButton = Convert.ToBoolean(CH_DisableWishlistButton.Checked);
-                    product.AvailableForPreOrder = Convert.ToBoolean(CH_AvailableForPreOrder.Checked);
-                    product.CallForPrice = Convert.ToBoolean(CH_CallForPrice.Checked);
+                    product.MarkAsNew = CH_MarkAsNew.Checked;
+                    product.DisableBuyButton = CH_DisableBuyButton.Checked;
+                    product.DisableWishlistButton = CH_DisableWishlistButton.Checked;
+                    product.AvailableForPreOrder = CH_AvailableForPreOrder.Checked;
+                    product.CallForPrice = CH_CallForPrice.Checked;
 
 
                     if (FileUpload_DownloaadFile.HasFile)
@@ -404,11 +405,11 @@ namespace SolmeMex.Admins.Modules.Products
                         nProduct.MarkAsNewStartDateTimeUtc = Convert.ToDateTime(TxtMarkAsNewStartDate.Text);
                     if (TxtMarkAsNewEndDate.Text != "")
                         nProduct.MarkAsNewEndDateTimeUtc = Convert.ToDateTime(TxtMarkAsNewEndDate.Text);
-                    nProduct.MarkAsNew = Convert.ToBoolean(CH_MarkAsNew.Checked);
-                    nProduct.DisableBuyButton = Convert.ToBoolean(CH_DisableBuyButton.Checked);
-                    nProduct.DisableWishlistButton = Convert.ToBoolean(CH_DisableWishlistButton.Checked);
-                    nProduct.AvailableForPreOrder = Convert.ToBoolean(CH_AvailableForPreOrder.Checked);
-                    nProduct.CallForPrice = Convert.ToBoolean(CH_CallForPrice.Checked);
+                    nProduct.MarkAsNew = CH_MarkAsNew.Checked;
+                    nProduct.DisableBuyButton = CH_DisableBuyButton.Checked;
+                    nProduct.DisableWishlistButton = CH_DisableWishlistButton.Checked;
+                    nProduct.AvailableForPreOrder = CH_AvailableForPreOrder.Checked;
+                    nProduct.CallForPrice = CH_CallForPrice.Checked;
 
 
                     if (FileUpload_DownloaadFile.HasFile)
@@ -502,29 +503,29 @@ namespace SolmeMex.Admins.Modules.Products
                     PopulateSublistItem2(catItem.Id, categoriesHierarchy, categoriesEmpty);
                 }
 
-                List<V_CategouryPopulateList> cats2 = new List<V_CategouryPopulateList>();
+                List<V_CategouryPopulateList> categoriesWithPath = new List<V_CategouryPopulateList>();
 
-                foreach (var cat_ in categoriesHierarchy)
+                foreach (var category in categoriesHierarchy)
                 {
                     string name = "";
 
-                    var bc = GetCategoryBreadCrumb(cat_, categoriesHierarchy);
+                    var breadCrumb = GetCategoryBreadCrumb(category, categoriesHierarchy);
 
-                    for (int i = 0; i <= bc.Count - 1; i++)
+                    for (int i = 0; i <= breadCrumb.Count - 1; i++)
                     {
-                        name = name + bc[i].CategoryName;
+                        name = name + breadCrumb[i].CategoryName;
 
-                        if (i != bc.Count - 1)
+                        if (i != breadCrumb.Count - 1)
                             name = name + " >> ";
                     }
 
 
                     V_CategouryPopulateList itemVC = new V_CategouryPopulateList();
-                    itemVC.Id = cat_.Id;
+                    itemVC.Id = category.Id;
                     itemVC.CategoryName = name;
-                    itemVC.DisplayOrder = cat_.DisplayOrder;
-                    itemVC.Published = cat_.Published;
-                    cats2.Add(itemVC);
+                    itemVC.DisplayOrder = category.DisplayOrder;
+                    itemVC.Published = category.Published;
+                    categoriesWithPath.Add(itemVC);
 
                 }
 
@@ -533,7 +534,7 @@ namespace SolmeMex.Admins.Modules.Products
 
                 ListCategories.DataTextField = "CategoryName";
                 ListCategories.DataValueField = "Id";
-                ListCategories.DataSource = cats2;
+                ListCategories.DataSource = categoriesWithPath;
                 ListCategories.DataBind();
 
 
@@ -653,11 +654,11 @@ namespace SolmeMex.Admins.Modules.Products
                     newPic.PhotoTitle = TxtPictureTitle.Text;
                     newPic.PhotoOrderBy = Convert.ToInt32(TxtPictureOrder.Text);
                     newPic.PhotoURL = GeneralUtilities.AppSettings("ProductsImagesUploadPath") + "/Files/Products/" + HF_ProductID.Value + "/" + Hf_PictureName.Value;
-                    newPic.Publish = Convert.ToBoolean(CH_PicturePublished.Checked);
+                    newPic.Publish = CH_PicturePublished.Checked;
                     newPic.DateAdded = DateTime.Now;
-                    newPic.AddedBy = Convert.ToInt32(BaseGlobal.UserProfile.UserEntity.Id);
+                    newPic.AddedBy = BaseGlobal.UserProfile.UserEntity.Id;
                     newPic.DateModified = DateTime.Now;
-                    newPic.ModifiedBy = Convert.ToInt32(BaseGlobal.UserProfile.UserEntity.Id);
+                    newPic.ModifiedBy = BaseGlobal.UserProfile.UserEntity.Id;
                     newPic.PhotoTypeID = 1;
 
                     context.ProductPictures.Add(newPic);
@@ -696,9 +697,9 @@ namespace SolmeMex.Admins.Modules.Products
 
                     ProductPictureModel.PhotoOrderBy = Convert.ToInt32(TxtPictureOrder.Text);
                     ProductPictureModel.PhotoURL = GeneralUtilities.AppSettings("ProductsImagesUploadPath") + "/Files/Products/" + HF_ProductID.Value + "/" + Hf_PictureName.Value;
-                    ProductPictureModel.Publish = Convert.ToBoolean(CH_PicturePublished.Checked);
+                    ProductPictureModel.Publish = CH_PicturePublished.Checked;
                     ProductPictureModel.DateModified = DateTime.Now;
-                    ProductPictureModel.ModifiedBy = Convert.ToInt32(BaseGlobal.UserProfile.UserEntity.Id);
+                    ProductPictureModel.ModifiedBy = BaseGlobal.UserProfile.UserEntity.Id;
                     context.SaveChanges();
                     FillPictures();
                     ResetPicture();
@@ -750,16 +751,16 @@ namespace SolmeMex.Admins.Modules.Products
 
                 double originalSize_Main = (double)actualWidth_Main / actualHeight_Main;
 
-                int NewWwidth_Main = SetNewWidth_Main;
-                int NewHheight_Main = Convert.ToInt32(NewWwidth_Main / originalSize_Main);
+                int NewWidth_Main = SetNewWidth_Main;
+                int NewHeight_Main = Convert.ToInt32(NewWidth_Main / originalSize_Main);
 
                 originalBmp.SetResolution(150, 150);
-                System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(originalBmp, NewWwidth_Main, NewHheight_Main);
+                System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(originalBmp, NewWidth_Main, NewHeight_Main);
                 System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp);
 
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
                 g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-                g.DrawImage(originalBmp, 0, 0, NewWwidth_Main, NewHheight_Main);
+                g.DrawImage(originalBmp, 0, 0, NewWidth_Main, NewHeight_Main);
 
 
                 switch (System.IO.Path.GetExtension(name).Replace(".", "").ToLower())
@@ -813,16 +814,16 @@ namespace SolmeMex.Admins.Modules.Products
 
                 double originalSize_Main = (double)actualWidth_Main / actualHeight_Main;
 
-                int NewWwidth_Main = actualWidth_Main;
-                int NewHheight_Main = Convert.ToInt32(NewWwidth_Main / originalSize_Main);
+                int NewWidth_Main = actualWidth_Main;
+                int NewHeight_Main = Convert.ToInt32(NewWidth_Main / originalSize_Main);
 
                 originalBmp.SetResolution(150, 150);
-                System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(originalBmp, NewWwidth_Main, NewHheight_Main);
+                System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(originalBmp, NewWidth_Main, NewHeight_Main);
                 System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp);
 
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
                 g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-                g.DrawImage(originalBmp, 0, 0, NewWwidth_Main, NewHheight_Main);
+                g.DrawImage(originalBmp, 0, 0, NewWidth_Main, NewHeight_Main);
 
 
                 switch (System.IO.Path.GetExtension(name).Replace(".", "").ToLower())
@@ -906,13 +907,13 @@ namespace SolmeMex.Admins.Modules.Products
                 using (BGEntities context = new BGEntities())
                 {
                     int specificationAttr = Convert.ToInt32(DdlSpecificationAttributes.SelectedValue);
-                    var Specification = context.SpecificationAttributeOptions
+                    var specificationOptions = context.SpecificationAttributeOptions
                         .Where(v => v.SpecificationAttributeId == specificationAttr)
                         .ToList();
 
                     DdlSpecificationOptions.DataTextField = "name";
                     DdlSpecificationOptions.DataValueField = "id";
-                    DdlSpecificationOptions.DataSource = Specification;
+                    DdlSpecificationOptions.DataSource = specificationOptions;
                     DdlSpecificationOptions.DataBind();
 
                 }
@@ -1005,21 +1006,21 @@ namespace SolmeMex.Admins.Modules.Products
 
                         HF_SpecificationID.Value = Convert.ToString(e.CommandArgument);
                         int specificationID = Convert.ToInt32(HF_SpecificationID.Value);
-                        Product_SpecificationAttribute_Mapping product = context.Product_SpecificationAttribute_Mapping.Where(p => p.Id == specificationID).FirstOrDefault();
-                        DdlSpecificationType.SelectedValue = Convert.ToString(product.AttributeTypeId);
+                        Product_SpecificationAttribute_Mapping specification = context.Product_SpecificationAttribute_Mapping.Where(p => p.Id == specificationID).FirstOrDefault();
+                        DdlSpecificationType.SelectedValue = Convert.ToString(specification.AttributeTypeId);
                         SpecificationTypeChanged();
                         FillOptions();
 
-                        if (product.SpecificationID != null)
-                            DdlSpecificationAttributes.SelectedValue = Convert.ToString(product.SpecificationID);
-                        if (product.SpecificationAttributeOptionId != null)
-                            DdlSpecificationOptions.SelectedValue = Convert.ToString(product.SpecificationAttributeOptionId);
+                        if (specification.SpecificationID != null)
+                            DdlSpecificationAttributes.SelectedValue = Convert.ToString(specification.SpecificationID);
+                        if (specification.SpecificationAttributeOptionId != null)
+                            DdlSpecificationOptions.SelectedValue = Convert.ToString(specification.SpecificationAttributeOptionId);
 
                         SpecificationTypeChanged();
 
 
-                        TxtSpecificationValue.Text = product.CustomValue;
-                        TxtSpecificationDisplayOrder.Text = Convert.ToString(product.DisplayOrder);
+                        TxtSpecificationValue.Text = specification.CustomValue;
+                        TxtSpecificationDisplayOrder.Text = Convert.ToString(specification.DisplayOrder);
 
 
 
@@ -1029,9 +1030,9 @@ namespace SolmeMex.Admins.Modules.Products
                     using (BGEntities context = new BGEntities())
                     {
                         int id = Convert.ToInt32(e.CommandArgument);
-                        Product_SpecificationAttribute_Mapping product = context.Product_SpecificationAttribute_Mapping.Where(p => p.Id == id).FirstOrDefault();
+                        Product_SpecificationAttribute_Mapping specification = context.Product_SpecificationAttribute_Mapping.Where(p => p.Id == id).FirstOrDefault();
 
-                        context.Product_SpecificationAttribute_Mapping.Remove(product);
+                        context.Product_SpecificationAttribute_Mapping.Remove(specification);
 
                         if (context.SaveChanges() != -1)
                         {
@@ -1100,8 +1101,8 @@ namespace SolmeMex.Admins.Modules.Products
 
 
                     Product_SpecificationAttribute_Mapping editSpecification = new Product_SpecificationAttribute_Mapping();
-                    int specifictionID = Convert.ToInt32(HF_SpecificationID.Value);
-                    editSpecification = context.Product_SpecificationAttribute_Mapping.Where(p => p.Id == specifictionID).FirstOrDefault();
+                    int specificationID = Convert.ToInt32(HF_SpecificationID.Value);
+                    editSpecification = context.Product_SpecificationAttribute_Mapping.Where(p => p.Id == specificationID).FirstOrDefault();
                     editSpecification.ProductId = Convert.ToInt32(HF_ProductID.Value);
                     editSpecification.SpecificationID = Convert.ToInt32(DdlSpecificationAttributes.SelectedValue);
                     editSpecification.AttributeTypeId = Convert.ToInt32(DdlSpecificationType.SelectedValue);
@@ -1259,18 +1260,18 @@ namespace SolmeMex.Admins.Modules.Products
                 if (HF_AttributeID.Value == "")
                 {
 
-                    Product_ProductAttribute_Mapping newProduct = new Product_ProductAttribute_Mapping();
+                    Product_ProductAttribute_Mapping newAttribute = new Product_ProductAttribute_Mapping();
 
 
-                    newProduct.ProductId = Convert.ToInt32(HF_ProductID.Value);
-                    newProduct.ProductAttributeId = Convert.ToInt32(DdlAttributes.SelectedValue);
-                    newProduct.AttributeControlTypeId = Convert.ToInt32(DdlControlType.SelectedValue);
-                    newProduct.DisplayOrder = Convert.ToInt32(TxtattributeDisplayOrder.Text);
-                    newProduct.TextPrompt = TxtAttributeTextPrompt.Text;
+                    newAttribute.ProductId = Convert.ToInt32(HF_ProductID.Value);
+                    newAttribute.ProductAttributeId = Convert.ToInt32(DdlAttributes.SelectedValue);
+                    newAttribute.AttributeControlTypeId = Convert.ToInt32(DdlControlType.SelectedValue);
+                    newAttribute.DisplayOrder = Convert.ToInt32(TxtattributeDisplayOrder.Text);
+                    newAttribute.TextPrompt = TxtAttributeTextPrompt.Text;
 
 
 
-                    context.Product_ProductAttribute_Mapping.Add(newProduct);
+                    context.Product_ProductAttribute_Mapping.Add(newAttribute);
 
                     context.SaveChanges();
 
@@ -1346,7 +1347,7 @@ namespace SolmeMex.Admins.Modules.Products
                         TxtattributeDisplayOrder.Text = Convert.ToString(attr.DisplayOrder);
                         DdlAttributes.SelectedValue = Convert.ToString(attr.ProductAttributeId);
                         DdlControlType.SelectedValue = Convert.ToString(attr.AttributeControlTypeId);
-                        TxtAttributeTextPrompt.Text = Convert.ToString(attr.TextPrompt);
+                        TxtAttributeTextPrompt.Text = attr.TextPrompt;
 
                     }
                     break;
@@ -1404,13 +1405,13 @@ namespace SolmeMex.Admins.Modules.Products
                 newPic.PhotoName = newName;
                 newPic.PhotoTitle = " ";
 
-                newPic.PhotoOrderBy = Convert.ToInt32(1);
+                newPic.PhotoOrderBy = 1;
                 newPic.PhotoURL = GeneralUtilities.AppSettings("ProductsImagesUploadPath") + "/Files/Products/" + HF_ProductID.Value + "/" + newName;
-                newPic.Publish = Convert.ToBoolean(Convert.ToInt32(1));
+                newPic.Publish = true;
                 newPic.DateAdded = DateTime.Now;
-                newPic.AddedBy = Convert.ToInt32(BaseGlobal.UserProfile.UserEntity.Id);
+                newPic.AddedBy = BaseGlobal.UserProfile.UserEntity.Id;
                 newPic.DateModified = DateTime.Now;
-                newPic.ModifiedBy = Convert.ToInt32(BaseGlobal.UserProfile.UserEntity.Id);
+                newPic.ModifiedBy = BaseGlobal.UserProfile.UserEntity.Id;
 
 
 
@@ -1433,13 +1434,13 @@ namespace SolmeMex.Admins.Modules.Products
 
                         Hf_PictureID.Value = Convert.ToString(e.CommandArgument);
                         int pictureID = Convert.ToInt32(Hf_PictureID.Value);
-                        var product = context.ProductPictures.Where(p => p.PhotoID == pictureID).FirstOrDefault();
-                        Hf_PictureName.Value = product.PhotoName;
-                        TxtPictureTitle.Text = product.PhotoTitle;
+                        var picture = context.ProductPictures.Where(p => p.PhotoID == pictureID).FirstOrDefault();
+                        Hf_PictureName.Value = picture.PhotoName;
+                        TxtPictureTitle.Text = picture.PhotoTitle;
 
-                        TxtPictureOrder.Text = Convert.ToString(product.PhotoOrderBy);
-                        ImgPicture.ImageUrl = product.PhotoURL;
-                        CH_PicturePublished.Checked = Convert.ToBoolean(product.Publish);
+                        TxtPictureOrder.Text = Convert.ToString(picture.PhotoOrderBy);
+                        ImgPicture.ImageUrl = picture.PhotoURL;
+                        CH_PicturePublished.Checked = Convert.ToBoolean(picture.Publish);
                         BtnPictureDel.Visible = true;
                         RequiredFieldValidator_picture.Visible = false;
 
@@ -1487,13 +1488,13 @@ namespace SolmeMex.Admins.Modules.Products
                     newPic.PhotoTitle = TxtPictureTitle2.Text;
                     newPic.PhotoOrderBy = Convert.ToInt32(TxtPictureOrder2.Text);
                     newPic.PhotoURL = GeneralUtilities.AppSettings("ProductsImagesUploadPath") + "/Files/Products/" + HF_ProductID.Value + "/" + Hf_PictureName2.Value;
-                    newPic.Publish = Convert.ToBoolean(CH_PicturePublished2.Checked);
+                    newPic.Publish = CH_PicturePublished2.Checked;
                     newPic.DateAdded = DateTime.Now;
-                    newPic.AddedBy = Convert.ToInt32(BaseGlobal.UserProfile.UserEntity.Id);
+                    newPic.AddedBy = BaseGlobal.UserProfile.UserEntity.Id;
                     newPic.DateModified = DateTime.Now;
-                    newPic.ModifiedBy = Convert.ToInt32(BaseGlobal.UserProfile.UserEntity.Id);
-                    newPic.PhotoTypeID = 2;
-                    newPic.ShowInHome = Convert.ToBoolean(CH_PictureShowInHome.Checked);
+                    newPic.ModifiedBy = BaseGlobal.UserProfile.UserEntity.Id;
+                    newPic.PhotoTypeID = (int)Utility.ProductPicType.Packaging;
+                    newPic.ShowInHome = CH_PictureShowInHome.Checked;
 
                     context.ProductPictures.Add(newPic);
 
@@ -1531,9 +1532,9 @@ namespace SolmeMex.Admins.Modules.Products
 
                     ProductPictureModel.PhotoOrderBy = Convert.ToInt32(TxtPictureOrder2.Text);
                     ProductPictureModel.PhotoURL = GeneralUtilities.AppSettings("ProductsImagesUploadPath") + "/Files/Products/" + HF_ProductID.Value + "/" + Hf_PictureName2.Value;
-                    ProductPictureModel.Publish = Convert.ToBoolean(CH_PicturePublished2.Checked);
+                    ProductPictureModel.Publish = CH_PicturePublished2.Checked;
                     ProductPictureModel.DateModified = DateTime.Now;
-                    ProductPictureModel.ModifiedBy = Convert.ToInt32(BaseGlobal.UserProfile.UserEntity.Id);
+                    ProductPictureModel.ModifiedBy = BaseGlobal.UserProfile.UserEntity.Id;
                     context.SaveChanges();
                     FillPictures();
                     ResetPicture();

@@ -62,14 +62,14 @@ namespace SolmeMex.Admins.Modules.Products
 
         protected void PopulateSublistItem2(int PageID, DropDownList DDL, string level, BGEntities DbContext)
         {
-            var query2 = (from c in DbContext.Categories where c.ParentCategoryId == PageID orderby c.DisplayOrder select c).ToList();
-            foreach (var item2 in query2.ToList())
+            var subCategories = (from c in DbContext.Categories where c.ParentCategoryId == PageID orderby c.DisplayOrder select c).ToList();
+            foreach (var subCategory in subCategories.ToList())
             {
-                ListItem listItem1 = new ListItem();
-                listItem1.Text = level + DbContext.CategoryLanguages.Where(y => y.CategoryID == item2.Id).Select(y => y.CategoryName).FirstOrDefault();
-                listItem1.Value = Convert.ToString(item2.Id);
-                DDL.Items.Add(listItem1);
-                this.PopulateSublistItem2(item2.Id, DDL, level + "__", DbContext);
+                ListItem listItem = new ListItem();
+                listItem.Text = level + DbContext.CategoryLanguages.Where(y => y.CategoryID == subCategory.Id).Select(y => y.CategoryName).FirstOrDefault();
+                listItem.Value = Convert.ToString(subCategory.Id);
+                DDL.Items.Add(listItem);
+                this.PopulateSublistItem2(subCategory.Id, DDL, level + "__", DbContext);
             }
         }
         protected void FillBrand()
@@ -202,9 +202,9 @@ namespace SolmeMex.Admins.Modules.Products
                 case "Publish":
                     using (BGEntities dbContext = new BGEntities())
                     {
-                        int UID1 = Convert.ToInt32(e.CommandArgument);
-                        var Product1 = dbContext.Products.Find(UID1);
-                        Product1.Published = !Product1.Published;
+                        int productID = Convert.ToInt32(e.CommandArgument);
+                        var product = dbContext.Products.Find(productID);
+                        product.Published = !product.Published;
                         dbContext.SaveChanges();
                         FillGrid();
                     }
@@ -212,9 +212,9 @@ namespace SolmeMex.Admins.Modules.Products
                 case "ShowOnHomePage":
                     using (BGEntities dbContext = new BGEntities())
                     {
-                        int UID1 = Convert.ToInt32(e.CommandArgument);
-                        var Product1 = dbContext.Products.Find(UID1);
-                        Product1.ShowOnHomePage = !Product1.ShowOnHomePage;
+                        int productID = Convert.ToInt32(e.CommandArgument);
+                        var product = dbContext.Products.Find(productID);
+                        product.ShowOnHomePage = !product.ShowOnHomePage;
                         dbContext.SaveChanges();
                         FillGrid();
                     }
