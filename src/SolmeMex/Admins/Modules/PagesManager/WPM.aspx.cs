@@ -205,20 +205,20 @@ namespace SolmeMex.Admins.Modules.PagesManager
                 int lang_id = Convert.ToInt32(ddlLanguage.SelectedValue);
                 Language lang = dbContext.Languages.Where(x=>x.LangUID == lang_id).FirstOrDefault();
 
-                BelvaNor_Lib.BL.WPM.SaveSiteMenu _GetMenu = new BelvaNor_Lib.BL.WPM.SaveSiteMenu();
-                _GetMenu.Language = lang.UniqueSeoCode;
-                _GetMenu.LanguageID = Convert.ToInt32(ddlLanguage.SelectedValue);
+                BelvaNor_Lib.BL.WPM.SaveSiteMenu _SiteMenu = new BelvaNor_Lib.BL.WPM.SaveSiteMenu();
+                _SiteMenu.Language = lang.UniqueSeoCode;
+                _SiteMenu.LanguageID = Convert.ToInt32(ddlLanguage.SelectedValue);
 
                 switch (ddlWpm_MenuNo.SelectedValue)
                 {
                     case "1":
-                        _GetMenu.SaveMenu_Html(1, "  id='navigation' class='nav navbar-nav col-lg-12 col-md-12 col-sm-12 col-xs-12 no_padding'");
+                        _SiteMenu.SaveMenu_Html(1, "  id='navigation' class='nav navbar-nav col-lg-12 col-md-12 col-sm-12 col-xs-12 no_padding'");
                         break;
                     case "2":
-                        _GetMenu.SaveMenu_Html(2, " id='navigation' class='nav navbar-nav col-lg-12 col-md-12 col-sm-12 col-xs-12 no_padding'");
+                        _SiteMenu.SaveMenu_Html(2, " id='navigation' class='nav navbar-nav col-lg-12 col-md-12 col-sm-12 col-xs-12 no_padding'");
                         break;
                     case "4":
-                        _GetMenu.SaveMenu_Html(4, " id='navigation' class='nav navbar-nav col-lg-12 col-md-12 col-sm-12 col-xs-12 no_padding'");
+                        _SiteMenu.SaveMenu_Html(4, " id='navigation' class='nav navbar-nav col-lg-12 col-md-12 col-sm-12 col-xs-12 no_padding'");
                         break;
                 }
             }

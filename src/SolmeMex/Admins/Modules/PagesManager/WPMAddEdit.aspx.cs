@@ -87,7 +87,7 @@ namespace SolmeMex.Admins.Modules.PagesManager
                         TxtWpm_Seo_Priority.Text = data.Wpm_Seo_Priority;
                         TxtMetaKeywords.Text = data.Wpm_MetaKeywords;
                         TxtMetaDescription.Text = data.Wpm_MetaDescription;
-                        TxtHttpURL.Text = data.Wpm_HttpURL.ToString();
+                        TxtHttpURL.Text = data.Wpm_HttpURL;
                         ddlTarget.SelectedValue = data.Wpm_PageTarget;
                         DdlMenuNo.SelectedValue = data.Wpm_MenuNo.ToString();
 
@@ -141,10 +141,10 @@ namespace SolmeMex.Admins.Modules.PagesManager
         {
             System.Drawing.Imaging.Encoder qualityEncoder = System.Drawing.Imaging.Encoder.Quality;
             EncoderParameters encoderParams = new EncoderParameters(1);
-            EncoderParameter c = new EncoderParameter(qualityEncoder, 70L);
-            encoderParams.Param[0] = c;
+            EncoderParameter qualityParameter = new EncoderParameter(qualityEncoder, 70L);
+            encoderParams.Param[0] = qualityParameter;
             GeneralUtilities.GetEncoder(ImageFormat.Jpeg);
-            ImageFormat x_ImageFormat = ImageFormat.Jpeg;
+            ImageFormat imageFormat = ImageFormat.Jpeg;
             Guid imageCode;
             if (!Guid.TryParse(Hf_ImageCode.Value, out imageCode))
             {
@@ -152,7 +152,7 @@ namespace SolmeMex.Admins.Modules.PagesManager
             }
             if (FileUpload1.HasFile && GeneralUtilities.IsImageFile(FileUpload1.FileName))
             {
-                string f = Path.GetFileName(Hf_ImageCode.Value + FileUpload1.FileName.Substring(FileUpload1.FileName.LastIndexOf(".")));
+                string fileName = Path.GetFileName(Hf_ImageCode.Value + FileUpload1.FileName.Substring(FileUpload1.FileName.LastIndexOf(".")));
 
                 if (!Directory.Exists(MapPath(Path_Main)))
                 {
@@ -162,7 +162,7 @@ namespace SolmeMex.Admins.Modules.PagesManager
                 Bitmap originalImage = new Bitmap(FileUpload1.FileContent);
                 int originalWidth = originalImage.Width;
                 int originalHeight = originalImage.Height;
-                double ratio = (double)originalWidth / (double)originalHeight;
+                double ratio = (double)originalWidth / originalHeight;
                 int newWidth = originalWidth;
                 int newHeight = Convert.ToInt32(newWidth / ratio);
                 originalImage.SetResolution(150f, 150f);
@@ -171,32 +171,32 @@ namespace SolmeMex.Admins.Modules.PagesManager
                 graphics.SmoothingMode = SmoothingMode.AntiAlias;
                 graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
                 graphics.DrawImage(originalImage, 0, 0, newWidth, newHeight);
-                string extension = Path.GetExtension(f).Replace(".", "").ToLower();
+                string extension = Path.GetExtension(fileName).Replace(".", "").ToLower();
                 switch (extension)
                 {
                     case "jpeg":
                     case "jpg":
                         GeneralUtilities.GetEncoder(ImageFormat.Jpeg);
-                        x_ImageFormat = ImageFormat.Jpeg;
+                        imageFormat = ImageFormat.Jpeg;
                         break;
                     case "png":
                         GeneralUtilities.GetEncoder(ImageFormat.Png);
-                        x_ImageFormat = ImageFormat.Png;
+                        imageFormat = ImageFormat.Png;
                         break;
                     case "bmp":
                         GeneralUtilities.GetEncoder(ImageFormat.Bmp);
-                        x_ImageFormat = ImageFormat.Bmp;
+                        imageFormat = ImageFormat.Bmp;
                         break;
                     case "gif":
                         GeneralUtilities.GetEncoder(ImageFormat.Gif);
-                        x_ImageFormat = ImageFormat.Gif;
+                        imageFormat = ImageFormat.Gif;
                         break;
                     default:
-                        f = Hf_ImageCode.Value + ".jpg";
+                        fileName = Hf_ImageCode.Value + ".jpg";
                         break;
                 }
-                newImage.Save(folderPath + "photo_" + f, x_ImageFormat);
-                Hf_Image.Value = "photo_" + f;
+                newImage.Save(folderPath + "photo_" + fileName, imageFormat);
+                Hf_Image.Value = "photo_" + fileName;
                 MainImg.Visible = true;
                 MainImg.ImageUrl = Path_Main + Hf_Image.Value;
                 using (BGEntities context = new BGEntities())
@@ -310,9 +310,9 @@ namespace SolmeMex.Admins.Modules.PagesManager
             if (IDstring != "")
             {
                 StreamReader streamReader = new StreamReader(Request.MapPath(Request.ApplicationPath) + "/Files/WPM_Layout/" + IDstring + ".aspx", System.Text.Encoding.UTF8);
-                string readXml = streamReader.ReadToEnd();
+                string layoutHtml = streamReader.ReadToEnd();
                 streamReader.Close();
-                RadEditor1.Content = readXml.Replace("@@@Title@@@", TxtPageTitle.Text);
+                RadEditor1.Content = layoutHtml.Replace("@@@Title@@@", TxtPageTitle.Text);
             }
             RadEditor1.Visible = true;
         }
@@ -431,9 +431,7 @@ namespace SolmeMex.Admins.Modules.PagesManager
                     data.Wpm_EnableSub = true;
                     data.Wpm_MenuNo = Convert.ToInt32(DdlMenuNo.SelectedValue);
                     data.Wpm_Publish = Convert.ToBoolean(DdlPublish.SelectedValue);
-                    int order_no = 1;
-                    
-                    data.Wpm_DisplayOrder = order_no;
+                    data.Wpm_DisplayOrder = 1;
                     data.Wpm_MenuNo = Convert.ToInt32(DdlMenuNo.SelectedValue);
                     data.AddedBy = BaseGlobal.UserProfile.UserEntity.Id;
                     data.DateAdded = DateTime.Now;
@@ -491,13 +489,13 @@ namespace SolmeMex.Admins.Modules.PagesManager
                 }
                 else
                 {
-                    WPM_Archives data1 = new WPM_Archives();
+                    WPM_Archives archive = new WPM_Archives();
                     WPM_Pages data = new WPM_Pages(); int ID = Convert.ToInt32(Hf_PageID.Value);
                     data = context.WPM_Pages.Where(x => x.Wpm_PageUID == ID).FirstOrDefault();
-                    data1.ArchivesDate = DateTime.Now;
-                    data1.Wpm_PageID = ID;
-                    data1.ArchivesContent = data.Wpm_Content;
-                    context.WPM_Archives.Add(data1);
+                    archive.ArchivesDate = DateTime.Now;
+                    archive.Wpm_PageID = ID;
+                    archive.ArchivesContent = data.Wpm_Content;
+                    context.WPM_Archives.Add(archive);
                     data.Wpm_Content = RadEditor1.Content;
                     data.ModifiedBy = BaseGlobal.UserProfile.UserEntity.Id;
                     data.DateModified = DateTime.Now;
