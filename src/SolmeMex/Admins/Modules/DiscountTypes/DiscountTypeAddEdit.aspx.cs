@@ -19,12 +19,12 @@ namespace NorsaLor.Admins.Modules.DiscountTypes
             {
                 if (Request.QueryString["id"] != null)
                 {
-                    GetProductAttributeInfo();
+                    GetDiscountTypeInfo();
                 }
             }
         }
 
-        protected void GetProductAttributeInfo()
+        protected void GetDiscountTypeInfo()
         {
             using (BGEntities db = new BGEntities())
             {
@@ -34,26 +34,26 @@ namespace NorsaLor.Admins.Modules.DiscountTypes
                     HF_DiscountTypeID.Value = Request.QueryString["id"];
                     var hf_DiscountTypeId = Convert.ToInt32(HF_DiscountTypeID.Value);
 
-                    var Brand = (from d in db.DiscountTypes
+                    var discountType = (from d in db.DiscountTypes
                                  where d.DiscountTypeUID == hf_DiscountTypeId
                                  select d).FirstOrDefault();
-                    if (Brand == null)
+                    if (discountType == null)
                     {
                         Response.Redirect("/Admins/Modules/DiscountTypes/DiscountTypeList");
                     }
 
-                    TxtDiscountTypeName.Text = Brand.DiscountTypeName.ToString();
-                    TxtDiscountTypeBrief.Text = Brand.DiscountTypeBrief.ToString();
-                    CH_Active.Checked = Brand.Active;
-                    CH_BuyNGetN.Checked = Brand.IsAvailable_BuyN_GetNfree;
-                    CH_CouponCode.Checked = Brand.IsAvailableCouponCode;
-                    CH_MaximumDiscountedAmount.Checked = Brand.IsAvailable_MaximumDiscountedAmount;
-                    CH_MaximumDiscountedQuantity.Checked = Brand.IsAvailable_MaximumDiscountedQuantity;
-                    CH_OrderMinimumAmount.Checked = Brand.IsAvailable_OrderMinimumAmount;
-                    CH_MinimumDiscountedQuantity.Checked = Brand.IsAvailable_MinimumDiscountedQuantity;
-                    CH_OrderSubtotal.Checked = Brand.AppliedToOrderSubTotal;
-                    CH_Percentage.Checked = Brand.IsUsePercentage;
-                    CH_Shipping.Checked = Brand.AppliedToShipping;
+                    TxtDiscountTypeName.Text = discountType.DiscountTypeName;
+                    TxtDiscountTypeBrief.Text = discountType.DiscountTypeBrief;
+                    CH_Active.Checked = discountType.Active;
+                    CH_BuyNGetN.Checked = discountType.IsAvailable_BuyN_GetNfree;
+                    CH_CouponCode.Checked = discountType.IsAvailableCouponCode;
+                    CH_MaximumDiscountedAmount.Checked = discountType.IsAvailable_MaximumDiscountedAmount;
+                    CH_MaximumDiscountedQuantity.Checked = discountType.IsAvailable_MaximumDiscountedQuantity;
+                    CH_OrderMinimumAmount.Checked = discountType.IsAvailable_OrderMinimumAmount;
+                    CH_MinimumDiscountedQuantity.Checked = discountType.IsAvailable_MinimumDiscountedQuantity;
+                    CH_OrderSubtotal.Checked = discountType.AppliedToOrderSubTotal;
+                    CH_Percentage.Checked = discountType.IsUsePercentage;
+                    CH_Shipping.Checked = discountType.AppliedToShipping;
 
                 }
 
@@ -70,31 +70,31 @@ namespace NorsaLor.Admins.Modules.DiscountTypes
         {
             using (BGEntities db = new BGEntities())
             {
-                var newPro = new DiscountType();
+                var discountType = new DiscountType();
                 if (HF_DiscountTypeID.Value != "")
                 {
                     int DiscountType_ID = Convert.ToInt32(HF_DiscountTypeID.Value);
 
-                    newPro = db.DiscountTypes.Where(x => x.DiscountTypeUID == DiscountType_ID).FirstOrDefault();
-                    if (newPro == null)
+                    discountType = db.DiscountTypes.Where(x => x.DiscountTypeUID == DiscountType_ID).FirstOrDefault();
+                    if (discountType == null)
                     {
                         Response.Redirect("/Admins/Modules/DiscountTypes/DiscountTypeList");
                     }
-                    newPro.DiscountTypeName = TxtDiscountTypeName.Text;
-                    newPro.DiscountTypeBrief = TxtDiscountTypeBrief.Text;
+                    discountType.DiscountTypeName = TxtDiscountTypeName.Text;
+                    discountType.DiscountTypeBrief = TxtDiscountTypeBrief.Text;
 
-                    newPro.Active = CH_Active.Checked;
-                    newPro.IsAvailable_BuyN_GetNfree = CH_BuyNGetN.Checked;
-                    newPro.IsAvailableCouponCode = CH_CouponCode.Checked;
-                    newPro.IsAvailable_MaximumDiscountedAmount = CH_MaximumDiscountedAmount.Checked;
-                    newPro.IsAvailable_MaximumDiscountedQuantity = CH_MaximumDiscountedQuantity.Checked;
-                    newPro.IsAvailable_OrderMinimumAmount = CH_OrderMinimumAmount.Checked;
-                    newPro.IsAvailable_MinimumDiscountedQuantity = CH_MinimumDiscountedQuantity.Checked;
-                    newPro.AppliedToOrderSubTotal = CH_OrderSubtotal.Checked;
-                    newPro.IsUsePercentage = CH_Percentage.Checked;
-                    newPro.AppliedToShipping = CH_Shipping.Checked;
+                    discountType.Active = CH_Active.Checked;
+                    discountType.IsAvailable_BuyN_GetNfree = CH_BuyNGetN.Checked;
+                    discountType.IsAvailableCouponCode = CH_CouponCode.Checked;
+                    discountType.IsAvailable_MaximumDiscountedAmount = CH_MaximumDiscountedAmount.Checked;
+                    discountType.IsAvailable_MaximumDiscountedQuantity = CH_MaximumDiscountedQuantity.Checked;
+                    discountType.IsAvailable_OrderMinimumAmount = CH_OrderMinimumAmount.Checked;
+                    discountType.IsAvailable_MinimumDiscountedQuantity = CH_MinimumDiscountedQuantity.Checked;
+                    discountType.AppliedToOrderSubTotal = CH_OrderSubtotal.Checked;
+                    discountType.IsUsePercentage = CH_Percentage.Checked;
+                    discountType.AppliedToShipping = CH_Shipping.Checked;
 
-                    newPro.ModifiedDate = DateTime.UtcNow;
+                    discountType.ModifiedDate = DateTime.UtcNow;
 
                     db.SaveChanges();
 
@@ -102,24 +102,24 @@ namespace NorsaLor.Admins.Modules.DiscountTypes
                 }
                 else
                 {
-                    newPro.DiscountTypeName = TxtDiscountTypeName.Text;
-                    newPro.DiscountTypeBrief = TxtDiscountTypeBrief.Text;
+                    discountType.DiscountTypeName = TxtDiscountTypeName.Text;
+                    discountType.DiscountTypeBrief = TxtDiscountTypeBrief.Text;
 
-                    newPro.Active = CH_Active.Checked;
-                    newPro.IsAvailable_BuyN_GetNfree = CH_BuyNGetN.Checked;
-                    newPro.IsAvailableCouponCode = CH_CouponCode.Checked;
-                    newPro.IsAvailable_MaximumDiscountedAmount = CH_MaximumDiscountedAmount.Checked;
-                    newPro.IsAvailable_MaximumDiscountedQuantity = CH_MaximumDiscountedQuantity.Checked;
-                    newPro.IsAvailable_OrderMinimumAmount = CH_OrderMinimumAmount.Checked;
-                    newPro.IsAvailable_MinimumDiscountedQuantity = CH_MinimumDiscountedQuantity.Checked;
-                    newPro.AppliedToOrderSubTotal = CH_OrderSubtotal.Checked;
-                    newPro.IsUsePercentage = CH_Percentage.Checked;
-                    newPro.AppliedToShipping = CH_Shipping.Checked;
+                    discountType.Active = CH_Active.Checked;
+                    discountType.IsAvailable_BuyN_GetNfree = CH_BuyNGetN.Checked;
+                    discountType.IsAvailableCouponCode = CH_CouponCode.Checked;
+                    discountType.IsAvailable_MaximumDiscountedAmount = CH_MaximumDiscountedAmount.Checked;
+                    discountType.IsAvailable_MaximumDiscountedQuantity = CH_MaximumDiscountedQuantity.Checked;
+                    discountType.IsAvailable_OrderMinimumAmount = CH_OrderMinimumAmount.Checked;
+                    discountType.IsAvailable_MinimumDiscountedQuantity = CH_MinimumDiscountedQuantity.Checked;
+                    discountType.AppliedToOrderSubTotal = CH_OrderSubtotal.Checked;
+                    discountType.IsUsePercentage = CH_Percentage.Checked;
+                    discountType.AppliedToShipping = CH_Shipping.Checked;
 
-                    newPro.AddDate = DateTime.UtcNow;
-                    newPro.ModifiedDate = DateTime.UtcNow;
+                    discountType.AddDate = DateTime.UtcNow;
+                    discountType.ModifiedDate = DateTime.UtcNow;
 
-                    db.DiscountTypes.Add(newPro);
+                    db.DiscountTypes.Add(discountType);
                     db.SaveChanges();
 
                 }
@@ -133,12 +133,12 @@ namespace NorsaLor.Admins.Modules.DiscountTypes
             using (BGEntities db = new BGEntities())
             {
 
-                int hf_attributeId = Convert.ToInt32(HF_DiscountTypeID.Value);
-                var newPro = new DiscountType();
+                int hf_discountTypeId = Convert.ToInt32(HF_DiscountTypeID.Value);
+                var discountType = new DiscountType();
 
-                newPro = db.DiscountTypes.Where(d => d.DiscountTypeUID == hf_attributeId).FirstOrDefault();
+                discountType = db.DiscountTypes.Where(d => d.DiscountTypeUID == hf_discountTypeId).FirstOrDefault();
 
-                db.DiscountTypes.Remove(newPro);
+                db.DiscountTypes.Remove(discountType);
                 db.SaveChanges();
                 Response.Redirect("/Admins/Modules/DiscountTypes/DiscountTypeList");
             }

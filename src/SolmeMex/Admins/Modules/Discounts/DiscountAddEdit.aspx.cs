@@ -30,7 +30,7 @@ namespace NorsaLor.Admins.Modules.Discounts
                 FillBuyNGetNDiscount();
                 FillDdlCategoryProduct();
                 FillDdlDiscountType();
-                FillRoleUsers();
+                FillAppliedProducts();
                 using (BGEntities context = new BGEntities())
                 {
                     if (Request.QueryString["id"] != null)
@@ -69,9 +69,9 @@ namespace NorsaLor.Admins.Modules.Discounts
                         HF_DiscountID.Value = Request.QueryString["id"];
 
                         int hf_discountID = Convert.ToInt32(HF_DiscountID.Value);
-                        var items = context.Discounts.Where(u => u.DiscountUID == hf_discountID).FirstOrDefault();
+                        var discount = context.Discounts.Where(u => u.DiscountUID == hf_discountID).FirstOrDefault();
                         //validate null fields
-                        if (items == null)
+                        if (discount == null)
                         {
                             Response.Redirect("/Admins/Modules/Discounts/DiscountList");
                         }
@@ -85,18 +85,18 @@ namespace NorsaLor.Admins.Modules.Discounts
 
                             int language = Convert.ToInt32(HF_LanguageID.Value);
 
-                            foreach (DiscountLanguage t in items.DiscountLanguages)
+                            foreach (DiscountLanguage discountLanguage in discount.DiscountLanguages)
                             {
-                                if (HF_LanguageID.Value == t.DiscountLanguageID.ToString())
+                                if (HF_LanguageID.Value == discountLanguage.DiscountLanguageID.ToString())
                                 {
-                                    txtName.Text = t.DiscountName.ToString();
-                                    txtdescription.Text = t.DiscountBrief.ToString();
+                                    txtName.Text = discountLanguage.DiscountName;
+                                    txtdescription.Text = discountLanguage.DiscountBrief;
 
                                 }
                             }
                         }
 
-                        Ddl_DiscountType.SelectedValue = Convert.ToString(items.DiscountTypeID);
+                        Ddl_DiscountType.SelectedValue = Convert.ToString(discount.DiscountTypeID);
                         if (Ddl_DiscountType.SelectedValue == "2")
                         {
 
@@ -121,19 +121,19 @@ namespace NorsaLor.Admins.Modules.Discounts
 
 
 
-                        TxtDiscountStartDate.Text =items.StartDate.ToString("dd-MMM-yyyy");
-                        TxtDiscountEndDate.Text = items.EndDate.ToString("dd-MMM-yyyy");
-                        txt_DiscountStartTime.Text = items.StartDate.TimeOfDay.ToString();
-                        txt_DiscountEndTime.Text = items.EndDate.TimeOfDay.ToString();
-                        CH_UsePercentage.Checked = items.UsePercentage;
-                        Txt_PercentageValue.Text = Convert.ToString(items.DiscountPercentage);
-                        CH_Active.Checked = items.Active;
-                        Txt_CouponCode.Text = items.CouponCode;
-                        CH_UseCouponCode.Checked = items.RequiresCouponCode;
-                        Txt_OrderMinimumAmount.Text = Convert.ToString(items.OrderMinimumAmount);
-                        Txt_MaximumDiscountedAmount.Text = Convert.ToString(items.MaximumDiscountAmount);
-                        Txt_LimitationCount.Text = Convert.ToString(items.LimitationTimes);
-                        Ddl_TypeLimitation.SelectedValue = Convert.ToString(items.DiscountLimitationId);
+                        TxtDiscountStartDate.Text =discount.StartDate.ToString("dd-MMM-yyyy");
+                        TxtDiscountEndDate.Text = discount.EndDate.ToString("dd-MMM-yyyy");
+                        txt_DiscountStartTime.Text = discount.StartDate.TimeOfDay.ToString();
+                        txt_DiscountEndTime.Text = discount.EndDate.TimeOfDay.ToString();
+                        CH_UsePercentage.Checked = discount.UsePercentage;
+                        Txt_PercentageValue.Text = Convert.ToString(discount.DiscountPercentage);
+                        CH_Active.Checked = discount.Active;
+                        Txt_CouponCode.Text = discount.CouponCode;
+                        CH_UseCouponCode.Checked = discount.RequiresCouponCode;
+                        Txt_OrderMinimumAmount.Text = Convert.ToString(discount.OrderMinimumAmount);
+                        Txt_MaximumDiscountedAmount.Text = Convert.ToString(discount.MaximumDiscountAmount);
+                        Txt_LimitationCount.Text = Convert.ToString(discount.LimitationTimes);
+                        Ddl_TypeLimitation.SelectedValue = Convert.ToString(discount.DiscountLimitationId);
                         if (Ddl_TypeLimitation.SelectedValue == "122")
                         {
                             LimitationCount.Visible = false;
@@ -142,9 +142,9 @@ namespace NorsaLor.Admins.Modules.Discounts
                         {
                             LimitationCount.Visible = true;
                         }
-                        CH_FirstOrderOnly.Checked = items.IsFirstOrder;
-                        CH_NotAppliedProductOldPrice.Checked = items.NotApplayToProductHaveOldPrice;
-                        Txt_AmountValue.Text = Convert.ToString(items.DiscountAmount);
+                        CH_FirstOrderOnly.Checked = discount.IsFirstOrder;
+                        CH_NotAppliedProductOldPrice.Checked = discount.NotApplayToProductHaveOldPrice;
+                        Txt_AmountValue.Text = Convert.ToString(discount.DiscountAmount);
 
 
 
@@ -532,22 +532,22 @@ namespace NorsaLor.Admins.Modules.Discounts
 
                     int DiscountId = Convert.ToInt32(Request.QueryString["id"]);
 
-                    var Discount_AppliedToProducts = context.Discount_AppliedToProducts.Where(c => c.Discount_Id == DiscountId).Select(c => c.Product.Id).ToList();
+                    var appliedProductIDs = context.Discount_AppliedToProducts.Where(c => c.Discount_Id == DiscountId).Select(c => c.Product.Id).ToList();
 
 
-                    var productList = context.Product_Category_Mapping.Where(pr => pr.CategoryId == category_id && !Discount_AppliedToProducts.Contains(pr.ProductId)).Select(pr => new  { ProductName = pr.Product.ProductLanguages.Select(r => r.ProductName).FirstOrDefault(), ProductID = pr.ProductId}).ToList();
+                    var productList = context.Product_Category_Mapping.Where(pr => pr.CategoryId == category_id && !appliedProductIDs.Contains(pr.ProductId)).Select(pr => new  { ProductName = pr.Product.ProductLanguages.Select(r => r.ProductName).FirstOrDefault(), ProductID = pr.ProductId}).ToList();
                     Lst_All.DataTextField = "ProductName";
                     Lst_All.DataValueField = "ProductID";
                     Lst_All.DataSource = productList;
                     Lst_All.DataBind();
 
-                    FillRoleUsers();
+                    FillAppliedProducts();
                 }
 
             }
         }
 
-        protected void FillRoleUsers()
+        protected void FillAppliedProducts()
         {
             using (BGEntities context = new BGEntities())
             {
@@ -562,9 +562,9 @@ namespace NorsaLor.Admins.Modules.Discounts
                      
                     int category_id = Convert.ToInt32(Ddl_CategoryOfProduct.SelectedValue);
                     int DiscountId = Convert.ToInt32(Request.QueryString["id"]);
-                    var ProductEntity = context.Product_Category_Mapping.Where(pr => pr.CategoryId ==  category_id).Select(pr => pr.ProductId).ToList();
+                    var categoryProductIDs = context.Product_Category_Mapping.Where(pr => pr.CategoryId ==  category_id).Select(pr => pr.ProductId).ToList();
 
-                    var Discount_AppliedToProducts = context.Discount_AppliedToProducts.Where(c => ProductEntity.Contains(c.Product_Id) && c.Discount_Id == DiscountId )
+                    var appliedProducts = context.Discount_AppliedToProducts.Where(c => categoryProductIDs.Contains(c.Product_Id) && c.Discount_Id == DiscountId )
                       .Select(c => new
                       {
                           ProductName = c.Product.ProductLanguages.Select(d => d.ProductName).FirstOrDefault(),
@@ -574,7 +574,7 @@ namespace NorsaLor.Admins.Modules.Discounts
                        
                    Lst_Selected.DataTextField = "ProductName";
                     Lst_Selected.DataValueField = "ProductID";
-                    Lst_Selected.DataSource = Discount_AppliedToProducts;
+                    Lst_Selected.DataSource = appliedProducts;
                     Lst_Selected.DataBind();
 
                 }
@@ -593,16 +593,16 @@ namespace NorsaLor.Admins.Modules.Discounts
                 int discountID = Convert.ToInt32(HF_DiscountID.Value);
 
 
-                List<Discount_AppliedToProducts> TypeRoleList = new List<Discount_AppliedToProducts>();
+                List<Discount_AppliedToProducts> newAppliedProducts = new List<Discount_AppliedToProducts>();
 
 
                 //remove products from discount list 
 
-                string idlist = Request.Form[Lst_All.UniqueID];
+                string notAppliedIdList = Request.Form[Lst_All.UniqueID];
                 Lst_All.Items.Clear();
-                if (!string.IsNullOrEmpty(idlist))
+                if (!string.IsNullOrEmpty(notAppliedIdList))
                 {
-                    foreach (string item in idlist.Split(','))
+                    foreach (string item in notAppliedIdList.Split(','))
                     {
                         if (HF_DiscountID.Value != "" && item != "")
                         {
@@ -611,10 +611,10 @@ namespace NorsaLor.Admins.Modules.Discounts
 
 
                             //remove item 
-                            var items = context.Discount_AppliedToProducts.Where(x => x.Product_Id == productid && x.Discount_Id == discountid).FirstOrDefault();
-                            if (items != null)
+                            var appliedProduct = context.Discount_AppliedToProducts.Where(x => x.Product_Id == productid && x.Discount_Id == discountid).FirstOrDefault();
+                            if (appliedProduct != null)
                             {
-                                context.Discount_AppliedToProducts.Remove(items); context.SaveChanges();
+                                context.Discount_AppliedToProducts.Remove(appliedProduct); context.SaveChanges();
                             }
 
 
@@ -625,12 +625,12 @@ namespace NorsaLor.Admins.Modules.Discounts
 
 
 
-                string idlist2 = Request.Form[Lst_Selected.UniqueID];
+                string appliedIdList = Request.Form[Lst_Selected.UniqueID];
                 Lst_Selected.Items.Clear();
-                if (!string.IsNullOrEmpty(idlist2))
+                if (!string.IsNullOrEmpty(appliedIdList))
                 {
 
-                    foreach (string item in idlist2.Split(','))
+                    foreach (string item in appliedIdList.Split(','))
                     {
                         Discount_AppliedToProducts Discount_AppliedToProductsEntity = new Discount_AppliedToProducts();
 
@@ -642,10 +642,10 @@ namespace NorsaLor.Admins.Modules.Discounts
                             int discountid = Convert.ToInt32(HF_DiscountID.Value);
                             int productid = Convert.ToInt32(item);
 
-                            var items = context.Discount_AppliedToProducts.Where(c => c.Discount_Id == discountid && c.Product_Id == productid)
+                            var appliedProduct = context.Discount_AppliedToProducts.Where(c => c.Discount_Id == discountid && c.Product_Id == productid)
                                 .FirstOrDefault();
                             //validate null 
-                            if (items == null)
+                            if (appliedProduct == null)
                             {
 
                                 Discount_AppliedToProductsEntity.Discount_Id = Convert.ToInt32(HF_DiscountID.Value);
@@ -655,7 +655,7 @@ namespace NorsaLor.Admins.Modules.Discounts
                  
                                 Discount_AppliedToProductsEntity.AddBy = BelvaNor_Lib.Security.BaseGlobal.UserProfile.UserEntity.Id;
                                 Discount_AppliedToProductsEntity.AddDate = DateTime.Now;
-                                TypeRoleList.Add(Discount_AppliedToProductsEntity);
+                                newAppliedProducts.Add(Discount_AppliedToProductsEntity);
 
 
                             }
@@ -665,10 +665,10 @@ namespace NorsaLor.Admins.Modules.Discounts
                         }
                     }
                 }
-                context.Discount_AppliedToProducts.AddRange(TypeRoleList);
+                context.Discount_AppliedToProducts.AddRange(newAppliedProducts);
                 context.SaveChanges();
 
-                FillRoleUsers();
+                FillAppliedProducts();
             }
         }
 
@@ -676,13 +676,10 @@ namespace NorsaLor.Admins.Modules.Discounts
         {
             using (BGEntities context = new BGEntities())
             {
-                var Purcahsequantity = Txt_PurcahseQuantity.Text;
-                var Freequantity = Txt_FreeQuantity.Text;
-
                 Discount_ByNgetN_List entity = new Discount_ByNgetN_List();
 
-                entity.BuyN = Convert.ToInt32(Purcahsequantity);
-                entity.GetNfree = Convert.ToInt32(Freequantity);
+                entity.BuyN = Convert.ToInt32(Txt_PurcahseQuantity.Text);
+                entity.GetNfree = Convert.ToInt32(Txt_FreeQuantity.Text);
                 entity.DiscountID =  Convert.ToInt32(HF_DiscountID.Value);
                 entity.AddBy = BelvaNor_Lib.Security.BaseGlobal.UserProfile.UserEntity.Id;
                 entity.AddDate = DateTime.UtcNow;
@@ -700,8 +697,8 @@ namespace NorsaLor.Admins.Modules.Discounts
         {
             using (BGEntities context = new BGEntities())
             { 
-                var productList = context.Discount_ByNgetN_List.Select(c => c).ToList();
-                Repeater_QuantityLimitationList.DataSource = productList;
+                var buyNGetNList = context.Discount_ByNgetN_List.Select(c => c).ToList();
+                Repeater_QuantityLimitationList.DataSource = buyNGetNList;
                 Repeater_QuantityLimitationList.DataBind();
             }
         }
@@ -790,10 +787,10 @@ namespace NorsaLor.Admins.Modules.Discounts
                         int DiscountId = Convert.ToInt32(Request.QueryString["id"]);
                         int BuyNQty = Convert.ToInt32(e.CommandArgument);
 
-                        var groupsETntity = context.Discount_ByNgetN_List.Where(x => x.BuyN == BuyNQty && x.DiscountID == DiscountId).FirstOrDefault();
+                        var buyNGetN = context.Discount_ByNgetN_List.Where(x => x.BuyN == BuyNQty && x.DiscountID == DiscountId).FirstOrDefault();
 
 
-                        context.Discount_ByNgetN_List.Remove(groupsETntity);
+                        context.Discount_ByNgetN_List.Remove(buyNGetN);
                         context.SaveChanges();
                         FillBuyNGetNDiscount();
                     }
