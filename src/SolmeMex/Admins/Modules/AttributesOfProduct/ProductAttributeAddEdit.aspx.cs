@@ -25,9 +25,9 @@ namespace SolmeMex.Admins.Modules.AttributesOfProduct
 
         protected void FillCurrentLanguage()
         {
-            using (BGEntities e = new BGEntities())
+            using (BGEntities db = new BGEntities())
             {
-                List<Language> list = e.Languages.Where(w => w.Published == true).ToList();
+                List<Language> list = db.Languages.Where(w => w.Published == true).ToList();
 
                 RepLanguageTaps.DataSource = list;
                 RepLanguageTaps.DataBind();
@@ -39,15 +39,15 @@ namespace SolmeMex.Admins.Modules.AttributesOfProduct
 
         protected void GetProductAttributeInfo()
         {
-            using (BGEntities e = new BGEntities())
+            using (BGEntities db = new BGEntities())
             {
                 if (Request.QueryString["id"] != null)
                 {
                     HF_AttributeID.Value = Request.QueryString["id"];
                     int hf_Attribute = Convert.ToInt32(HF_AttributeID.Value);
 
-                    var result = (from u in e.ProductAttributes
-                                  join x in e.ProductAttributeLanguages
+                    var result = (from u in db.ProductAttributes
+                                  join x in db.ProductAttributeLanguages
                                   on u.Id equals x.ProductAttributeID
                                   where u.Id == hf_Attribute
                                   select new
@@ -67,8 +67,8 @@ namespace SolmeMex.Admins.Modules.AttributesOfProduct
                         {
                             if (Hf_LanguageID.Value == obj.LanguageID.ToString())
                             {
-                                Tb_Name.Text = obj.ProductAttributeName.ToString();
-                                Tb_Desc.Text = obj.ProductAttributeDescription.ToString();
+                                Tb_Name.Text = obj.ProductAttributeName;
+                                Tb_Desc.Text = obj.ProductAttributeDescription;
                             }
                         }
                     }
@@ -106,15 +106,15 @@ namespace SolmeMex.Admins.Modules.AttributesOfProduct
                     // Start Multi Language
                     foreach (RepeaterItem item in RepLanguageTapContant.Items)
                     {
-                        ProductAttributeLanguage objstar = new ProductAttributeLanguage();
+                        ProductAttributeLanguage attributeLanguage = new ProductAttributeLanguage();
                         HiddenField Hf_LanguageID = (item.FindControl("HF_LanguageID") as HiddenField);
                         TextBox Tb_Name = (item.FindControl("TxtAttributeName") as TextBox);
                         TextBox Tb_Desc = (item.FindControl("TxtAttributeDesc") as TextBox);
-                        objstar.ProductAttributeID = obj.Id;
-                        objstar.LanguageID = Convert.ToInt32(Hf_LanguageID.Value);
-                        objstar.ProductAttributeName = Tb_Name.Text;
-                        objstar.ProductAttributeDescription = Tb_Desc.Text;
-                        db.ProductAttributeLanguages.Add(objstar);
+                        attributeLanguage.ProductAttributeID = obj.Id;
+                        attributeLanguage.LanguageID = Convert.ToInt32(Hf_LanguageID.Value);
+                        attributeLanguage.ProductAttributeName = Tb_Name.Text;
+                        attributeLanguage.ProductAttributeDescription = Tb_Desc.Text;
+                        db.ProductAttributeLanguages.Add(attributeLanguage);
                         db.SaveChanges();
                     }
                     //End Multi Language
@@ -136,15 +136,15 @@ namespace SolmeMex.Admins.Modules.AttributesOfProduct
                     // Start Multi Language
                     foreach (RepeaterItem item in RepLanguageTapContant.Items)
                     {
-                        ProductAttributeLanguage objstar = new ProductAttributeLanguage();
+                        ProductAttributeLanguage attributeLanguage = new ProductAttributeLanguage();
                         HiddenField Hf_LanguageID = (item.FindControl("HF_LanguageID") as HiddenField);
                         TextBox Tb_Name = (item.FindControl("TxtAttributeName") as TextBox);
                         TextBox Tb_Desc = (item.FindControl("TxtAttributeDesc") as TextBox);
-                        objstar.ProductAttributeID = obj.Id;
-                        objstar.LanguageID = Convert.ToInt32(Hf_LanguageID.Value);
-                        objstar.ProductAttributeName = Tb_Name.Text;
-                        objstar.ProductAttributeDescription = Tb_Desc.Text;
-                        db.ProductAttributeLanguages.Add(objstar);
+                        attributeLanguage.ProductAttributeID = obj.Id;
+                        attributeLanguage.LanguageID = Convert.ToInt32(Hf_LanguageID.Value);
+                        attributeLanguage.ProductAttributeName = Tb_Name.Text;
+                        attributeLanguage.ProductAttributeDescription = Tb_Desc.Text;
+                        db.ProductAttributeLanguages.Add(attributeLanguage);
                         db.SaveChanges();
                     }
                     //End Multi Language
@@ -158,13 +158,13 @@ namespace SolmeMex.Admins.Modules.AttributesOfProduct
             using (BGEntities db = new BGEntities())
             {
                 var hf_attributeId = Convert.ToInt32(HF_AttributeID.Value);
-                ProductAttributeLanguage objL = new ProductAttributeLanguage();
-                objL = db.ProductAttributeLanguages.Where(c => c.ProductAttributeID == hf_attributeId).FirstOrDefault();
-                db.ProductAttributeLanguages.Remove(objL);
+                ProductAttributeLanguage attributeLanguage = new ProductAttributeLanguage();
+                attributeLanguage = db.ProductAttributeLanguages.Where(c => c.ProductAttributeID == hf_attributeId).FirstOrDefault();
+                db.ProductAttributeLanguages.Remove(attributeLanguage);
 
-                ProductAttribute objU = new ProductAttribute();
-                objU = db.ProductAttributes.Where(c => c.Id == hf_attributeId).FirstOrDefault();
-                db.ProductAttributes.Remove(objU);
+                ProductAttribute attribute = new ProductAttribute();
+                attribute = db.ProductAttributes.Where(c => c.Id == hf_attributeId).FirstOrDefault();
+                db.ProductAttributes.Remove(attribute);
 
                 db.SaveChanges();
                 Response.Redirect("/Admins/Modules/AttributesOfProduct/ProductAttributeList");

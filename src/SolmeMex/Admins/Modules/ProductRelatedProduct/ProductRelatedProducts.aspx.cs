@@ -95,13 +95,13 @@ namespace SolmeMex.Admins.Modules.ProductRelatedProduct
 
         void FillGridList()
         {
-            using (BGEntities dbMemebir = new BGEntities())
+            using (BGEntities entities = new BGEntities())
             {
                 int productId = Convert.ToInt32(hf_ProductID.Value);
 
-                List<int> RelatedProducts_ID_List = dbMemebir.RelatedProducts.Where(r => r.ProductId1 == productId).Select(r => r.ProductId2).ToList();
+                List<int> RelatedProducts_ID_List = entities.RelatedProducts.Where(r => r.ProductId1 == productId).Select(r => r.ProductId2).ToList();
                 
-                var query = dbMemebir.Products.Join(dbMemebir.ProductLanguages, p => p.Id, x => x.ProductID, (p,x) => new { p, x })
+                var query = entities.Products.Join(entities.ProductLanguages, p => p.Id, x => x.ProductID, (p,x) => new { p, x })
                     .Where(h => RelatedProducts_ID_List.Contains((h.p.Id)) == false)
                     .Where(h => h.p.Id != productId && h.x.LanguageID == 2).OrderBy(h => h.x.ProductName)
                     .Select(h => new
@@ -112,10 +112,10 @@ namespace SolmeMex.Admins.Modules.ProductRelatedProduct
                             StockQuantity = h.p.StockQuantity,
                             MainImage = h.p.ProductPictures.FirstOrDefault().PhotoName
                         });
-                var RelatedProducts = query.ToList();
+                var UnrelatedProducts = query.ToList();
 
 
-                var query2 = dbMemebir.Products.Join(dbMemebir.ProductLanguages, p => p.Id, x => x.ProductID, (p, x) => new { p, x })
+                var relatedQuery = entities.Products.Join(entities.ProductLanguages, p => p.Id, x => x.ProductID, (p, x) => new { p, x })
                   .Where(h => RelatedProducts_ID_List.Contains(h.p.Id) && h.x.LanguageID == 2).OrderBy(h => h.x.ProductName)
                       .Select(h => new
                       {
@@ -126,21 +126,20 @@ namespace SolmeMex.Admins.Modules.ProductRelatedProduct
                           MainImage = h.p.ProductPictures.FirstOrDefault().PhotoName
                       });
 
-                var AllProducts = query2.ToList();
+                var RelatedProducts = relatedQuery.ToList();
 
 
-                Repeater_ProductsList.DataSource = RelatedProducts;
+                Repeater_ProductsList.DataSource = UnrelatedProducts;
                 Repeater_ProductsList.DataBind();
 
-                Repeater_RelatedProductsList.DataSource = AllProducts;
+                Repeater_RelatedProductsList.DataSource = RelatedProducts;
                 Repeater_RelatedProductsList.DataBind();
             }
         }
 
         protected void Repeater_RelatedProductsList_ItemCommand(object source, RepeaterCommandEventArgs e)
         {
-            string commandName = e.CommandName;
-            switch (commandName)
+            switch (e.CommandName)
             {
                 case "Delete":
                     using (BGEntities entities = new BGEntities())
