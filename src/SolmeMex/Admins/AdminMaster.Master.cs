@@ -21,9 +21,9 @@ namespace SolmeMex.Admins
                     if (BelvaNor_Lib.Security.BaseGlobal.UserProfile != null)
                     {
 
-                        var t = BelvaNor_Lib.Security.UserProfileManager.Login_Username(Request.Cookies["Login_EEC"]["Username"]);
+                        var cookieUser = BelvaNor_Lib.Security.UserProfileManager.Login_Username(Request.Cookies["Login_EEC"]["Username"]);
 
-                        if (t != null)
+                        if (cookieUser != null)
                         {
                             LblUserFullName.Text = BelvaNor_Lib.Security.BaseGlobal.UserProfile.UserEntity.UserFullName;
                             LiSecurity.Visible = System.Convert.ToBoolean(BelvaNor_Lib.Security.BaseGlobal.UserProfile.UserEntity.IsAdmin);

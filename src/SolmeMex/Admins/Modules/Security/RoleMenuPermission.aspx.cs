@@ -18,7 +18,7 @@ namespace SolmeMex.Admins.Modules.Security
         {
             if (!IsPostBack)
             {
-                FillEmpPositions();
+                FillRoles();
 
                 MainMenu(TreeView1);
                 CheckedMainMenu(TreeView1);
@@ -28,17 +28,17 @@ namespace SolmeMex.Admins.Modules.Security
         #region Personal
 
         #region Personal_Position
-        protected void FillEmpPositions()
+        protected void FillRoles()
         {
             using (BGEntities db = new BGEntities())
             {
                 db.Configuration.AutoDetectChangesEnabled = false;
                 db.Configuration.ValidateOnSaveEnabled = false;
-                List<CustomerRole> lstEmp = db.CustomerRoles.Where(a => a.Id != 3 & a.Id != 4).ToList();
+                List<CustomerRole> lstRoles = db.CustomerRoles.Where(a => a.Id != 3 & a.Id != 4).ToList();
 
                 DdlRoles.DataTextField = "Name";
                 DdlRoles.DataValueField = "Id";
-                DdlRoles.DataSource = lstEmp;
+                DdlRoles.DataSource = lstRoles;
                 DdlRoles.DataBind();
                 DdlRoles.SelectedIndex = 0;
                 db.Dispose();
@@ -131,7 +131,7 @@ namespace SolmeMex.Admins.Modules.Security
                     CheckedMainMenu(TreeView1);
                     string strMsgBox = "";
                     strMsgBox = "Successfully Process Status";
-                    ScriptManager.RegisterStartupScript(Page, GetType(), "script", Convert.ToString("MessageShow('") + strMsgBox + "');", true);
+                    ScriptManager.RegisterStartupScript(Page, GetType(), "script", "MessageShow('" + strMsgBox + "');", true);
 
 
                 }
@@ -139,7 +139,7 @@ namespace SolmeMex.Admins.Modules.Security
                 {
                     string strMsgBox = "";
                     strMsgBox = "Not Successfully Process Status";
-                    ScriptManager.RegisterStartupScript(Page, GetType(), "script", Convert.ToString("MessageShow('") + strMsgBox + "');", true);
+                    ScriptManager.RegisterStartupScript(Page, GetType(), "script", "MessageShow('" + strMsgBox + "');", true);
                 }
                 db.Dispose();
             }

@@ -30,7 +30,7 @@ namespace SolmeMex.Admins.Modules.Security
 
                         int UserID = Convert.ToInt32(HF_UserID.Value);
 
-                        DB.Database.CommandTimeout = 1200;
+                        DB.Database.CommandTimeout = dbContextTimeout;
                         DB.Configuration.AutoDetectChangesEnabled = false;
                         DB.Configuration.ValidateOnSaveEnabled = false;
                         var UserData = DB.Customers.Where(u => u.Id == UserID).FirstOrDefault();
@@ -77,7 +77,7 @@ namespace SolmeMex.Admins.Modules.Security
                 if (HF_UserID.Value != "") //Edit User
                 {
                     int UserID = Convert.ToInt32(HF_UserID.Value);
-                    if (DB.Customers.Where(c => c.Id != UserID && c.Username.ToLower() == TxtUserName.Text.ToLower() && c.Customer_CustomerRole_Mapping.Where(w => w.CustomerRole_Id != 3).Any()).Any())
+                    if (DB.Customers.Where(c => c.Id != UserID && c.Username.ToLower() == TxtUserName.Text.ToLower() && c.Customer_CustomerRole_Mapping.Where(w => w.CustomerRole_Id != (int)BelvaNor_Lib.Customers.Customer.CustomerRoleEnum.Customer).Any()).Any())
                     {
                         Page.ClientScript.RegisterStartupScript(GetType(), "script", "MessageShow('Username used please try another username');", true);
                     }
@@ -106,7 +106,7 @@ namespace SolmeMex.Admins.Modules.Security
                 }
                 else
                 {
-                    if (DB.Customers.Where(c => c.Username.ToLower() == TxtUserName.Text.ToLower() && c.Customer_CustomerRole_Mapping.Where(w => w.CustomerRole_Id != 3).Any()).Any())
+                    if (DB.Customers.Where(c => c.Username.ToLower() == TxtUserName.Text.ToLower() && c.Customer_CustomerRole_Mapping.Where(w => w.CustomerRole_Id != (int)BelvaNor_Lib.Customers.Customer.CustomerRoleEnum.Customer).Any()).Any())
                     {
                         Page.ClientScript.RegisterStartupScript(GetType(), "script", "MessageShow('Username used please try another username');", true);
                     }
