@@ -66,9 +66,7 @@ namespace NorsaLor.Admins.Modules.Sales
 
             using (BGEntities db = new BGEntities())
             {
-                string oredrID = Request.QueryString["OrderID"];
-
-                int order_id = Convert.ToInt32(oredrID);
+                int order_id = Convert.ToInt32(Request.QueryString["OrderID"]);
 
                 Order Order = db.Orders.Where(x => x.OrderUID == order_id).FirstOrDefault();
                 if (Order == null)
@@ -105,7 +103,7 @@ namespace NorsaLor.Admins.Modules.Sales
 
 
 
-                orderidlbl.Text = Order.OrderGuidInt.ToString();
+                orderidlbl.Text = Order.OrderGuidInt;
                 lblDate.Text = Order.CreatedOnUtc.ToString("MM/dd/yyyy HH:mm:ss");
                 totallbl.Text = (Order.OrderTotal + Order.OrderShippingExclTax).ToString() + Common.GeneralUtilities.AppSettings("currency");
 
@@ -211,7 +209,7 @@ namespace NorsaLor.Admins.Modules.Sales
 
             #region Message Fillings in
 
-            string ProductsDetails = GetProductHTNL(dbcontext, OrderEntity);
+            string ProductsDetails = GetProductHTML(dbcontext, OrderEntity);
 
 
             messageBody = messageBody.Replace("@@OrderDetails@@", ProductsDetails);
@@ -253,7 +251,7 @@ namespace NorsaLor.Admins.Modules.Sales
             #endregion
             #region Message Fillings in
 
-            string ProductsDetails = GetProductHTNL(dbcontext, OrderEntity);
+            string ProductsDetails = GetProductHTML(dbcontext, OrderEntity);
 
 
             messageBody = messageBody.Replace("@@OrderDetails@@", ProductsDetails);
@@ -275,7 +273,7 @@ namespace NorsaLor.Admins.Modules.Sales
         }
 
 
-        private string GetProductHTNL(BGEntities dbcontext, Order OrderEntity)
+        private string GetProductHTML(BGEntities dbcontext, Order OrderEntity)
         {
             string messageBody = "";
 
@@ -312,36 +310,36 @@ namespace NorsaLor.Admins.Modules.Sales
             {
 
 
-                var item_lst = ProductItems[i];
+                var item = ProductItems[i];
 
-                decimal itemTotal = (decimal)(item_lst.UnitPrice * item_lst.Quantity);
+                decimal itemTotal = item.UnitPrice * item.Quantity;
 
                 totalPrice = totalPrice + itemTotal;
 
                 messageBody = messageBody +
-                    "<tr><td><img height='80' alt='"+ item_lst.productName+ "' src='" + ProductsImageFolder + item_lst.ProductId + "/" + item_lst.productMedia + "' /></td>"
-                    + "<td><b>" + item_lst.productName + "</b></td>"
-                    + "<td>" + Common.GeneralUtilities.CurrencyReplacer(String.Format("{0:c}", item_lst.UnitPrice)) + " " + item_lst.Order.CustomerCurrencyCode + "</td>"
-                    + "<td>" + Convert.ToString(item_lst.Quantity) + "</td>"
-                    + "<td>" + Common.GeneralUtilities.CurrencyReplacer(String.Format("{0:c}", itemTotal)) + " " + item_lst.Order.CustomerCurrencyCode + "</td></tr>";
+                    "<tr><td><img height='80' alt='"+ item.productName+ "' src='" + ProductsImageFolder + item.ProductId + "/" + item.productMedia + "' /></td>"
+                    + "<td><b>" + item.productName + "</b></td>"
+                    + "<td>" + Common.GeneralUtilities.CurrencyReplacer(String.Format("{0:c}", item.UnitPrice)) + " " + item.Order.CustomerCurrencyCode + "</td>"
+                    + "<td>" + Convert.ToString(item.Quantity) + "</td>"
+                    + "<td>" + Common.GeneralUtilities.CurrencyReplacer(String.Format("{0:c}", itemTotal)) + " " + item.Order.CustomerCurrencyCode + "</td></tr>";
 
 
                 if (currency == "")
-                    currency = item_lst.Order.CustomerCurrencyCode;
+                    currency = item.Order.CustomerCurrencyCode;
 
-                if (item_lst.Order.OrderTotal > totalOrderPrice)
-                    totalOrderPrice = item_lst.Order.OrderTotal;
+                if (item.Order.OrderTotal > totalOrderPrice)
+                    totalOrderPrice = item.Order.OrderTotal;
 
-                totalShippmntPrice = item_lst.Order.OrderShippingExclTax;
+                totalShippmntPrice = item.Order.OrderShippingExclTax;
 
             }
             messageBody = messageBody + "</tbody><tfoot>";
-            messageBody = messageBody + "<tr style='background: #f8f8f8;border: 1px solid #ddd;'><td colspan='4' class='text-align-right'> Sub total</td><td class='text-align-center'>" + Common.GeneralUtilities.CurrencyReplacer(String.Format("{0:c}", totalPrice).ToString()) + " " + currency.ToString() + "<br/></td></tr>";
+            messageBody = messageBody + "<tr style='background: #f8f8f8;border: 1px solid #ddd;'><td colspan='4' class='text-align-right'> Sub total</td><td class='text-align-center'>" + Common.GeneralUtilities.CurrencyReplacer(String.Format("{0:c}", totalPrice)) + " " + currency + "<br/></td></tr>";
 
-            messageBody = messageBody + "<tr style='background: #f8f8f8;border: 1px solid #ddd;'><td colspan='4' class='text-align-right'>  Shopping fees</td><td class='text-align-center'>" + Common.GeneralUtilities.CurrencyReplacer(String.Format("{0:c}", totalShippmntPrice).ToString()) + " " + currency.ToString() + "<br/></td></tr>";
-            messageBody = messageBody + "<tr style='background: #f8f8f8;border: 1px solid #ddd;'><td colspan='4' class='text-align-right'> Payment fees</td><td class='text-align-center'>" + Common.GeneralUtilities.CurrencyReplacer(String.Format("{0:c}", totalPaymentPrice).ToString()) + " " + currency.ToString() + "<br/></td></tr>";
+            messageBody = messageBody + "<tr style='background: #f8f8f8;border: 1px solid #ddd;'><td colspan='4' class='text-align-right'>  Shopping fees</td><td class='text-align-center'>" + Common.GeneralUtilities.CurrencyReplacer(String.Format("{0:c}", totalShippmntPrice)) + " " + currency + "<br/></td></tr>";
+            messageBody = messageBody + "<tr style='background: #f8f8f8;border: 1px solid #ddd;'><td colspan='4' class='text-align-right'> Payment fees</td><td class='text-align-center'>" + Common.GeneralUtilities.CurrencyReplacer(String.Format("{0:c}", totalPaymentPrice)) + " " + currency + "<br/></td></tr>";
 
-            messageBody = messageBody + "<tr style='background: #f8f8f8;border: 1px solid #ddd;'><td colspan='4' class='text-align-right'> Total</td><td class='text-align-center'>" + Common.GeneralUtilities.CurrencyReplacer(String.Format("{0:c}", totalOrderPrice + totalShippmntPrice).ToString()) + " " + currency.ToString() + "</td></tr>";
+            messageBody = messageBody + "<tr style='background: #f8f8f8;border: 1px solid #ddd;'><td colspan='4' class='text-align-right'> Total</td><td class='text-align-center'>" + Common.GeneralUtilities.CurrencyReplacer(String.Format("{0:c}", totalOrderPrice + totalShippmntPrice)) + " " + currency + "</td></tr>";
             messageBody = messageBody + "</tfoot></table>";
 
             return messageBody;

@@ -74,11 +74,11 @@ namespace NorsaLor.Admins.Modules.Sales
                     using (BGEntities db = new BGEntities())
                     {
                         // delete order records
-                        var NewsToDelete = db.Orders.Where(x => x.OrderUID == id).FirstOrDefault();
-                        if (NewsToDelete != null)
+                        var OrderToDelete = db.Orders.Where(x => x.OrderUID == id).FirstOrDefault();
+                        if (OrderToDelete != null)
                         {
-                            db.OrderItems.RemoveRange(NewsToDelete.OrderItems);
-                            db.Orders.Remove(NewsToDelete);
+                            db.OrderItems.RemoveRange(OrderToDelete.OrderItems);
+                            db.Orders.Remove(OrderToDelete);
                             if (db.SaveChanges() != -1)
                             {
                                 this.FillGrid();
@@ -91,8 +91,8 @@ namespace NorsaLor.Admins.Modules.Sales
                     var uid = Convert.ToInt32(e.CommandArgument);
                     using (BGEntities db = new BGEntities())
                     {
-                        var Product = db.Orders.Where(x => x.OrderUID == uid).FirstOrDefault();
-                        Product.IsPaid = !Product.IsPaid;
+                        var Order = db.Orders.Where(x => x.OrderUID == uid).FirstOrDefault();
+                        Order.IsPaid = !Order.IsPaid;
                         db.SaveChanges();
                         this.FillGrid();
                     }
@@ -107,11 +107,11 @@ namespace NorsaLor.Admins.Modules.Sales
         {
             using (BGEntities db = new BGEntities())
             {
-                var NewsToDelete = db.Orders.ToList();
+                var OrdersToDelete = db.Orders.ToList();
 
-                if (NewsToDelete != null)
+                if (OrdersToDelete != null)
                 {
-                    foreach (var orderRow in NewsToDelete)
+                    foreach (var orderRow in OrdersToDelete)
                     {
                         db.OrderItems.RemoveRange(orderRow.OrderItems);
                         db.Orders.Remove(orderRow);

@@ -59,7 +59,7 @@ namespace SolmeMex.Admins.Modules.Sales
                 DdlCountries.DataBind();
                 if (!string.IsNullOrEmpty(Request.QueryString["CountryId"]))
                 {
-                    DdlCountries.SelectedValue = Convert.ToString(Request.QueryString["CountryId"]);
+                    DdlCountries.SelectedValue = Request.QueryString["CountryId"];
                     FillStates();
                 }
 

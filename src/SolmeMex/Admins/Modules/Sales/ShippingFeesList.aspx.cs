@@ -20,17 +20,17 @@ namespace SolmeMex.Admins.Modules.Sales
                     DdlCountries.SelectedValue = Request.QueryString["CountryID"];
                 }
                 FillStates();
-                FillDate();
+                FillData();
             }
         }
-        public void FillDate()
+        public void FillData()
         {
             using (BGEntities db = new BGEntities())
             {
                 if (DdlCountries.SelectedValue != "")
                 {
                     int CountryID = Convert.ToInt32(DdlCountries.SelectedValue);
-                    var q = db.ShippingFees.Where(x => x.CountryID == CountryID).OrderBy(x => x.ShippingItemsCount).Select(x => new
+                    var Fees = db.ShippingFees.Where(x => x.CountryID == CountryID).OrderBy(x => x.ShippingItemsCount).Select(x => new
                     {
                         x.ShippingFees_ID,
                         x.CountryID,
@@ -45,9 +45,9 @@ namespace SolmeMex.Admins.Modules.Sales
                     if (!string.IsNullOrEmpty(DdlStateProvinces.SelectedValue))
                     {
                         int StateProvinceID = Convert.ToInt32(DdlStateProvinces.SelectedValue);
-                        q = q.Where(w => w.StateProvinceID == StateProvinceID).ToList();
+                        Fees = Fees.Where(w => w.StateProvinceID == StateProvinceID).ToList();
                     }
-                    Repeater_ShippingFeesList.DataSource = q;
+                    Repeater_ShippingFeesList.DataSource = Fees;
                     Repeater_ShippingFeesList.DataBind();
                 }
             }
@@ -56,10 +56,10 @@ namespace SolmeMex.Admins.Modules.Sales
         {
             using (BGEntities db = new BGEntities())
             {
-                List<Country> q = db.Countries.OrderBy(x => x.Name).ToList();
+                List<Country> Countries = db.Countries.OrderBy(x => x.Name).ToList();
                 DdlCountries.DataTextField = "Name";
                 DdlCountries.DataValueField = "Id";
-                DdlCountries.DataSource = q;
+                DdlCountries.DataSource = Countries;
                 DdlCountries.DataBind();
             }
         }
@@ -68,10 +68,10 @@ namespace SolmeMex.Admins.Modules.Sales
             using (BGEntities db = new BGEntities())
             {
                 int CountryID = Convert.ToInt32(DdlCountries.SelectedValue);
-                List<StateProvince> q = db.StateProvinces.Where(x => x.CountryId == CountryID).OrderBy(x => x.Name).ToList();
+                List<StateProvince> StateProvinces = db.StateProvinces.Where(x => x.CountryId == CountryID).OrderBy(x => x.Name).ToList();
                 DdlStateProvinces.DataTextField = "Name";
                 DdlStateProvinces.DataValueField = "Id";
-                DdlStateProvinces.DataSource = q;
+                DdlStateProvinces.DataSource = StateProvinces;
                 DdlStateProvinces.DataBind();
                 DdlStateProvinces.Items.Insert(0, new ListItem("All States", ""));
             }
@@ -80,12 +80,12 @@ namespace SolmeMex.Admins.Modules.Sales
         protected void DdlCountries_SelectedIndexChanged1(object sender, EventArgs e)
         {
             FillStates();
-            FillDate();
+            FillData();
         }
 
         protected void DdlStateProvinces_SelectedIndexChanged1(object sender, EventArgs e)
         {
-            FillDate();
+            FillData();
         }
 
         protected void Repeater_ShippingFeesList_ItemCommand1(object source, RepeaterCommandEventArgs e)
@@ -101,7 +101,7 @@ namespace SolmeMex.Admins.Modules.Sales
                         db.ShippingFees.Remove(Sf);
                         if (db.SaveChanges() != -1)
                         {
-                            FillDate();
+                            FillData();
                         }
                     }
                 }
