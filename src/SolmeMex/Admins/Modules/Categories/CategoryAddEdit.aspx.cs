@@ -171,10 +171,10 @@ namespace SolmeMex.Admins.Modules.Categories
                         {
                             if (HF_LanguageID.Value == catLang.LanguageID.ToString())
                             {
-                                TxtCategoryName.Text = catLang.CategoryName.ToString();
-                                TxtCategoryDesc.Text = catLang.CategoryDescription.ToString();
-                                TxtMetaDescription.Text = catLang.MetaDescription.ToString();
-                                TxtMetaKeywords.Text = catLang.MetaKeywords.ToString();
+                                TxtCategoryName.Text = catLang.CategoryName;
+                                TxtCategoryDesc.Text = catLang.CategoryDescription;
+                                TxtMetaDescription.Text = catLang.MetaDescription;
+                                TxtMetaKeywords.Text = catLang.MetaKeywords;
                             }
                         }
                     }
@@ -266,8 +266,8 @@ namespace SolmeMex.Admins.Modules.Categories
                 using (BGEntities _DbContext = new BGEntities())
                 {
                     int cat_Id = Convert.ToInt32(HF_CategoryID.Value);
-                    Category categories = _DbContext.Categories.Where(x => x.Id == cat_Id).FirstOrDefault();
-                    categories.MainImage = Hf_PictureName.Value;
+                    Category category = _DbContext.Categories.Where(x => x.Id == cat_Id).FirstOrDefault();
+                    category.MainImage = Hf_PictureName.Value;
                     _DbContext.SaveChanges();
                 }
 
@@ -339,8 +339,8 @@ namespace SolmeMex.Admins.Modules.Categories
                 using (BGEntities _DbContext = new BGEntities())
                 {
                     int cat_Id = Convert.ToInt32(HF_CategoryID.Value);
-                    Category categories = _DbContext.Categories.Where(x => x.Id == cat_Id).FirstOrDefault();
-                    categories.BannerImage = Hf_BannerImage.Value;
+                    Category category = _DbContext.Categories.Where(x => x.Id == cat_Id).FirstOrDefault();
+                    category.BannerImage = Hf_BannerImage.Value;
                     _DbContext.SaveChanges();
 
                 }

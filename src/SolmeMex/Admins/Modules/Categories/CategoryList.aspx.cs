@@ -42,10 +42,10 @@ namespace SolmeMex.Admins.Modules.Categories
         {
             using (BGEntities DbContext = new BGEntities())
             {
-                var actions = DbContext.V_CategouryPopulateList.OrderBy(c => c.DisplayOrder).ThenBy(c => c.ParentCategoryId).ToList();
+                var categories = DbContext.V_CategouryPopulateList.OrderBy(c => c.DisplayOrder).ThenBy(c => c.ParentCategoryId).ToList();
 
                 var categoriesHierarchy = new List<V_CategouryPopulateList>();
-                foreach (var item in actions)
+                foreach (var item in categories)
                 {
                     if (item.ParentCategoryId == 0)
                     {
@@ -60,11 +60,11 @@ namespace SolmeMex.Admins.Modules.Categories
 
         private void PopulateSublistItem2(int PageID, List<V_CategouryPopulateList> categoriesHierarchy, string level, BGEntities DbContext)
         {
-            foreach (var sitePage in DbContext.V_CategouryPopulateList.Where(x => x.ParentCategoryId == PageID).OrderBy(o => o.DisplayOrder).ToList())
+            foreach (var subCategory in DbContext.V_CategouryPopulateList.Where(x => x.ParentCategoryId == PageID).OrderBy(o => o.DisplayOrder).ToList())
             {
-                sitePage.CategoryName = level + " " + sitePage.CategoryName;
-                categoriesHierarchy.Add(sitePage);
-                PopulateSublistItem2(sitePage.Id, categoriesHierarchy, level + "__", DbContext);
+                subCategory.CategoryName = level + " " + subCategory.CategoryName;
+                categoriesHierarchy.Add(subCategory);
+                PopulateSublistItem2(subCategory.Id, categoriesHierarchy, level + "__", DbContext);
             }
         }
 
@@ -113,17 +113,17 @@ namespace SolmeMex.Admins.Modules.Categories
                     rtn = 0;
                 }
 
-                var CC = DbContext.Categories.Where(x => x.Id == id).FirstOrDefault();
+                var category = DbContext.Categories.Where(x => x.Id == id).FirstOrDefault();
 
 
-                if (CC.ParentCategoryId == 0)
+                if (category.ParentCategoryId == 0)
                 {
                     return 0;
                 }
                 else
                 {
                     rtn = rtn + 1;
-                    getlevel(CC.ParentCategoryId, false);
+                    getlevel(category.ParentCategoryId, false);
                     return rtn;
 
                 }
@@ -264,8 +264,8 @@ namespace SolmeMex.Admins.Modules.Categories
                 }
 
                 string msg = "Done, <br/> Pages Order saved";
-                var script2 = "MessageShow('" + msg + "');";
-                ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "script", Convert.ToString(script2), true);
+                var script = "MessageShow('" + msg + "');";
+                ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "script", script, true);
 
             }
         }
