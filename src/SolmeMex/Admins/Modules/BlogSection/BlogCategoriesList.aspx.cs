@@ -71,9 +71,9 @@ namespace NorsaLor.Admins.Modules.BlogSection
                     Label LblUID = new Label();
                     TxtOrderBy = (TextBox)Repeater_Categories.Items[i].FindControl("TxtOrderBy");
                     LblUID = (Label)Repeater_Categories.Items[i].FindControl("LblUID");
-                    int PageID = Convert.ToInt32(LblUID.Text);
-                    var page = _dbContext.BlogCategories.FirstOrDefault(x => x.ID == PageID);
-                    page.DisplayOrder = Convert.ToInt32(TxtOrderBy.Text);
+                    int CategoryID = Convert.ToInt32(LblUID.Text);
+                    var category = _dbContext.BlogCategories.FirstOrDefault(x => x.ID == CategoryID);
+                    category.DisplayOrder = Convert.ToInt32(TxtOrderBy.Text);
                     _dbContext.SaveChanges();
                 } // end for
                 message = "Done, <br/> Pages Order saved";

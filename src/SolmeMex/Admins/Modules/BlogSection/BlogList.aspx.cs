@@ -19,14 +19,14 @@ namespace NorsaLor.Admins.Modules.BlogSection
                 GetArticles(0);
             }
         }
-        public void GetArticles(int strpage)
+        public void GetArticles(int page)
         {
             using (BGEntities dc = new BGEntities())
             {
-                List<Blog> AllArtciles = new List<Blog>();
-                AllArtciles = (from x in dc.Blogs
+                List<Blog> AllArticles = new List<Blog>();
+                AllArticles = (from x in dc.Blogs
                                select x).ToList();
-                Repeater_Blogs.DataSource = AllArtciles;
+                Repeater_Blogs.DataSource = AllArticles;
                 Repeater_Blogs.DataBind();
             }
         }

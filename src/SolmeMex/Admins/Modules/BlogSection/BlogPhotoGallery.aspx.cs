@@ -24,12 +24,12 @@ namespace NorsaLor.Admins.Modules.BlogSection
         {
             if (!string.IsNullOrEmpty(Request.QueryString["BlogID"]))
             {
-                int event_id = Convert.ToInt32(Request.QueryString["BlogID"]);
+                int blog_id = Convert.ToInt32(Request.QueryString["BlogID"]);
                 using (BGEntities dc = new BGEntities())
                 {
-                    int cat_id = dc.Blogs.Where(c => c.BlogUID == event_id).Select(c => c.CategoryID).FirstOrDefault();
-                    List<BlogPhoto> GP = dc.BlogPhotos.Where(x => x.BlogID == event_id && x.CategoryID == cat_id).ToList();
-                    RepeaterBlogPhotos.DataSource = GP;
+                    int cat_id = dc.Blogs.Where(c => c.BlogUID == blog_id).Select(c => c.CategoryID).FirstOrDefault();
+                    List<BlogPhoto> ListPhotos = dc.BlogPhotos.Where(x => x.BlogID == blog_id && x.CategoryID == cat_id).ToList();
+                    RepeaterBlogPhotos.DataSource = ListPhotos;
                     RepeaterBlogPhotos.DataBind();
                 }
             }
@@ -69,8 +69,8 @@ namespace NorsaLor.Admins.Modules.BlogSection
                     TxtDisplayInOrder = (TextBox)RepeaterBlogPhotos.Items[i].FindControl("TxtOrderBy");
                     lbl_ID = (Label)RepeaterBlogPhotos.Items[i].FindControl("LblUID");
                     int PhotoID = Convert.ToInt32(lbl_ID.Text);
-                    var P = dc.BlogPhotos.Where(x => x.PhotoID == PhotoID).FirstOrDefault();
-                    P.DisplayInOrder = Convert.ToInt32(TxtDisplayInOrder.Text);
+                    var Photo = dc.BlogPhotos.Where(x => x.PhotoID == PhotoID).FirstOrDefault();
+                    Photo.DisplayInOrder = Convert.ToInt32(TxtDisplayInOrder.Text);
                     dc.SaveChanges();
                 }
                 string msg = "Done, <br/> Pages Order saved";

@@ -24,7 +24,7 @@ namespace NorsaLor.Admins.Modules.BlogSection
                         BlogVideo VideoToEdit = new BlogVideo();
                         int VID = Convert.ToInt32(Request.QueryString["ID"]);
                         int Blog_Id = Convert.ToInt32(Request.QueryString["BlogID"]);
-                        var blog = dc.Blogs.Where(c => c.BlogUID == Blog_Id).Select(c => c.CategoryID).FirstOrDefault();
+                        var cat_id = dc.Blogs.Where(c => c.BlogUID == Blog_Id).Select(c => c.CategoryID).FirstOrDefault();
                         VideoToEdit = dc.BlogVideos.Where(x => x.VideoUID == VID).FirstOrDefault();
                         txtTitle.Text = VideoToEdit.Title;
                         txtBrief.Text = VideoToEdit.Brief;
