@@ -41,7 +41,7 @@ namespace SolmeMex.Admins.Modules.Customers
         {
             using (BGEntities _context = new BGEntities())
             {
-                var data = _context.Customers.Where(c => c.Id == id).Where(c => c.Customer_CustomerRole_Mapping.Any(r => r.CustomerRole_Id == 3)).FirstOrDefault();
+                var data = _context.Customers.Where(c => c.Id == id).Where(c => c.Customer_CustomerRole_Mapping.Any(r => r.CustomerRole_Id == (int)BelvaNor_Lib.Customers.Customer.CustomerRoleEnum.Customer)).FirstOrDefault();
                 if (data != null)
                 {
                     TxtFirstName.Text = data.FirstName;
@@ -87,7 +87,7 @@ namespace SolmeMex.Admins.Modules.Customers
 
                 int CustomerId = Convert.ToInt32(Request.QueryString["id"]);
 
-                Repeater_Current_Shopping_Cart.DataSource = _context.ShoppingCartItems.Where(x => x.CustomerId == CustomerId && x.ShoppingCartTypeId == 1 && x.Product.Published == true).Select(c => new
+                Repeater_Current_Shopping_Cart.DataSource = _context.ShoppingCartItems.Where(x => x.CustomerId == CustomerId && x.ShoppingCartTypeId == (int)BelvaNor_Lib.Utilities.Utility.ShoppingCartTypes.ShoppingCart && x.Product.Published == true).Select(c => new
                 {
                     productPhotoUrl = c.Product.ProductPictures.Select(s => s.PhotoName).FirstOrDefault(),
                     productName = c.Product.ProductLanguages.Select(s => s.ProductName).FirstOrDefault(),
@@ -170,7 +170,7 @@ namespace SolmeMex.Admins.Modules.Customers
 
 
                 bool isUserNameExist = _context.Customers.Where(c => c.Username == TxtUname.Text)
-                    .Where(c => c.Customer_CustomerRole_Mapping.Any(w => w.CustomerRole_Id == 3))
+                    .Where(c => c.Customer_CustomerRole_Mapping.Any(w => w.CustomerRole_Id == (int)BelvaNor_Lib.Customers.Customer.CustomerRoleEnum.Customer))
                     .Any();
 
                 if (HF_ID.Value == "" && !isUserNameExist)
@@ -198,7 +198,7 @@ namespace SolmeMex.Admins.Modules.Customers
 
 
                     customer_CustomerRole_Mapping.Customer_Id = data.Id;
-                    customer_CustomerRole_Mapping.CustomerRole_Id = 3;
+                    customer_CustomerRole_Mapping.CustomerRole_Id = (int)BelvaNor_Lib.Customers.Customer.CustomerRoleEnum.Customer;
 
                     _context.Customer_CustomerRole_Mapping.Add(customer_CustomerRole_Mapping);
                     _context.SaveChanges();
@@ -302,11 +302,11 @@ namespace SolmeMex.Admins.Modules.Customers
             using (BGEntities _context = new BGEntities())
             {
 
-                Customer array = new Customer();
+                Customer customer = new Customer();
                 int UserID = Convert.ToInt32(HF_ID.Value);
-                array = _context.Customers.Where(c => c.Id == UserID).FirstOrDefault();
+                customer = _context.Customers.Where(c => c.Id == UserID).FirstOrDefault();
 
-                array.Password = Common.Encryption.Encrypt(TxtUname.Text.ToLower() + "+" + TxtPass.Text + "+" + UserProfileManager.GetSecurityStamp(TxtUname.Text));
+                customer.Password = Common.Encryption.Encrypt(TxtUname.Text.ToLower() + "+" + TxtPass.Text + "+" + UserProfileManager.GetSecurityStamp(TxtUname.Text));
 
                 _context.SaveChanges();
 

@@ -33,7 +33,7 @@ namespace NorsaLor.Admins.Modules.Customers
                 _db.Configuration.AutoDetectChangesEnabled = false;
                 _db.Configuration.ValidateOnSaveEnabled = false;
 
-                var returnValue = _db.ProductReviews.OrderByDescending(c => c.CreatedOnUtc).Select(c => new
+                var reviews = _db.ProductReviews.OrderByDescending(c => c.CreatedOnUtc).Select(c => new
                 {
                     Id = c.Id,
                     CreatedOnUtc = c.CreatedOnUtc,
@@ -44,7 +44,7 @@ namespace NorsaLor.Admins.Modules.Customers
                 }).ToList();
 
 
-                Repeater_RateList.DataSource = returnValue;
+                Repeater_RateList.DataSource = reviews;
                 Repeater_RateList.DataBind();
 
             }
@@ -60,11 +60,11 @@ namespace NorsaLor.Admins.Modules.Customers
                 int UID = Convert.ToInt32(e.CommandArgument);
                 using (BGEntities _db = new BGEntities())
                 {
-                    var resultset = _db.ProductReviews.Where(x => x.Id == UID).FirstOrDefault();
+                    var review = _db.ProductReviews.Where(x => x.Id == UID).FirstOrDefault();
 
-                    if (resultset != null)
+                    if (review != null)
                     {
-                        _db.ProductReviews.Remove(resultset);
+                        _db.ProductReviews.Remove(review);
 
                         if (_db.SaveChanges() != -1)
                             FillGrid();

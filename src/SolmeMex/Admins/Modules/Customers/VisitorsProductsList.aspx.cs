@@ -27,11 +27,11 @@ namespace NorsaLor.Admins.Modules.Customers
                 int UID = Convert.ToInt32(e.CommandArgument);
                 using (BGEntities _db = new BGEntities())
                 {
-                    var resultset = _db.Products.Where(x => x.Id == UID).FirstOrDefault();
+                    var product = _db.Products.Where(x => x.Id == UID).FirstOrDefault();
 
-                    if (resultset != null)
+                    if (product != null)
                     {
-                        resultset.VisitorCounter = 0;
+                        product.VisitorCounter = 0;
 
                         if (_db.SaveChanges() != -1)
                             FillGrid();
@@ -53,7 +53,7 @@ namespace NorsaLor.Admins.Modules.Customers
                 _db.Configuration.AutoDetectChangesEnabled = false;
                 _db.Configuration.ValidateOnSaveEnabled = false;
 
-                var returnValue = _db.Products.OrderByDescending(c => c.CreatedOnUtc).Select(c => new
+                var products = _db.Products.OrderByDescending(c => c.CreatedOnUtc).Select(c => new
                 {
                     Id = c.Id,
                     CreatedOnUtc = c.CreatedOnUtc,
@@ -62,7 +62,7 @@ namespace NorsaLor.Admins.Modules.Customers
                 }).ToList();
 
 
-                Repeater_VisitorList.DataSource = returnValue;
+                Repeater_VisitorList.DataSource = products;
                 Repeater_VisitorList.DataBind();
 
             }
