@@ -69,7 +69,7 @@ namespace SolmeMex.Admins.Modules.BrandsProduct
                                  orderby x.DisplayOrder
                                  select new
                                  {
-                                     BrandeLanguageList = x.BrandLanguages,
+                                     BrandLanguageList = x.BrandLanguages,
                                      x.Active,
                                      x.ShowOnHome,
                                      x.DisplayOrder,
@@ -96,13 +96,13 @@ namespace SolmeMex.Admins.Modules.BrandsProduct
                         TextBox BrandDesc = item.FindControl("TxtBrandDesc") as TextBox;
                         HiddenField LanguageId = item.FindControl("HF_LanguageID") as HiddenField;
                         int Languagecode = Convert.ToInt32(LanguageId.Value);
-                        foreach (var LModel in model.BrandeLanguageList)
+                        foreach (var LModel in model.BrandLanguageList)
                         {
                             if (LanguageId.Value == LModel.LanguageID.ToString())
                             {
-                                BrandName.Text = LModel.BrandName.ToString();
-                                BrandDesc.Text = LModel.BrandDescription.ToString();
-                                BrandEmail.Text = LModel.Email.ToString();
+                                BrandName.Text = LModel.BrandName;
+                                BrandDesc.Text = LModel.BrandDescription;
+                                BrandEmail.Text = LModel.Email;
                             }
                         }
                     }
@@ -147,9 +147,9 @@ namespace SolmeMex.Admins.Modules.BrandsProduct
                 System.Drawing.Bitmap loBMP = new System.Drawing.Bitmap(FileUpload1.FileContent);
                 Int32 lnOldWidth = loBMP.Width;
                 Int32 lnOldHeight = loBMP.Height;
-                Double resolution = (double)lnOldWidth / (double)lnOldHeight;
+                Double ratio = (double)lnOldWidth / (double)lnOldHeight;
                 Int32 lnNewWidth = SetNewWidth_Main;
-                Int32 lnNewHeight = Convert.ToInt32(lnNewWidth / resolution);
+                Int32 lnNewHeight = Convert.ToInt32(lnNewWidth / ratio);
                 loBMP.SetResolution(150.0F, 150.0F);
                 System.Drawing.Bitmap lnBMP = new System.Drawing.Bitmap(loBMP, lnNewWidth, lnNewHeight);
                 //load BMP
@@ -288,9 +288,8 @@ namespace SolmeMex.Admins.Modules.BrandsProduct
                 ProductPicture product_Image = new ProductPicture();
                 int Brand_ID = Convert.ToInt32(HF_BrandID.Value);
                 var _ProductIdForBrand = ctx.Products.Where(c => c.BrandID == Brand_ID).Select(c => c.Id).ToList();
-                foreach (var index in _ProductIdForBrand)
+                foreach (var productId in _ProductIdForBrand)
                 {
-                    int productId = Convert.ToInt32(index);
                     ProductLanguage = ctx.ProductLanguages.Where(x => x.ProductID == productId).FirstOrDefault();
                     ctx.ProductLanguages.Remove(ProductLanguage);
                     ctx.SaveChanges();

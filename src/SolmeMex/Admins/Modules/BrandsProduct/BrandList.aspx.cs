@@ -106,8 +106,8 @@ namespace SolmeMex.Admins.Modules.BrandsProduct
                 {
                     TextBox Tb_Order = new TextBox();
                     HiddenField Hf_ID = new HiddenField();
-                    Tb_Order = (TextBox)(item.FindControl("TxtOrderBy") as TextBox);
-                    Hf_ID = (HiddenField)(item.FindControl("HfBrandID") as HiddenField);
+                    Tb_Order = item.FindControl("TxtOrderBy") as TextBox;
+                    Hf_ID = item.FindControl("HfBrandID") as HiddenField;
                     if (Hf_ID != null)
                     {
                         var ID = Convert.ToInt32(Hf_ID.Value);

@@ -77,12 +77,12 @@ public class HomeSlidesAddEdit : System.Web.UI.Page
 
                 if (Request.QueryString["LangID"] != null)
                 {
-                    Hf_LangID.Value = Request.QueryString["LangID"].ToString();
+                    Hf_LangID.Value = Request.QueryString["LangID"];
                 }
 
                 if (Request.QueryString["ID"] != null)
                 {
-                    Hf_UID.Value = Request.QueryString["ID"].ToString();
+                    Hf_UID.Value = Request.QueryString["ID"];
                     int UID = Convert.ToInt32(Hf_UID.Value);
 
                     HomeSlide sl = DbContext.HomeSlides.Where(x => x.SlideUID == UID).FirstOrDefault();

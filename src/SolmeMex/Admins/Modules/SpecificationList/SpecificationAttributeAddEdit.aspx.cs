@@ -62,7 +62,7 @@ namespace SolmeMex.Admins.Modules.SpecificationList
                             {
                                 if (HF_SpecificationID.Value == SpecAtt.SpecificationAttributeID.ToString() && SpecAtt.LanguageID == language_id)
                                 {
-                                    TxtAttributeSpecificationName.Text = SpecAtt.SpecificationName.ToString();
+                                    TxtAttributeSpecificationName.Text = SpecAtt.SpecificationName;
                                 }
                             }
                         }

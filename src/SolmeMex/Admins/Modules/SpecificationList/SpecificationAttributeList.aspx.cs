@@ -31,7 +31,7 @@ namespace SolmeMex.Admins.Modules.SpecificationList
                 objDB.Configuration.AutoDetectChangesEnabled = false;
                 objDB.Configuration.ValidateOnSaveEnabled = false;
 
-                var newLinqObj = objDB.SpecificationAttributes
+                var specifications = objDB.SpecificationAttributes
                                .Join(
                                      objDB.SpecificationAttributeLanguages,
                                      u => u.Id,
@@ -45,7 +45,7 @@ namespace SolmeMex.Admins.Modules.SpecificationList
                                   DisplayOrder = x.u.DisplayOrder,
                                   Id = x.u.Id
                               }).ToList();
-                Repeater_attributesList.DataSource = newLinqObj;
+                Repeater_attributesList.DataSource = specifications;
                 Repeater_attributesList.DataBind();
             }
         }
