@@ -33,13 +33,13 @@ namespace NorsaLor.Admins.Modules.Configurations
                         HF_StateProvinceID.Value = Request.QueryString["Id"];
                         int StateProvince_ID = Convert.ToInt32(Request.QueryString["Id"]);
 
-                        var resultSet = _db.StateProvinces.Where(x => x.Id == StateProvince_ID).FirstOrDefault();
+                        var stateProvince = _db.StateProvinces.Where(x => x.Id == StateProvince_ID).FirstOrDefault();
 
-                        if (resultSet != null)
+                        if (stateProvince != null)
                         {
 
-                            DdlCountries.SelectedValue = Convert.ToString(resultSet.CountryId);
-                            TxtStateProvince.Text = resultSet.Name;
+                            DdlCountries.SelectedValue = Convert.ToString(stateProvince.CountryId);
+                            TxtStateProvince.Text = stateProvince.Name;
 
                             Page.Title = "Edit State/Province ("+DdlCountries.SelectedItem.Text+" >> "+TxtStateProvince.Text+")";
 
@@ -66,16 +66,16 @@ namespace NorsaLor.Admins.Modules.Configurations
             using (BGEntities _db = new BGEntities())
             {
 
-                var returnValue = _db.Countries.OrderBy(x => x.Name).ToList();
+                var countries = _db.Countries.OrderBy(x => x.Name).ToList();
 
                 DdlCountries.DataTextField = "name";
                 DdlCountries.DataValueField = "ID";
-                DdlCountries.DataSource = returnValue;
+                DdlCountries.DataSource = countries;
                 DdlCountries.DataBind();
 
                 if (!String.IsNullOrEmpty(Request.QueryString["CountryId"]))
                 {
-                    DdlCountries.SelectedValue = Convert.ToString(Request.QueryString["CountryId"]);
+                    DdlCountries.SelectedValue = Request.QueryString["CountryId"];
                 }
 
             }

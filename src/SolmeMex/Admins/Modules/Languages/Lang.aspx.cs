@@ -64,23 +64,23 @@ public class Lang : System.Web.UI.Page
         {
 
             TextBox txt_orderby = new TextBox();
-            Label lbl_PageID = new Label();
+            Label lbl_LangID = new Label();
 
 
             txt_orderby = (TextBox)Repeater_MenuPages.Items[i].FindControl("TxtOrderBy");
-            lbl_PageID = (Label)Repeater_MenuPages.Items[i].FindControl("LblUID");
-            int PID = Convert.ToInt32(lbl_PageID.Text);
+            lbl_LangID = (Label)Repeater_MenuPages.Items[i].FindControl("LblUID");
+            int LangID = Convert.ToInt32(lbl_LangID.Text);
 
-            Language Pages = DbContext.Languages.Where(x => x.LangUID == PID).FirstOrDefault();
-            Pages.DisplayOrder = Convert.ToInt32(txt_orderby.Text);
+            Language Language = DbContext.Languages.Where(x => x.LangUID == LangID).FirstOrDefault();
+            Language.DisplayOrder = Convert.ToInt32(txt_orderby.Text);
             DbContext.SaveChanges();
 
         }
 
 
         FillRepeter_MenuPages();
-        string tst = "Done, <br/> Pages Order saved";
-        ScriptManager.RegisterStartupScript(Page, GetType(), "script", "MessageShow('" + tst + "');", true);
+        string message = "Done, <br/> Pages Order saved";
+        ScriptManager.RegisterStartupScript(Page, GetType(), "script", "MessageShow('" + message + "');", true);
         DbContext.Dispose();
         }
 
@@ -102,11 +102,11 @@ public class Lang : System.Web.UI.Page
                 }
                 break;
             case "Delete":
-                int Pageid = Convert.ToInt32(e.CommandArgument);
+                int LangID = Convert.ToInt32(e.CommandArgument);
 
                 using (BGEntities DbContext = new BGEntities())
                 {
-                    Language Language = DbContext.Languages.Find(Pageid);
+                    Language Language = DbContext.Languages.Find(LangID);
                     DbContext.Languages.Remove(Language);
                     DbContext.SaveChanges();
                     FillRepeter_MenuPages();

@@ -28,7 +28,7 @@ public class LangAddEdit : System.Web.UI.Page
             Fill_LanguageField();
             if (Request.QueryString["LangID"] != null)
             {
-                Hf_LangID.Value = Request.QueryString["LangID"].ToString();
+                Hf_LangID.Value = Request.QueryString["LangID"];
             }
         }
     }
@@ -36,7 +36,7 @@ public class LangAddEdit : System.Web.UI.Page
     {
         if (Request.QueryString["LangID"] != null)
         {
-            Hf_LangID.Value = Request.QueryString["LangID"].ToString();
+            Hf_LangID.Value = Request.QueryString["LangID"];
             int id = Convert.ToInt16(Hf_LangID.Value);
             Language Lang = DbContext.Languages.Where(l => l.LangUID == id).FirstOrDefault();
             TxtLangName.Text = Lang.Name;

@@ -77,7 +77,7 @@ namespace SolmeMex.Admins.Modules.SocialMedia
                 }
                 FillGrid();
                 string message = "Done, <br/> Order saved";
-                System.Web.UI.ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "script", Convert.ToString("MessageShow('") + message + @"');", true);
+                System.Web.UI.ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "script", "MessageShow('" + message + @"');", true);
                 objDB.Dispose();
             }
 
