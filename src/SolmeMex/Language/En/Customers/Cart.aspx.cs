@@ -56,25 +56,25 @@ namespace SolmeMex.Language.En.Customers
                     }
                     else
                     {
-                        double total_cost_offerOrnot = 0;
-                        double total_cost = 0;
+                        double offer_cost = 0;
+                        double regular_cost = 0;
 
                         foreach (var productInCart in ShoppingCartItems)
                         {
                             if (productInCart.BuyNGetNFree == true)
                             {
-                                total_cost_offerOrnot += Convert.ToDouble(productInCart.Quantity * productInCart.Price - productInCart.Price);
+                                offer_cost += Convert.ToDouble(productInCart.Quantity * productInCart.Price - productInCart.Price);
 
                             }
                             else
                             {
-                                total_cost += Convert.ToDouble(productInCart.Quantity * productInCart.Price);
+                                regular_cost += Convert.ToDouble(productInCart.Quantity * productInCart.Price);
                             }
                         }
 
-                        LblSubTotal.Text = Convert.ToString(total_cost_offerOrnot + total_cost);
+                        LblSubTotal.Text = Convert.ToString(offer_cost + regular_cost);
 
-                        LblTotal.Text = Convert.ToString(total_cost_offerOrnot + total_cost);
+                        LblTotal.Text = Convert.ToString(offer_cost + regular_cost);
                     }
                 }
                 else if (is_guest)

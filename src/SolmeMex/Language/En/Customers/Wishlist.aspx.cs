@@ -1,4 +1,4 @@
-using BGBeautyFrontContext = BelvaNor_Lib.Controllers.BelvaNorFrontContext;
+using BelvaNor_Lib.Controllers;
 using BelvaNor_Lib.EF;
 using System;
 using System.Collections.Generic;
@@ -25,10 +25,10 @@ namespace SolmeMex.Language.En.Customers
             var cookie = Request.Cookies["LoginAsGuest"];
             using (BGEntities db = new BGEntities())
             {
-                if (BGBeautyFrontContext.UserFrontProfile != null)
+                if (BelvaNorFrontContext.UserFrontProfile != null)
                 {
-                    var CartItems = (from x in db.ShoppingCartItems
-                                     where x.CustomerId == BGBeautyFrontContext.UserFrontProfile.UserEntity.Id &&
+                    var WishlistItems = (from x in db.ShoppingCartItems
+                                     where x.CustomerId == BelvaNorFrontContext.UserFrontProfile.UserEntity.Id &&
                                  x.ShoppingCartTypeId == 0
                                      select new
                                      {
@@ -43,7 +43,7 @@ namespace SolmeMex.Language.En.Customers
                                          x.Product.Price,
                                          MainImage = x.Product.ProductPictures.Select(s => s.PhotoName).FirstOrDefault()
                                      }).ToList();
-                    Repeater_Items.DataSource = CartItems;
+                    Repeater_Items.DataSource = WishlistItems;
                     Repeater_Items.DataBind();
                 }
                 else
@@ -53,7 +53,7 @@ namespace SolmeMex.Language.En.Customers
                         int guest_id = Convert.ToInt32(cookie["GuestID"].ToString());
                         if (guest_id != 0)
                         {
-                            var CartItems = (from x in db.ShoppingCartItems
+                            var WishlistItems = (from x in db.ShoppingCartItems
                                              where x.CustomerId == guest_id &&
                                          x.ShoppingCartTypeId == 0
                                              select new
@@ -69,7 +69,7 @@ namespace SolmeMex.Language.En.Customers
                                                  x.Product.Price,
                                                  MainImage = x.Product.ProductPictures.Select(s => s.PhotoName).FirstOrDefault()
                                              }).ToList();
-                            Repeater_Items.DataSource = CartItems;
+                            Repeater_Items.DataSource = WishlistItems;
                             Repeater_Items.DataBind();
                         }
                     }
@@ -91,19 +91,19 @@ namespace SolmeMex.Language.En.Customers
                 using (BGEntities db = new BGEntities())
                 {
                     int UserId = 0;
-                    if (BGBeautyFrontContext.UserFrontProfile != null)
+                    if (BelvaNorFrontContext.UserFrontProfile != null)
                     {
-                        UserId = BGBeautyFrontContext.UserFrontProfile.UserEntity.Id;
+                        UserId = BelvaNorFrontContext.UserFrontProfile.UserEntity.Id;
                     }
                     else if (cookie != null && cookie["GuestID"] != null)
                     {
-                        UserId = Convert.ToInt32(cookie["GuestID"].ToString());
+                        UserId = Convert.ToInt32(cookie["GuestID"]);
                     }
                     int ItemID = Convert.ToInt32(e.CommandArgument);
-                    ShoppingCartItem obj = db.ShoppingCartItems.Where(x => x.ProductId == ItemID && x.CustomerId == UserId).FirstOrDefault();
-                    if (obj != null)
+                    ShoppingCartItem wishlistItem = db.ShoppingCartItems.Where(x => x.ProductId == ItemID && x.CustomerId == UserId).FirstOrDefault();
+                    if (wishlistItem != null)
                     {
-                        db.ShoppingCartItems.Remove(obj);
+                        db.ShoppingCartItems.Remove(wishlistItem);
                         db.SaveChanges();
                     }
 
