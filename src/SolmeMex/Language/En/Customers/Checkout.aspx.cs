@@ -29,7 +29,7 @@ namespace SolmeMex.Language.En.Customers
             {
                 FillCountries();
                 FillStates();
-                FillCountryDetails();
+                FillProductDetails();
 
                 HttpCookie cookie = Request.Cookies["LoginAsGuest"];
                 if (cookie != null)
@@ -38,8 +38,7 @@ namespace SolmeMex.Language.En.Customers
 
                     using (BGEntities entities = new BGEntities())
                     {
-                        var Result = new List<C_Customer_ShoppingCartItem>();
-                        Result = ShoppingCart_BL.GetShoppingCart(guest_id, 1, 2);
+                        var Result = ShoppingCart_BL.GetShoppingCart(guest_id, 1, 2);
 
                         var discount = new DiscountAtOrder(guest_id, new List<string>()).CalculateDiscount();
                         if (Result.Count > 0)
@@ -55,14 +54,12 @@ namespace SolmeMex.Language.En.Customers
                                 Total = Result.Sum(x => x.Quantity * x.Price).ToString();
                                 SubTotalLbl.Text = Result.Sum(x => x.Quantity * x.Price).ToString();
                             }
-                            var countOfProducts = Convert.ToInt32(Result.Sum(x => x.Quantity)).ToString();
                             HF_TotalProduct.Value = Total;
-                            HF_ProductsCount.Value = countOfProducts;
+                            HF_ProductsCount.Value = Result.Sum(x => x.Quantity).ToString();
                             totalhdnolddd.Value = Total;
                             Totallbl.Text = Total;
 
-                            var customerAddress = new CustomerAddress();
-                            customerAddress = entities.CustomerAddresses.Where(x => x.Customer_Id == guest_id).FirstOrDefault();
+                            var customerAddress = entities.CustomerAddresses.Where(x => x.Customer_Id == guest_id).FirstOrDefault();
                             if (customerAddress != null)
                             {
                                 HF_Address_Id.Value = Convert.ToString(customerAddress.Address_Id);
@@ -98,8 +95,7 @@ namespace SolmeMex.Language.En.Customers
                 {
                     using (BGEntities entities = new BGEntities())
                     {
-                        var Result = new List<C_Customer_ShoppingCartItem>();
-                        Result = ShoppingCart_BL.GetShoppingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, 1, 2);
+                        var Result = ShoppingCart_BL.GetShoppingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, 1, 2);
 
                         var discount = new DiscountAtOrder(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, new List<string>()).CalculateDiscount();
                         if (Result.Count > 0)
@@ -129,14 +125,12 @@ namespace SolmeMex.Language.En.Customers
                                 Total = Convert.ToString(sumOfdiscounted + nondiscounted);
                                 SubTotalLbl.Text = Convert.ToString(sumOfdiscounted + nondiscounted);
                             }
-                            var countOfProducts = Convert.ToInt32(Result.Sum(x => x.Quantity)).ToString();
                             HF_TotalProduct.Value = Total;
-                            HF_ProductsCount.Value = countOfProducts;
+                            HF_ProductsCount.Value = Result.Sum(x => x.Quantity).ToString();
                             totalhdnolddd.Value = Total;
                             Totallbl.Text = Total;
 
-                            var customerAddress = new CustomerAddress();
-                            customerAddress = entities.CustomerAddresses.Where(x => x.Customer_Id == BelvaNorFrontContext.UserFrontProfile.UserEntity.Id).FirstOrDefault();
+                            var customerAddress = entities.CustomerAddresses.Where(x => x.Customer_Id == BelvaNorFrontContext.UserFrontProfile.UserEntity.Id).FirstOrDefault();
                             if (customerAddress != null)
                             {
                                 HF_Address_Id.Value = Convert.ToString(customerAddress.Address_Id);
@@ -170,7 +164,7 @@ namespace SolmeMex.Language.En.Customers
             }
 
         }
-        protected void FillCountryDetails()
+        protected void FillProductDetails()
         {
             var cookie = Request.Cookies["LoginAsGuest"];
 
@@ -347,18 +341,17 @@ namespace SolmeMex.Language.En.Customers
                     if (entities.Customers.Any(c => c.Username == emailtxt.Text
                         && c.Customer_CustomerRole_Mapping.Where(w => w.CustomerRole_Id == 3).Any()))
                     {
-                        var newEntity = entities.Customers.Where(d => d.Username == emailtxt.Text).FirstOrDefault();
-                        newEntity.FirstName = fnametxt.Text.Trim();
-                        newEntity.LastName = lnametxt.Text.Trim();
-                        newEntity.Email = emailtxt.Text.Trim();
-                        newEntity.Username = emailtxt.Text.Trim();
+                        var existingCustomer = entities.Customers.Where(d => d.Username == emailtxt.Text).FirstOrDefault();
+                        existingCustomer.FirstName = fnametxt.Text.Trim();
+                        existingCustomer.LastName = lnametxt.Text.Trim();
+                        existingCustomer.Email = emailtxt.Text.Trim();
+                        existingCustomer.Username = emailtxt.Text.Trim();
 
-                        List<C_Customer_ShoppingCartItem> Result = new List<C_Customer_ShoppingCartItem>();
-                        Result = ShoppingCart_BL.GetShoppingCart(guest_id, 1, 2);
+                        List<C_Customer_ShoppingCartItem> Result = ShoppingCart_BL.GetShoppingCart(guest_id, 1, 2);
 
                         foreach (var item in Result)
                         {
-                            item.CustomerId = newEntity.Id;
+                            item.CustomerId = existingCustomer.Id;
                             entities.SaveChanges();
 
                         }
@@ -366,7 +359,7 @@ namespace SolmeMex.Language.En.Customers
 
                         entities.SaveChanges();
 
-                        guest_id = newEntity.Id;
+                        guest_id = existingCustomer.Id;
                         Response.Cookies["GuestID"].Value = Convert.ToString(guest_id);
 
                         }
@@ -445,9 +438,8 @@ namespace SolmeMex.Language.En.Customers
                         if (AddressID > 0)
                         {
                             var NewOrderGuid = Guid.NewGuid();
-                            List<C_Customer_ShoppingCartItem> Result = new List<C_Customer_ShoppingCartItem>();
-                            Result = ShoppingCart_BL.GetShoppingCart(guest_id, 1, 2);
-                            HF_ProductsCount.Value = Convert.ToInt32(Result.Sum(x => x.Quantity)).ToString();
+                            List<C_Customer_ShoppingCartItem> Result = ShoppingCart_BL.GetShoppingCart(guest_id, 1, 2);
+                            HF_ProductsCount.Value = Result.Sum(x => x.Quantity).ToString();
                             Calc();
                             Total = Totallbl.Text;
 
@@ -466,13 +458,12 @@ namespace SolmeMex.Language.En.Customers
                                 }
                                 else
                                 {
-                                    totalWithDiscuont = Result.Sum(x => x.Quantity * Convert.ToDecimal(x.Price)).ToString();
+                                    totalWithDiscuont = Result.Sum(x => x.Quantity * x.Price).ToString();
                                 }
                                 
                                 decimal TotalWithDiscoun = Convert.ToDecimal(totalWithDiscuont);
 
-                                var customerAddress = new CustomerAddress();
-                                customerAddress = entities.CustomerAddresses.Where(x => x.Customer_Id == guest_id).FirstOrDefault();
+                                var customerAddress = entities.CustomerAddresses.Where(x => x.Customer_Id == guest_id).FirstOrDefault();
 
                                 Order.BillingAddressId = customerAddress.Address_Id;
                                 Order.CreatedOnUtc = DateTime.UtcNow;
@@ -484,8 +475,8 @@ namespace SolmeMex.Language.En.Customers
                                 Order.OrderGuid = NewOrderGuid;
                                 Order.OrderGuidInt = GeneralUtilities.GetGuidToUInt32(NewOrderGuid);
                                 Order.OrderStatusId = 1;//(1 = pending ))
-                                Order.OrderSubtotalExclTax = Result.Sum(x => x.Quantity * Convert.ToDecimal(x.Price));
-                                Order.OrderTotal = Convert.ToDecimal(TotalWithDiscoun);
+                                Order.OrderSubtotalExclTax = Result.Sum(x => x.Quantity * x.Price);
+                                Order.OrderTotal = TotalWithDiscoun;
                                 Order.PaymentStatusId = 1;
                         
                                 Order.ShippingAddressId = customerAddress.Address_Id;
@@ -534,8 +525,8 @@ namespace SolmeMex.Language.En.Customers
                                 {
                                     Order_BL.SendOrderMail(entities, Order);
                                     Order_BL.SendOrderConfirmationMail(entities, Order);
-                                    int OrderGuid = Convert.ToInt32(Order.OrderUID);
-                                    var NewOrder = entities.Orders.Where(f => f.OrderUID == OrderGuid).FirstOrDefault();
+                                    int OrderId = Order.OrderUID;
+                                    var NewOrder = entities.Orders.Where(f => f.OrderUID == OrderId).FirstOrDefault();
 
                                 Marketing_BL.Purchase_Track(Order.OrderUID, Order.OrderTotal);
                                 Response.Redirect("/Language/En/Customers/PaymentMessage?msg=Congratulation, your payment has been successfully processed!&url=/Language/En/Customers/OrderDetails.aspx?OrderCustID=" + Order.OrderGuidInt + "&n=1");
@@ -570,12 +561,12 @@ namespace SolmeMex.Language.En.Customers
                                 strFullOrder += " Product ID :  " + ShoppingCartItemEntity.productName;
                                 strFullOrder += " Quantity  :  " + ShoppingCartItemEntity.Quantity + " Then";
 
-                                var templist =
+                                var attributeList =
                                     JsonConvert.DeserializeObject<List<ShoppingCartItemAttributes>>(
                                         ShoppingCartItemEntity.AttributesJSON);
 
                                 foreach (var attr in
-                                    templist)
+                                    attributeList)
                                 {
                                     strFullOrder += "<Span>" + attr.attributeName + "  : <strong> " +
                                                     attr.freeTextValue + "</strong> </span> </br>";
@@ -657,9 +648,8 @@ namespace SolmeMex.Language.En.Customers
                         if (AddressID > 0)
                         {
                             var NewOrderGuid = Guid.NewGuid();
-                            List<C_Customer_ShoppingCartItem> Result = new List<C_Customer_ShoppingCartItem>();
-                            Result = ShoppingCart_BL.GetShoppingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, 1, 2);
-                            HF_ProductsCount.Value = Convert.ToInt32(Result.Sum(x => x.Quantity)).ToString();
+                            List<C_Customer_ShoppingCartItem> Result = ShoppingCart_BL.GetShoppingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, 1, 2);
+                            HF_ProductsCount.Value = Result.Sum(x => x.Quantity).ToString();
                             Calc();
                             Total = Totallbl.Text;
 
@@ -678,14 +668,13 @@ namespace SolmeMex.Language.En.Customers
                                 }
                                 else
                                 {
-                                    totalWithDiscuont = Result.Sum(x => x.Quantity * Convert.ToDecimal(x.Price)).ToString();
+                                    totalWithDiscuont = Result.Sum(x => x.Quantity * x.Price).ToString();
                                 }
 
 
                                 decimal TotalWithDiscoun = Convert.ToDecimal(totalWithDiscuont);
 
-                                var customerAddress = new CustomerAddress();
-                                customerAddress = entities.CustomerAddresses.Where(x => x.Customer_Id == BelvaNorFrontContext.UserFrontProfile.UserEntity.Id).FirstOrDefault();
+                                var customerAddress = entities.CustomerAddresses.Where(x => x.Customer_Id == BelvaNorFrontContext.UserFrontProfile.UserEntity.Id).FirstOrDefault();
 
                                 Order.BillingAddressId = customerAddress.Address_Id;
                                 Order.CreatedOnUtc = DateTime.UtcNow;
@@ -699,8 +688,8 @@ namespace SolmeMex.Language.En.Customers
                                 Order.OrderGuid = NewOrderGuid;
                                 Order.OrderGuidInt = GeneralUtilities.GetGuidToUInt32(NewOrderGuid);
                                 Order.OrderStatusId = 1;//(1 = pending ))
-                                Order.OrderSubtotalExclTax = Result.Sum(x => x.Quantity * Convert.ToDecimal(x.Price));
-                                Order.OrderTotal = Convert.ToDecimal(TotalWithDiscoun);
+                                Order.OrderSubtotalExclTax = Result.Sum(x => x.Quantity * x.Price);
+                                Order.OrderTotal = TotalWithDiscoun;
                                 Order.PaymentStatusId = 1;
                 
                                 Order.ShippingAddressId = customerAddress.Address_Id;
@@ -747,8 +736,8 @@ namespace SolmeMex.Language.En.Customers
                                 {
                                     Order_BL.SendOrderMail(entities, Order);
                                     Order_BL.SendOrderConfirmationMail(entities, Order);
-                                    int OrderGuid = Convert.ToInt32(Order.OrderUID);
-                                    var NewOrder = entities.Orders.Where(f => f.OrderUID == OrderGuid).FirstOrDefault();
+                                    int OrderId = Order.OrderUID;
+                                    var NewOrder = entities.Orders.Where(f => f.OrderUID == OrderId).FirstOrDefault();
 
                                     Marketing_BL.Purchase_Track(Order.OrderUID, Order.OrderTotal);
                                     Response.Redirect("/Language/En/Customers/PaymentMessage?msg=Congratulation, your payment has been successfully processed!&url=/Language/En/Customers/OrderDetails.aspx?OrderCustID=" + Order.OrderGuidInt + "&n=1");
@@ -781,12 +770,12 @@ namespace SolmeMex.Language.En.Customers
                                 strFullOrder += " Product ID :  " + ShoppingCartItemEntity.productName;
                                 strFullOrder += " Quantity  :  " + ShoppingCartItemEntity.Quantity + " Then";
 
-                                var templist =
+                                var attributeList =
                                     JsonConvert.DeserializeObject<List<ShoppingCartItemAttributes>>(
                                         ShoppingCartItemEntity.AttributesJSON);
 
                                 foreach (var attr in
-                                    templist)
+                                    attributeList)
                                 {
                                     strFullOrder += "<Span>" + attr.attributeName + "  : <strong> " +
                                                     attr.freeTextValue + "</strong> </span> </br>";
@@ -823,7 +812,7 @@ namespace SolmeMex.Language.En.Customers
                     List<C_Customer_ShoppingCartItem> Result = new List<C_Customer_ShoppingCartItem>();
                     if (cookie != null && cookie["GuestID"] != null)
                     {
-                        Result = ShoppingCart_BL.GetShoppingCart(Convert.ToInt32(cookie["GuestID"].ToString()), 1, 2);
+                        Result = ShoppingCart_BL.GetShoppingCart(Convert.ToInt32(cookie["GuestID"]), 1, 2);
                     }
                     else
                     {
@@ -835,9 +824,9 @@ namespace SolmeMex.Language.En.Customers
 
                     var SubTotalString = Result.Sum(x => x.Quantity * x.Price).ToString();
                     var SubTotal = Convert.ToDouble(SubTotalString);
-                    var Discount = (double)0.0;
-                    var Amount = (double)0.0;
-                    var TotalCalc = (double)0.0;
+                    var Discount = 0.0;
+                    var Amount = 0.0;
+                    var TotalCalc = 0.0;
 
                     if (getDiscount.DiscountAmount != 0)
                     {
