@@ -142,8 +142,8 @@ namespace NorsaLor.Language.En.Customers
                             createCookie(UserProfile.UserEntity.Username);
                             if (Session["ReturnUrl"] != null)
                             {
-                                int redirect = BelvaNor_Lib.BL.Customer_BL.AddToShopingCart((int)BelvaNor_Lib.Controllers.BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, 1, Convert.ToInt32(Session["Session_ProductId"]?.ToString()), Convert.ToInt32(Session["ProductQuantityCart"]?.ToString()), Session["AttributeProductCart"]?.ToString());
-                                if (redirect != -1)
+                                int cartItemId = BelvaNor_Lib.BL.Customer_BL.AddToShopingCart(BelvaNor_Lib.Controllers.BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, 1, Convert.ToInt32(Session["Session_ProductId"]?.ToString()), Convert.ToInt32(Session["ProductQuantityCart"]?.ToString()), Session["AttributeProductCart"]?.ToString());
+                                if (cartItemId != -1)
                                 {
                                     Response.Redirect("/Language/En/Customers/Cart");
                                 }
@@ -239,12 +239,12 @@ namespace NorsaLor.Language.En.Customers
                     createStillLoginCookie(customer.Username, null); // the password hash stays on the server
                 }
                 { // a new or a returning guest: the product it chose goes to its cart
-                    int myValue = Convert.ToInt32(Session["Session_ProductId"]);
+                    int productId = Convert.ToInt32(Session["Session_ProductId"]);
 
-                    if (myValue != 0)
+                    if (productId != 0)
                     {
-                        int redirect = BelvaNor_Lib.BL.Customer_BL.AddToShopingCart(Convert.ToInt32(cookie["GuestID"]), 1, Convert.ToInt32(Session["Session_ProductId"]?.ToString()), Convert.ToInt32(Session["ProductQuantityCart"]?.ToString()), Session["AttributeProductCart"]?.ToString());
-                        if (redirect != -1)
+                        int cartItemId = BelvaNor_Lib.BL.Customer_BL.AddToShopingCart(Convert.ToInt32(cookie["GuestID"]), 1, Convert.ToInt32(Session["Session_ProductId"]?.ToString()), Convert.ToInt32(Session["ProductQuantityCart"]?.ToString()), Session["AttributeProductCart"]?.ToString());
+                        if (cartItemId != -1)
                         {
                             Response.Redirect("/Language/En/Customers/Cart");
                         }

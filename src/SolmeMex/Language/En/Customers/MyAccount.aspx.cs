@@ -51,26 +51,26 @@ namespace SolmeMex.Language.En.Customers
                 if (BelvaNorFrontContext.UserFrontProfile != null)
                 {
                     int u_id = BelvaNorFrontContext.UserFrontProfile.UserEntity.Id;
-                    var username = db.Customers.Where(c => c.Id == u_id).Where(c => c.Customer_CustomerRole_Mapping.Any(r => r.CustomerRole_Id == 3)).FirstOrDefault();
-                    if (username != null)
+                    var customer = db.Customers.Where(c => c.Id == u_id).Where(c => c.Customer_CustomerRole_Mapping.Any(r => r.CustomerRole_Id == 3)).FirstOrDefault();
+                    if (customer != null)
                     {
-                        TxtFirstName.Text = username.FirstName;
-                        TxtLastName.Text = username.LastName;
-                        TxtEmail.Text = username.Email;
-                        TxtUname.Text = username.Username;
+                        TxtFirstName.Text = customer.FirstName;
+                        TxtLastName.Text = customer.LastName;
+                        TxtEmail.Text = customer.Email;
+                        TxtUname.Text = customer.Username;
                     }
                    
                 }
                 else if (lCookie != null)
                 {
                     int guestid = Convert.ToInt32(lCookie["GuestID"].ToString());
-                    var username = db.Customers.Where(c => c.Id == guestid).Where(c => c.Customer_CustomerRole_Mapping.Any(r => r.CustomerRole_Id == 3)).FirstOrDefault();
-                    if (username != null)
+                    var customer = db.Customers.Where(c => c.Id == guestid).Where(c => c.Customer_CustomerRole_Mapping.Any(r => r.CustomerRole_Id == 3)).FirstOrDefault();
+                    if (customer != null)
                     {
-                        TxtFirstName.Text = username.FirstName;
-                        TxtLastName.Text = username.LastName;
-                        TxtEmail.Text = username.Email;
-                        TxtUname.Text = username.Username;
+                        TxtFirstName.Text = customer.FirstName;
+                        TxtLastName.Text = customer.LastName;
+                        TxtEmail.Text = customer.Email;
+                        TxtUname.Text = customer.Username;
                     }
                    
                 }
@@ -121,13 +121,13 @@ namespace SolmeMex.Language.En.Customers
                 }
                 BelvaNor_Lib.EF.Customer objcustomer = new BelvaNor_Lib.EF.Customer();
                 BelvaNor_Lib.EF.Customer_CustomerRole_Mapping objcustomer_customer = new BelvaNor_Lib.EF.Customer_CustomerRole_Mapping();
-                bool w = db.Customers.Where(c => c.Username == TxtUname.Text).Where(c => c.Customer_CustomerRole_Mapping.Any(r => r.CustomerRole_Id == 3)).Any();
-                if (!(Convert.ToString(U_ID) == "" && !w))
+                bool isUserExist = db.Customers.Where(c => c.Username == TxtUname.Text).Where(c => c.Customer_CustomerRole_Mapping.Any(r => r.CustomerRole_Id == 3)).Any();
+                if (!(Convert.ToString(U_ID) == "" && !isUserExist))
                 {
                     var checkcustomer = db.Customers.Where(c => c.Id == U_ID).FirstOrDefault();
                     if (checkcustomer.Username != TxtUname.Text)
                     {
-                        if (w)
+                        if (isUserExist)
                         {
                             Page.ClientScript.RegisterStartupScript(GetType(), "script", "MessageShow('Username used please try another username');", true);
                             return;
@@ -172,8 +172,8 @@ namespace SolmeMex.Language.En.Customers
                     customer.LastName = TxtLastName.Text;
                     customer.Username = TxtUname.Text;
                     customer.Email = TxtEmail.Text;
-                    customer.Password = Common.Encryption.Encrypt(Convert.ToString(Convert.ToString(TxtUname.Text.ToLower() + Convert.ToString("+")) +
-                          TxtPass.Text + "+" + customer.PasswordSalt));
+                    customer.Password = Common.Encryption.Encrypt(TxtUname.Text.ToLower() + "+" +
+                          TxtPass.Text + "+" + customer.PasswordSalt);
                     db.SaveChanges();
 
 
@@ -182,8 +182,8 @@ namespace SolmeMex.Language.En.Customers
                 {
                     int id = BelvaNorFrontContext.UserFrontProfile.UserEntity.Id;
                     var customer = db.Customers.Where(c => c.Id == id).FirstOrDefault();
-                    customer.Password = Common.Encryption.Encrypt(Convert.ToString(Convert.ToString(TxtUname.Text.ToLower() + Convert.ToString("+")) +
-                          TxtPass.Text + "+" + BelvaNor_Lib.Security.UserProfileManager.GetSecurityStamp(TxtUname.Text)));
+                    customer.Password = Common.Encryption.Encrypt(TxtUname.Text.ToLower() + "+" +
+                          TxtPass.Text + "+" + BelvaNor_Lib.Security.UserProfileManager.GetSecurityStamp(TxtUname.Text));
                     
                     db.SaveChanges();
                 }

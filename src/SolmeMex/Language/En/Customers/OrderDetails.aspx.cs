@@ -69,33 +69,33 @@ namespace SolmeMex.Language.En.Customers
                 
                  
                 string strcustID = Request.QueryString["OrderCustID"];
-                var search = db.Orders.Where(x => x.OrderGuidInt == strcustID).FirstOrDefault();
-                if (search == null)
+                var order = db.Orders.Where(x => x.OrderGuidInt == strcustID).FirstOrDefault();
+                if (order == null)
                 {
                     Response.Redirect("/Language/En/Customers/MyAccount");
                     return;
                 }
                 
-                namelbl.Text = search.Address.FirstName + " " + search.Address.LastName;
-                emaillbl.Text = search.Address.Email;
-                companylbl.Text = search.Address.Company;
-                citylbl.Text = search.Address.City;
-                addresslbl.Text = search.Address.Address1;
-                if (search.Address.StateProvince != null)
+                namelbl.Text = order.Address.FirstName + " " + order.Address.LastName;
+                emaillbl.Text = order.Address.Email;
+                companylbl.Text = order.Address.Company;
+                citylbl.Text = order.Address.City;
+                addresslbl.Text = order.Address.Address1;
+                if (order.Address.StateProvince != null)
                 {
-                    statelbl.Text = search.Address.StateProvince.Name;
+                    statelbl.Text = order.Address.StateProvince.Name;
                 }
-                countrylbl.Text = search.Address.Country.Name;
-                mobilelbl.Text = search.Address.PhoneNumber;
-                faxlbl.Text = search.Address.FaxNumber;
-                zipcodelbl.Text = search.Address.ZipPostalCode;
-                LblVatNumber.Text = search.Address.VatNumber;
-                orderidlbl.Text = search.OrderUID.ToString();
-                lblDate.Text = search.CreatedOnUtc.AddHours(2).ToString("dddd, dd MMMM yyyy HH:mm:ss");
-                totallbl.Text = search.OrderTotal.ToString() + Common.GeneralUtilities.AppSettings("currency");
-                if ((from x in search.OrderItems select x).ToList().Count != 0)
+                countrylbl.Text = order.Address.Country.Name;
+                mobilelbl.Text = order.Address.PhoneNumber;
+                faxlbl.Text = order.Address.FaxNumber;
+                zipcodelbl.Text = order.Address.ZipPostalCode;
+                LblVatNumber.Text = order.Address.VatNumber;
+                orderidlbl.Text = order.OrderUID.ToString();
+                lblDate.Text = order.CreatedOnUtc.AddHours(2).ToString("dddd, dd MMMM yyyy HH:mm:ss");
+                totallbl.Text = order.OrderTotal.ToString() + Common.GeneralUtilities.AppSettings("currency");
+                if ((from x in order.OrderItems select x).ToList().Count != 0)
                 {
-                    Repeater_Items.DataSource = from x in search.OrderItems
+                    Repeater_Items.DataSource = from x in order.OrderItems
                                                 select new
                                                 {
                                                     AttributesXml=x.AttributesXml,
@@ -108,8 +108,8 @@ namespace SolmeMex.Language.En.Customers
                                                     x.Product.Price,
                                                 };
                     Repeater_Items.DataBind();
-                    SubTotal = search.OrderSubtotalExclTax.ToString() + Common.GeneralUtilities.AppSettings("currency");
-                    Total = search.OrderTotal.ToString() + Common.GeneralUtilities.AppSettings("currency");
+                    SubTotal = order.OrderSubtotalExclTax.ToString() + Common.GeneralUtilities.AppSettings("currency");
+                    Total = order.OrderTotal.ToString() + Common.GeneralUtilities.AppSettings("currency");
 
                 }
             }
