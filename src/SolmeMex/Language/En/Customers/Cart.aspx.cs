@@ -3,6 +3,7 @@ using BelvaNor_Lib.Controllers;
 using BelvaNor_Lib.DiscountsOrOffers;
 using BelvaNor_Lib.EF;
 using BelvaNor_Lib.Models;
+using BelvaNor_Lib.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,7 +44,7 @@ namespace SolmeMex.Language.En.Customers
                 {
                     Marketing_BL.AddToCart_Track(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id);
 
-                    List<C_Customer_ShoppingCartItem> ShoppingCartItems = ShoppingCart_BL.GetShoppingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, 1, 2);
+                    List<C_Customer_ShoppingCartItem> ShoppingCartItems = ShoppingCart_BL.GetShoppingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, (int)Utility.ShoppingCartTypes.ShoppingCart, 2);
                     Repeater_Items.DataSource = ShoppingCartItems;
                     Repeater_Items.DataBind();
 
@@ -81,7 +82,7 @@ namespace SolmeMex.Language.En.Customers
                 {
                     Marketing_BL.AddToCart_Track(guest_id);
 
-                    List<C_Customer_ShoppingCartItem> ShoppingCartItems = ShoppingCart_BL.GetShoppingCart(guest_id, 1, 2);
+                    List<C_Customer_ShoppingCartItem> ShoppingCartItems = ShoppingCart_BL.GetShoppingCart(guest_id, (int)Utility.ShoppingCartTypes.ShoppingCart, 2);
                     Repeater_Items.DataSource = ShoppingCartItems;
                     Repeater_Items.DataBind();
 

@@ -2,6 +2,7 @@ using BelvaNor_Lib.BL;
 using BelvaNor_Lib.DiscountsOrOffers;
 using BelvaNor_Lib.EF;
 using BelvaNor_Lib.Models;
+using BelvaNor_Lib.Utilities;
 using Common;
 using Newtonsoft.Json;
 using System;
@@ -11,6 +12,7 @@ using System.Linq;
 using System.Text;
 using System.Web;
 using BelvaNor_Lib.Controllers;
+using static BelvaNor_Lib.Customers.Customer;
 
 namespace SolmeMex.Language.En.Customers
 {
@@ -38,7 +40,7 @@ namespace SolmeMex.Language.En.Customers
 
                     using (BGEntities entities = new BGEntities())
                     {
-                        var Result = ShoppingCart_BL.GetShoppingCart(guest_id, 1, 2);
+                        var Result = ShoppingCart_BL.GetShoppingCart(guest_id, (int)Utility.ShoppingCartTypes.ShoppingCart, 2);
 
                         var discount = new DiscountAtOrder(guest_id, new List<string>()).CalculateDiscount();
                         if (Result.Count > 0)
@@ -95,7 +97,7 @@ namespace SolmeMex.Language.En.Customers
                 {
                     using (BGEntities entities = new BGEntities())
                     {
-                        var Result = ShoppingCart_BL.GetShoppingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, 1, 2);
+                        var Result = ShoppingCart_BL.GetShoppingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, (int)Utility.ShoppingCartTypes.ShoppingCart, 2);
 
                         var discount = new DiscountAtOrder(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, new List<string>()).CalculateDiscount();
                         if (Result.Count > 0)
@@ -173,7 +175,7 @@ namespace SolmeMex.Language.En.Customers
                 using (BGEntities entities = new BGEntities())
                 {
                     var Result =
-                        entities.ShoppingCartItems.Where(x => x.CustomerId == BelvaNorFrontContext.UserFrontProfile.UserEntity.Id && x.ShoppingCartTypeId == 1)
+                        entities.ShoppingCartItems.Where(x => x.CustomerId == BelvaNorFrontContext.UserFrontProfile.UserEntity.Id && x.ShoppingCartTypeId == (int)Utility.ShoppingCartTypes.ShoppingCart)
                         .Select(x => new
                         {
                             Name = x.Product.ProductLanguages
@@ -195,7 +197,7 @@ namespace SolmeMex.Language.En.Customers
                 using (BGEntities entities = new BGEntities())
                 {
                     var Result =
-                        entities.ShoppingCartItems.Where(x => x.CustomerId == guest_id && x.ShoppingCartTypeId == 1)
+                        entities.ShoppingCartItems.Where(x => x.CustomerId == guest_id && x.ShoppingCartTypeId == (int)Utility.ShoppingCartTypes.ShoppingCart)
                         .Select(x => new
                         {
                             Name = x.Product.ProductLanguages
@@ -339,7 +341,7 @@ namespace SolmeMex.Language.En.Customers
                     int guest_id = Convert.ToInt32(cookie["GuestID"].ToString());
                     Customer_CustomerRole_Mapping Map = new Customer_CustomerRole_Mapping();
                     if (entities.Customers.Any(c => c.Username == emailtxt.Text
-                        && c.Customer_CustomerRole_Mapping.Where(w => w.CustomerRole_Id == 3).Any()))
+                        && c.Customer_CustomerRole_Mapping.Where(w => w.CustomerRole_Id == (int)CustomerRoleEnum.Customer).Any()))
                     {
                         var existingCustomer = entities.Customers.Where(d => d.Username == emailtxt.Text).FirstOrDefault();
                         existingCustomer.FirstName = fnametxt.Text.Trim();
@@ -347,7 +349,7 @@ namespace SolmeMex.Language.En.Customers
                         existingCustomer.Email = emailtxt.Text.Trim();
                         existingCustomer.Username = emailtxt.Text.Trim();
 
-                        List<C_Customer_ShoppingCartItem> Result = ShoppingCart_BL.GetShoppingCart(guest_id, 1, 2);
+                        List<C_Customer_ShoppingCartItem> Result = ShoppingCart_BL.GetShoppingCart(guest_id, (int)Utility.ShoppingCartTypes.ShoppingCart, 2);
 
                         foreach (var item in Result)
                         {
@@ -438,7 +440,7 @@ namespace SolmeMex.Language.En.Customers
                         if (AddressID > 0)
                         {
                             var NewOrderGuid = Guid.NewGuid();
-                            List<C_Customer_ShoppingCartItem> Result = ShoppingCart_BL.GetShoppingCart(guest_id, 1, 2);
+                            List<C_Customer_ShoppingCartItem> Result = ShoppingCart_BL.GetShoppingCart(guest_id, (int)Utility.ShoppingCartTypes.ShoppingCart, 2);
                             HF_ProductsCount.Value = Result.Sum(x => x.Quantity).ToString();
                             Calc();
                             Total = Totallbl.Text;
@@ -648,7 +650,7 @@ namespace SolmeMex.Language.En.Customers
                         if (AddressID > 0)
                         {
                             var NewOrderGuid = Guid.NewGuid();
-                            List<C_Customer_ShoppingCartItem> Result = ShoppingCart_BL.GetShoppingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, 1, 2);
+                            List<C_Customer_ShoppingCartItem> Result = ShoppingCart_BL.GetShoppingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, (int)Utility.ShoppingCartTypes.ShoppingCart, 2);
                             HF_ProductsCount.Value = Result.Sum(x => x.Quantity).ToString();
                             Calc();
                             Total = Totallbl.Text;
@@ -812,12 +814,12 @@ namespace SolmeMex.Language.En.Customers
                     List<C_Customer_ShoppingCartItem> Result = new List<C_Customer_ShoppingCartItem>();
                     if (cookie != null && cookie["GuestID"] != null)
                     {
-                        Result = ShoppingCart_BL.GetShoppingCart(Convert.ToInt32(cookie["GuestID"]), 1, 2);
+                        Result = ShoppingCart_BL.GetShoppingCart(Convert.ToInt32(cookie["GuestID"]), (int)Utility.ShoppingCartTypes.ShoppingCart, 2);
                     }
                     else
                     {
                         int CustomerId = BelvaNorFrontContext.UserFrontProfile.UserEntity.Id;
-                        Result = ShoppingCart_BL.GetShoppingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, 1, 2);
+                        Result = ShoppingCart_BL.GetShoppingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, (int)Utility.ShoppingCartTypes.ShoppingCart, 2);
                     }
 
                     SubTotalLbl.Text = Result.Sum(x => x.Quantity * x.Price).ToString();

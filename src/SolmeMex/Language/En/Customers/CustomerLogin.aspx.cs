@@ -10,6 +10,8 @@ using System.Web.SessionState;
 using BelvaNor_Lib.EF;
 using BelvaNor_Lib.BL;
 using BelvaNor_Lib.Controllers;
+using BelvaNor_Lib.Utilities;
+using static BelvaNor_Lib.Customers.Customer;
 
 namespace NorsaLor.Language.En.Customers
 {
@@ -72,7 +74,7 @@ namespace NorsaLor.Language.En.Customers
                 if (UserProfile.IsAuthenticated && UserProfile.IsAuthorized)
                 {
                     BelvaNor_Lib.Controllers.BelvaNorFrontContext.UserFrontProfile = UserProfile;
-                    if (UserProfile.UserEntity.CustomerRole_Id != 3 && UserProfile.UserEntity.CustomerRole_Id != 4)
+                    if (UserProfile.UserEntity.CustomerRole_Id != (int)CustomerRoleEnum.Customer && UserProfile.UserEntity.CustomerRole_Id != 4)
                     {
                         BelvaNor_Lib.Controllers.BelvaNorFrontContext.UserFrontProfile = null;
                         Page.ClientScript.RegisterStartupScript(this.GetType(), "script", "alert('you are not Authorized');", true);
@@ -128,7 +130,7 @@ namespace NorsaLor.Language.En.Customers
                 if (UserProfile.IsAuthenticated && UserProfile.IsAuthorized)
                 {
                     BelvaNor_Lib.Controllers.BelvaNorFrontContext.UserFrontProfile = UserProfile;
-                    if (UserProfile.UserEntity.CustomerRole_Id != 3 && UserProfile.UserEntity.CustomerRole_Id != 4)
+                    if (UserProfile.UserEntity.CustomerRole_Id != (int)CustomerRoleEnum.Customer && UserProfile.UserEntity.CustomerRole_Id != 4)
                     {
                         BelvaNor_Lib.Controllers.BelvaNorFrontContext.UserFrontProfile = null;
                         Page.ClientScript.RegisterStartupScript(this.GetType(), "script", "alert('you are not Authorized');", true);
@@ -142,7 +144,7 @@ namespace NorsaLor.Language.En.Customers
                             createCookie(UserProfile.UserEntity.Username);
                             if (Session["ReturnUrl"] != null)
                             {
-                                int cartItemId = BelvaNor_Lib.BL.Customer_BL.AddToShopingCart(BelvaNor_Lib.Controllers.BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, 1, Convert.ToInt32(Session["Session_ProductId"]?.ToString()), Convert.ToInt32(Session["ProductQuantityCart"]?.ToString()), Session["AttributeProductCart"]?.ToString());
+                                int cartItemId = BelvaNor_Lib.BL.Customer_BL.AddToShopingCart(BelvaNor_Lib.Controllers.BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, (int)Utility.ShoppingCartTypes.ShoppingCart, Convert.ToInt32(Session["Session_ProductId"]?.ToString()), Convert.ToInt32(Session["ProductQuantityCart"]?.ToString()), Session["AttributeProductCart"]?.ToString());
                                 if (cartItemId != -1)
                                 {
                                     Response.Redirect("/Language/En/Customers/Cart");
@@ -226,7 +228,7 @@ namespace NorsaLor.Language.En.Customers
                     customer.BrandID = 0;
                     db.Customers.Add(customer);
                     Guest_role.Customer_Id = customer.Id;
-                    Guest_role.CustomerRole_Id = 3;
+                    Guest_role.CustomerRole_Id = (int)CustomerRoleEnum.Customer;
                     db.Customer_CustomerRole_Mapping.Add(Guest_role);
                     db.SaveChanges();
                     HF_ID.Value = Convert.ToString(customer.Id);
@@ -243,7 +245,7 @@ namespace NorsaLor.Language.En.Customers
 
                     if (productId != 0)
                     {
-                        int cartItemId = BelvaNor_Lib.BL.Customer_BL.AddToShopingCart(Convert.ToInt32(cookie["GuestID"]), 1, Convert.ToInt32(Session["Session_ProductId"]?.ToString()), Convert.ToInt32(Session["ProductQuantityCart"]?.ToString()), Session["AttributeProductCart"]?.ToString());
+                        int cartItemId = BelvaNor_Lib.BL.Customer_BL.AddToShopingCart(Convert.ToInt32(cookie["GuestID"]), (int)Utility.ShoppingCartTypes.ShoppingCart, Convert.ToInt32(Session["Session_ProductId"]?.ToString()), Convert.ToInt32(Session["ProductQuantityCart"]?.ToString()), Session["AttributeProductCart"]?.ToString());
                         if (cartItemId != -1)
                         {
                             Response.Redirect("/Language/En/Customers/Cart");

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using static BelvaNor_Lib.Customers.Customer;
 
 namespace NorsaLor.Language.En.Customers
 {
@@ -44,7 +45,7 @@ namespace NorsaLor.Language.En.Customers
             {
                 using (var db = new BGEntities())
                 {
-                    var tbl = db.Customers.Where(c => c.Id == id && (c.Customer_CustomerRole_Mapping.Where(r => r.CustomerRole_Id == 3).Any())).FirstOrDefault();
+                    var tbl = db.Customers.Where(c => c.Id == id && (c.Customer_CustomerRole_Mapping.Where(r => r.CustomerRole_Id == (int)CustomerRoleEnum.Customer).Any())).FirstOrDefault();
                     if (tbl != null)
                     {
                         TxtFirstName.Text = tbl.FirstName;
@@ -125,7 +126,7 @@ namespace NorsaLor.Language.En.Customers
                     var customer_customer_role_mapping = new Customer_CustomerRole_Mapping();
 
                     int currentId = HF_ID.Value == "" ? 0 : System.Convert.ToInt32(HF_ID.Value);
-                    bool isUserExist = db.Customers.Where(c => c.Username == TxtUname.Text && c.Id != currentId && (c.Customer_CustomerRole_Mapping.Where(w => w.CustomerRole_Id == 3).Any())).Any();
+                    bool isUserExist = db.Customers.Where(c => c.Username == TxtUname.Text && c.Id != currentId && (c.Customer_CustomerRole_Mapping.Where(w => w.CustomerRole_Id == (int)CustomerRoleEnum.Customer).Any())).Any();
                     if (HF_ID.Value == "" && isUserExist== false ) //  Add New user
                     {
                         userprofile.CustomerGuid = Guid.NewGuid();
@@ -147,7 +148,7 @@ namespace NorsaLor.Language.En.Customers
                         db.Customers.Add(userprofile);
 
                         customer_customer_role_mapping.Customer_Id = userprofile.Id;
-                        customer_customer_role_mapping.CustomerRole_Id = 3;
+                        customer_customer_role_mapping.CustomerRole_Id = (int)CustomerRoleEnum.Customer;
                         db.Customer_CustomerRole_Mapping.Add(customer_customer_role_mapping);
                         db.SaveChanges();
 
@@ -209,7 +210,7 @@ namespace NorsaLor.Language.En.Customers
                         db.Customers.Add(userprofile);
 
                         customer_customer_role_mapping.Customer_Id = userprofile.Id;
-                        customer_customer_role_mapping.CustomerRole_Id = 3;
+                        customer_customer_role_mapping.CustomerRole_Id = (int)CustomerRoleEnum.Customer;
                         db.Customer_CustomerRole_Mapping.Add(customer_customer_role_mapping);
                         db.SaveChanges();
 

@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using BelvaNor_Lib.Controllers;
+using static BelvaNor_Lib.Customers.Customer;
 
 
 namespace SolmeMex.Language.En.Customers
@@ -51,7 +52,7 @@ namespace SolmeMex.Language.En.Customers
                 if (BelvaNorFrontContext.UserFrontProfile != null)
                 {
                     int u_id = BelvaNorFrontContext.UserFrontProfile.UserEntity.Id;
-                    var customer = db.Customers.Where(c => c.Id == u_id).Where(c => c.Customer_CustomerRole_Mapping.Any(r => r.CustomerRole_Id == 3)).FirstOrDefault();
+                    var customer = db.Customers.Where(c => c.Id == u_id).Where(c => c.Customer_CustomerRole_Mapping.Any(r => r.CustomerRole_Id == (int)CustomerRoleEnum.Customer)).FirstOrDefault();
                     if (customer != null)
                     {
                         TxtFirstName.Text = customer.FirstName;
@@ -64,7 +65,7 @@ namespace SolmeMex.Language.En.Customers
                 else if (lCookie != null)
                 {
                     int guestid = Convert.ToInt32(lCookie["GuestID"].ToString());
-                    var customer = db.Customers.Where(c => c.Id == guestid).Where(c => c.Customer_CustomerRole_Mapping.Any(r => r.CustomerRole_Id == 3)).FirstOrDefault();
+                    var customer = db.Customers.Where(c => c.Id == guestid).Where(c => c.Customer_CustomerRole_Mapping.Any(r => r.CustomerRole_Id == (int)CustomerRoleEnum.Customer)).FirstOrDefault();
                     if (customer != null)
                     {
                         TxtFirstName.Text = customer.FirstName;
@@ -121,7 +122,7 @@ namespace SolmeMex.Language.En.Customers
                 }
                 BelvaNor_Lib.EF.Customer objcustomer = new BelvaNor_Lib.EF.Customer();
                 BelvaNor_Lib.EF.Customer_CustomerRole_Mapping objcustomer_customer = new BelvaNor_Lib.EF.Customer_CustomerRole_Mapping();
-                bool isUserExist = db.Customers.Where(c => c.Username == TxtUname.Text).Where(c => c.Customer_CustomerRole_Mapping.Any(r => r.CustomerRole_Id == 3)).Any();
+                bool isUserExist = db.Customers.Where(c => c.Username == TxtUname.Text).Where(c => c.Customer_CustomerRole_Mapping.Any(r => r.CustomerRole_Id == (int)CustomerRoleEnum.Customer)).Any();
                 if (!(Convert.ToString(U_ID) == "" && !isUserExist))
                 {
                     var checkcustomer = db.Customers.Where(c => c.Id == U_ID).FirstOrDefault();
@@ -153,7 +154,7 @@ namespace SolmeMex.Language.En.Customers
 
                     db.Customers.Add(objcustomer);
                     objcustomer_customer.Customer_Id = objcustomer.Id;
-                    objcustomer_customer.CustomerRole_Id = 3;
+                    objcustomer_customer.CustomerRole_Id = (int)CustomerRoleEnum.Customer;
                     db.Customer_CustomerRole_Mapping.Add(objcustomer_customer);
                     db.SaveChanges();
                 }

@@ -4,6 +4,7 @@ using BelvaNor_Lib.BL;
 using BelvaNor_Lib.Controllers;
 using BelvaNor_Lib.EF;
 using BelvaNor_Lib.Models;
+using BelvaNor_Lib.Utilities;
 using Newtonsoft.Json;
 
 using System;
@@ -14,6 +15,7 @@ using System.Web;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using static BelvaNor_Lib.BL.Customer_BL;
+using static BelvaNor_Lib.Customers.Customer;
 
 namespace SolmeMex.Language.En.ProductDetailsArea {
     public class ProductDetails : System.Web.UI.Page {
@@ -314,7 +316,7 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
 
                         entity.Customers.Add(Cst);
                         role.Customer_Id = Cst.Id;
-                        role.CustomerRole_Id = 3;
+                        role.CustomerRole_Id = (int)CustomerRoleEnum.Customer;
                         entity.Customer_CustomerRole_Mapping.Add(role);
                         entity.SaveChanges();
 
@@ -413,7 +415,7 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
                 var cookie_guest = Request.Cookies["LoginAsGuest"];
 
                 if (BelvaNorFrontContext.UserFrontProfile != null) {
-                    var value = Customer_BL.AddToShopingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, 1, Convert.ToInt32(HfProductID.Value), Convert.ToInt32(TxtQty.Text), JsonConvert.SerializeObject(GetSelectedAttributes()));
+                    var value = Customer_BL.AddToShopingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, (int)Utility.ShoppingCartTypes.ShoppingCart, Convert.ToInt32(HfProductID.Value), Convert.ToInt32(TxtQty.Text), JsonConvert.SerializeObject(GetSelectedAttributes()));
                     if (value != -1) {
                         this.Page.ClientScript.RegisterStartupScript(this.GetType(), "script", "alert('Product add to your Cart');", true);
                         Response.Redirect("/Language/En/Customers/Cart");
@@ -421,7 +423,7 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
                 }
                 else if (cookie_guest != null) {
                     int ssid = Convert.ToInt32(cookie_guest["GuestID"].ToString());
-                    var value = Customer_BL.AddToShopingCart(ssid, 1, Convert.ToInt32(HfProductID.Value), Convert.ToInt32(TxtQty.Text), JsonConvert.SerializeObject(GetSelectedAttributes()));
+                    var value = Customer_BL.AddToShopingCart(ssid, (int)Utility.ShoppingCartTypes.ShoppingCart, Convert.ToInt32(HfProductID.Value), Convert.ToInt32(TxtQty.Text), JsonConvert.SerializeObject(GetSelectedAttributes()));
                     if (value != -1) {
                         this.Page.ClientScript.RegisterStartupScript(this.GetType(), "script", "alert('Product add to your Cart');", true);
                         Response.Redirect("/Language/En/Customers/Cart");
@@ -456,7 +458,7 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
 
                         entity.Customers.Add(Cst);
                         role.Customer_Id = Cst.Id;
-                        role.CustomerRole_Id = 3;
+                        role.CustomerRole_Id = (int)CustomerRoleEnum.Customer;
                         entity.Customer_CustomerRole_Mapping.Add(role);
                         entity.SaveChanges();
 
@@ -470,7 +472,7 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
                         createStillLoginCookie(Cst.Username, Cst.Password);
 
                         if (hfPro_id != 0) {
-                            var value = Customer_BL.AddToShopingCart(Convert.ToInt32(Cst.Id), 1, hfPro_id, Convert.ToInt32(TxtQty.Text), JsonConvert.SerializeObject(GetSelectedAttributes()));
+                            var value = Customer_BL.AddToShopingCart(Convert.ToInt32(Cst.Id), (int)Utility.ShoppingCartTypes.ShoppingCart, hfPro_id, Convert.ToInt32(TxtQty.Text), JsonConvert.SerializeObject(GetSelectedAttributes()));
                             if (value != -1) {
                                 Response.Redirect("/Language/En/Customers/Cart");
                             }
