@@ -74,14 +74,14 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
         }
         private void GetCounterVisitor() {
             using (BGEntities entity = new BGEntities()) {
-                var pro_visitorcounter_ids = 0;
+                var productId = 0;
                 if (HfProductID.Value != "") {
-                    pro_visitorcounter_ids = Convert.ToInt32(HfProductID.Value);
+                    productId = Convert.ToInt32(HfProductID.Value);
                 }
-                var getRecordNo_counter = entity.Products.Where(d => d.Id == pro_visitorcounter_ids).Select(d => d.VisitorCounter).FirstOrDefault();
-                var get_product_by_id = entity.Products.Where(d => d.Id == pro_visitorcounter_ids).FirstOrDefault();
-                getRecordNo_counter = (getRecordNo_counter == 0 || getRecordNo_counter == null) ? 1 : getRecordNo_counter + 1;
-                get_product_by_id.VisitorCounter = getRecordNo_counter;
+                var visitorCounter = entity.Products.Where(d => d.Id == productId).Select(d => d.VisitorCounter).FirstOrDefault();
+                var product = entity.Products.Where(d => d.Id == productId).FirstOrDefault();
+                visitorCounter = (visitorCounter == 0 || visitorCounter == null) ? 1 : visitorCounter + 1;
+                product.VisitorCounter = visitorCounter;
                 entity.SaveChanges();
 
             }
@@ -89,12 +89,12 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
         private void Getdata() {
             if (!this.Page.IsPostBack) {
                 using (BGEntities entity = new BGEntities()) {
-                    string testScheme = Request.Url.Scheme;
-                    string testAuthority = Request.Url.Authority;
+                    string urlScheme = Request.Url.Scheme;
+                    string urlAuthority = Request.Url.Authority;
                     HfProductID.Value = Page.RouteData.Values["ID"].ToString();
                     int hf_productId = Convert.ToInt32(HfProductID.Value);
                     var Model = Product_BL.GetProductEntity(hf_productId, 2, -1);
-                    var get_img = (from c in entity.ProductPictures.Where(c => c.Publish == true && c.ProductID == hf_productId).OrderBy(c => c.PhotoOrderBy) select c).FirstOrDefault();
+                    var mainPicture = (from c in entity.ProductPictures.Where(c => c.Publish == true && c.ProductID == hf_productId).OrderBy(c => c.PhotoOrderBy) select c).FirstOrDefault();
                     this.Page.Title = Model.ProductName;
                     this.Page.MetaKeywords = Model.ShortDescription;
                     this.Page.MetaDescription = Model.ShortDescription;
@@ -124,7 +124,7 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
                     myHead.Controls.Add(metaUrl);
 
                     var metaImage = new HtmlMeta();
-                    metaImage.Attributes.Add("property", "og:image"); metaImage.Content = "" + testScheme + "://" + testAuthority + "" + get_img?.PhotoURL + "";
+                    metaImage.Attributes.Add("property", "og:image"); metaImage.Content = "" + urlScheme + "://" + urlAuthority + "" + mainPicture?.PhotoURL + "";
                     myHead.Controls.Add(metaImage);
 
                     var metaId = new HtmlMeta();
@@ -135,21 +135,21 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
                     productBrand.Attributes.Add("property", "product:brand"); productBrand.Content = Model.BrandName;
                     myHead.Controls.Add(productBrand);
 
-                    var productBrandAvailability = new HtmlMeta();
-                    productBrandAvailability.Attributes.Add("property", "product:availability"); productBrandAvailability.Content = "in stock";
-                    myHead.Controls.Add(productBrandAvailability);
+                    var productAvailability = new HtmlMeta();
+                    productAvailability.Attributes.Add("property", "product:availability"); productAvailability.Content = "in stock";
+                    myHead.Controls.Add(productAvailability);
 
-                    var productBrandCondition = new HtmlMeta();
-                    productBrandCondition.Attributes.Add("property", "product:condition"); productBrandCondition.Content = (Model.MarkAsNew) ? "new" : "";
-                    myHead.Controls.Add(productBrandCondition);
+                    var productCondition = new HtmlMeta();
+                    productCondition.Attributes.Add("property", "product:condition"); productCondition.Content = (Model.MarkAsNew) ? "new" : "";
+                    myHead.Controls.Add(productCondition);
 
-                    var productBrandPriceAmount = new HtmlMeta();
-                    productBrandPriceAmount.Attributes.Add("property", "product:price:amount"); productBrandPriceAmount.Content = Convert.ToString(Model.Price);
-                    myHead.Controls.Add(productBrandPriceAmount);
+                    var productPriceAmount = new HtmlMeta();
+                    productPriceAmount.Attributes.Add("property", "product:price:amount"); productPriceAmount.Content = Convert.ToString(Model.Price);
+                    myHead.Controls.Add(productPriceAmount);
 
-                    var productBrandPriceCurrency = new HtmlMeta();
-                    productBrandPriceCurrency.Attributes.Add("property", "product:price:currency"); productBrandPriceCurrency.Content = "EGP";
-                    myHead.Controls.Add(productBrandPriceCurrency);
+                    var productPriceCurrency = new HtmlMeta();
+                    productPriceCurrency.Attributes.Add("property", "product:price:currency"); productPriceCurrency.Content = "EGP";
+                    myHead.Controls.Add(productPriceCurrency);
 
                     var productRetailerId = new HtmlMeta();
                     productRetailerId.Attributes.Add("property", "product:retailer_item_id"); productRetailerId.Content = Convert.ToString(Model.ProductUID);
@@ -178,10 +178,10 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
             using (BGEntities entity = new BGEntities()) {
                 HfProductID.Value = Page.RouteData.Values["ID"].ToString();
                 int hf_productId = Convert.ToInt32(HfProductID.Value);
-                List<ProductPicture> get_img = (from c in entity.ProductPictures.Where(c => c.Publish == true && c.ProductID == hf_productId).OrderBy(c => c.PhotoOrderBy) select c).ToList();
-                if (get_img.Count > 0) {
-                    Repeater_ProductImg.DataSource = get_img; Repeater_ProductImg.DataBind();
-                    Repeater_ProductThumbImg.DataSource = get_img; Repeater_ProductThumbImg.DataBind();
+                List<ProductPicture> pictures = (from c in entity.ProductPictures.Where(c => c.Publish == true && c.ProductID == hf_productId).OrderBy(c => c.PhotoOrderBy) select c).ToList();
+                if (pictures.Count > 0) {
+                    Repeater_ProductImg.DataSource = pictures; Repeater_ProductImg.DataBind();
+                    Repeater_ProductThumbImg.DataSource = pictures; Repeater_ProductThumbImg.DataBind();
                 }
             }
         }
@@ -189,8 +189,8 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
             using (BGEntities entity = new BGEntities()) {
                 HfProductID.Value = Page.RouteData.Values["ID"].ToString();
                 int hf_productId = Convert.ToInt32(HfProductID.Value);
-                var getPro_ProAttr = entity.Product_ProductAttribute_Mapping.Where(c => c.ProductId == hf_productId).OrderBy(c => c.DisplayOrder);
-                var getPro_ProAttr_List = (from c in getPro_ProAttr
+                var attributeMappings = entity.Product_ProductAttribute_Mapping.Where(c => c.ProductId == hf_productId).OrderBy(c => c.DisplayOrder);
+                var attributeList = (from c in attributeMappings
                                            select new {
                                                AttributeName = c.ProductAttribute.ProductAttributeLanguages.Select(n => n.ProductAttributeName).FirstOrDefault(),
                                                TextPrompt = c.TextPrompt,
@@ -198,7 +198,7 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
                                                Pro_ProAttrMap_Id = c.Id,
                                                ProductAttributeId = c.ProductAttributeId
                                            }).ToList();
-                Repeater_Attributes.DataSource = getPro_ProAttr_List;
+                Repeater_Attributes.DataSource = attributeList;
                 Repeater_Attributes.DataBind();
             }
         }
@@ -270,7 +270,7 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
             using (BGEntities entity = new BGEntities()) {
 
                 var cookie_guest = Request.Cookies["LoginAsGuest"];
-                int ssid = cookie_guest != null ? Convert.ToInt32(cookie_guest["GuestID"].ToString()) : 0;
+                int guestId = cookie_guest != null ? Convert.ToInt32(cookie_guest["GuestID"].ToString()) : 0;
 
                 if (BelvaNorFrontContext.UserFrontProfile != null) {
                     var value = Customer_BL.AddToShopingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, 0, Convert.ToInt32(HfProductID.Value), 1, "");
@@ -281,7 +281,7 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
                     else { this.Page.ClientScript.RegisterStartupScript(this.GetType(), "script", "alert('Oops , an error when add Product to your wishlist');", true); }
                 }
                 else if (cookie_guest != null) {
-                    var value = Customer_BL.AddToShopingCart(ssid, 0, Convert.ToInt32(HfProductID.Value), 1, "");
+                    var value = Customer_BL.AddToShopingCart(guestId, 0, Convert.ToInt32(HfProductID.Value), 1, "");
                     if (value != -1) {
                         this.Page.ClientScript.RegisterStartupScript(this.GetType(), "script", "alert('Product add to your wishlist');", true);
                         Response.Redirect("/Language/En/Customers/Wishlist");
@@ -388,7 +388,7 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
                             foreach (RepeaterItem item2 in colorInnerRepeater.Items) {
                                 var rdb = (RadioButton)item2.FindControl("RadioButtonColor");
                                 if (rdb.Checked) {
-                                    attr.attributeValueId = Convert.ToInt32(rdb.TabIndex);
+                                    attr.attributeValueId = rdb.TabIndex;
                                     attr.freeTextValue = rdb.Attributes["Val"];
                                 }
                             }
@@ -398,7 +398,7 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
                             foreach (RepeaterItem item2 in SizeInnerRepeater.Items) {
                                 var rdb = (RadioButton)item2.FindControl("RadioButtonSize");
                                 if (rdb.Checked) {
-                                    attr.attributeValueId = Convert.ToInt32(rdb.TabIndex);
+                                    attr.attributeValueId = rdb.TabIndex;
                                     attr.freeTextValue = rdb.Text;
                                 }
                             }
@@ -422,8 +422,8 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
                     }
                 }
                 else if (cookie_guest != null) {
-                    int ssid = Convert.ToInt32(cookie_guest["GuestID"].ToString());
-                    var value = Customer_BL.AddToShopingCart(ssid, (int)Utility.ShoppingCartTypes.ShoppingCart, Convert.ToInt32(HfProductID.Value), Convert.ToInt32(TxtQty.Text), JsonConvert.SerializeObject(GetSelectedAttributes()));
+                    int guestId = Convert.ToInt32(cookie_guest["GuestID"].ToString());
+                    var value = Customer_BL.AddToShopingCart(guestId, (int)Utility.ShoppingCartTypes.ShoppingCart, Convert.ToInt32(HfProductID.Value), Convert.ToInt32(TxtQty.Text), JsonConvert.SerializeObject(GetSelectedAttributes()));
                     if (value != -1) {
                         this.Page.ClientScript.RegisterStartupScript(this.GetType(), "script", "alert('Product add to your Cart');", true);
                         Response.Redirect("/Language/En/Customers/Cart");
@@ -472,7 +472,7 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
                         createStillLoginCookie(Cst.Username, Cst.Password);
 
                         if (hfPro_id != 0) {
-                            var value = Customer_BL.AddToShopingCart(Convert.ToInt32(Cst.Id), (int)Utility.ShoppingCartTypes.ShoppingCart, hfPro_id, Convert.ToInt32(TxtQty.Text), JsonConvert.SerializeObject(GetSelectedAttributes()));
+                            var value = Customer_BL.AddToShopingCart(Cst.Id, (int)Utility.ShoppingCartTypes.ShoppingCart, hfPro_id, Convert.ToInt32(TxtQty.Text), JsonConvert.SerializeObject(GetSelectedAttributes()));
                             if (value != -1) {
                                 Response.Redirect("/Language/En/Customers/Cart");
                             }
@@ -492,19 +492,19 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
         }
 
         public void createStillLoginCookie(string struser, string password) {
-            HttpCookie st_loginfront_still_login = new HttpCookie("LoginFront_EEC_StillLogin");
-            st_loginfront_still_login["Username"] = struser;
-            st_loginfront_still_login["Password"] = password;
-            st_loginfront_still_login.Expires = DateTime.Now.AddYears(5);
-            st_loginfront_still_login.HttpOnly = true;
-            st_loginfront_still_login.Secure = Request.IsSecureConnection;
-            Response.Cookies.Add(st_loginfront_still_login);
+            HttpCookie stillLoginCookie = new HttpCookie("LoginFront_EEC_StillLogin");
+            stillLoginCookie["Username"] = struser;
+            stillLoginCookie["Password"] = password;
+            stillLoginCookie.Expires = DateTime.Now.AddYears(5);
+            stillLoginCookie.HttpOnly = true;
+            stillLoginCookie.Secure = Request.IsSecureConnection;
+            Response.Cookies.Add(stillLoginCookie);
         }
         protected void TxtQty_TextChanged(object sender, System.EventArgs e) {
             using (BGEntities entity = new BGEntities()) {
                 HfProductID.Value = Page.RouteData.Values["ID"].ToString();
                 int hf_productId = Convert.ToInt32(HfProductID.Value);
-                var getPro_ProAttr = (from c in entity.Products
+                var productInfo = (from c in entity.Products
                                       from x in entity.ProductLanguages
                                       where x.ProductID == c.Id && c.Id == hf_productId
                                       orderby c.DisplayOrder
@@ -520,7 +520,7 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
                                           Categories = x.Product.Product_Category_Mapping.
                                         Select(p => p.Category.CategoryLanguages.Select(d => d.CategoryName).FirstOrDefault()).FirstOrDefault()
                                       }).ToList();
-                var maxQty = getPro_ProAttr.Select(x => x.Stock).FirstOrDefault().Value;
+                var maxQty = productInfo.Select(x => x.Stock).FirstOrDefault().Value;
                 if (Convert.ToInt32(TxtQty.Text) > maxQty) {
                     TxtQty.Text = Convert.ToString(maxQty);
                 }
@@ -536,11 +536,11 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
                     int hf_productId = Convert.ToInt32(HfProductID.Value);
                     ProductReview ProRev = new ProductReview();
                     if (BelvaNorFrontContext.UserFrontProfile != null) {
-                        ProRev.CustomerId = Convert.ToInt32(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id);
+                        ProRev.CustomerId = BelvaNorFrontContext.UserFrontProfile.UserEntity.Id;
                     }
                     else if (cookie_guest != null) {
-                        int ssId = Convert.ToInt32(cookie_guest["GuestID"].ToString());
-                        ProRev.CustomerId = ssId;
+                        int guestId = Convert.ToInt32(cookie_guest["GuestID"].ToString());
+                        ProRev.CustomerId = guestId;
                     }
                     else {
                         Session["ReturnUrl"] = Request.Url.AbsoluteUri;
@@ -564,15 +564,15 @@ namespace SolmeMex.Language.En.ProductDetailsArea {
                 LblReviewProductName.Text = HttpUtility.HtmlEncode(Page.RouteData.Values["ProductName"]?.ToString());
                 int productid = Convert.ToInt32(HfProductID.Value);
                 var query = entity.ProductReviews.Where(d => d.ProductId == productid);
-                var List = query.Select(d => new {
+                var reviews = query.Select(d => new {
                     RevText = d.ReviewText,
                     RevRate = d.Rating,
                     RevDate = d.CreatedOnUtc,
                     RevFirstName = d.Customer.FirstName,
                     RevLastName = d.Customer.LastName
                 }).ToList();
-                if (List != null) {
-                    Rptr_ReviewRate.DataSource = List; Rptr_ReviewRate.DataBind();
+                if (reviews != null) {
+                    Rptr_ReviewRate.DataSource = reviews; Rptr_ReviewRate.DataBind();
                 }
             }
         }
