@@ -159,7 +159,7 @@ namespace SolmeMex.Language.En.ShopProducts
                         SKU = p.Sku
                     }).Distinct();
 
-                    int countProduct_2 = ListProductShop.Where(p => p.ProductUID == ProductID || p.BrandID == BrandId || p.C_ProductAttributeList.Select(k => k.C_ProductAttributeValueList.Select(r => r.ColorSquaresRgb == IdAttributeColor).FirstOrDefault()).FirstOrDefault() || (p.Price > 0 && p.Price <= ProductPrice)).ToList().Select(p => new
+                    int countProduct = ListProductShop.Where(p => p.ProductUID == ProductID || p.BrandID == BrandId || p.C_ProductAttributeList.Select(k => k.C_ProductAttributeValueList.Select(r => r.ColorSquaresRgb == IdAttributeColor).FirstOrDefault()).FirstOrDefault() || (p.Price > 0 && p.Price <= ProductPrice)).ToList().Select(p => new
                     {
                         productname = p.ProductName,
                         price = p.Price,
@@ -171,7 +171,7 @@ namespace SolmeMex.Language.En.ShopProducts
                         Picture = p.C_ProductPictures.OrderBy(w => w.PhotoOrderBy).Select(s => s.PhotoName).FirstOrDefault(),
                         SKU = p.Sku
                     }).Distinct().Count();
-                    LblProductCount.Text = Convert.ToString(countProduct_2);
+                    LblProductCount.Text = Convert.ToString(countProduct);
                     Repeater_ProductShopSide.DataSource = ListProductShop.Where(p => p.ProductUID == ProductID || p.BrandID == BrandId || p.C_ProductAttributeList.Select(k => k.C_ProductAttributeValueList.Select(r => r.ColorSquaresRgb == IdAttributeColor).FirstOrDefault()).FirstOrDefault() || (p.Price > 0 && p.Price <= ProductPrice)).ToList().Select(p => new
                     {
                         productname = p.ProductName,
@@ -203,7 +203,7 @@ namespace SolmeMex.Language.En.ShopProducts
                             SKU = p.Sku
                         }).Distinct();
 
-                        int countProduct_3 = ListProductShop.Select(p => new
+                        int countProduct = ListProductShop.Select(p => new
                         {
                             productname = p.ProductName,
                             price = p.Price,
@@ -216,7 +216,7 @@ namespace SolmeMex.Language.En.ShopProducts
                             SKU = p.Sku
                         }).Distinct().Count();
 
-                        LblProductCount.Text = Convert.ToString(countProduct_3);
+                        LblProductCount.Text = Convert.ToString(countProduct);
                         Repeater_ProductShopSide.DataSource = ListProductShop.Select(p => new
                         {
                             productname = p.ProductName,
