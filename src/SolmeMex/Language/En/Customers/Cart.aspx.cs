@@ -3,6 +3,7 @@ using BelvaNor_Lib.Controllers;
 using BelvaNor_Lib.DiscountsOrOffers;
 using BelvaNor_Lib.EF;
 using BelvaNor_Lib.Models;
+using BelvaNor_Lib.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,7 +44,7 @@ namespace SolmeMex.Language.En.Customers
                 {
                     Marketing_BL.AddToCart_Track(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id);
 
-                    List<C_Customer_ShoppingCartItem> ShoppingCartItems = ShoppingCart_BL.GetShoppingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, 1, 2);
+                    List<C_Customer_ShoppingCartItem> ShoppingCartItems = ShoppingCart_BL.GetShoppingCart(BelvaNorFrontContext.UserFrontProfile.UserEntity.Id, (int)Utility.ShoppingCartTypes.ShoppingCart, 2);
                     Repeater_Items.DataSource = ShoppingCartItems;
                     Repeater_Items.DataBind();
 
@@ -56,32 +57,32 @@ namespace SolmeMex.Language.En.Customers
                     }
                     else
                     {
-                        double total_cost_offerOrnot = 0;
-                        double total_cost = 0;
+                        double offer_cost = 0;
+                        double regular_cost = 0;
 
                         foreach (var productInCart in ShoppingCartItems)
                         {
                             if (productInCart.BuyNGetNFree == true)
                             {
-                                total_cost_offerOrnot += Convert.ToDouble(productInCart.Quantity * productInCart.Price - productInCart.Price);
+                                offer_cost += Convert.ToDouble(productInCart.Quantity * productInCart.Price - productInCart.Price);
 
                             }
                             else
                             {
-                                total_cost += Convert.ToDouble(productInCart.Quantity * productInCart.Price);
+                                regular_cost += Convert.ToDouble(productInCart.Quantity * productInCart.Price);
                             }
                         }
 
-                        LblSubTotal.Text = Convert.ToString(total_cost_offerOrnot + total_cost);
+                        LblSubTotal.Text = Convert.ToString(offer_cost + regular_cost);
 
-                        LblTotal.Text = Convert.ToString(total_cost_offerOrnot + total_cost);
+                        LblTotal.Text = Convert.ToString(offer_cost + regular_cost);
                     }
                 }
                 else if (is_guest)
                 {
                     Marketing_BL.AddToCart_Track(guest_id);
 
-                    List<C_Customer_ShoppingCartItem> ShoppingCartItems = ShoppingCart_BL.GetShoppingCart(guest_id, 1, 2);
+                    List<C_Customer_ShoppingCartItem> ShoppingCartItems = ShoppingCart_BL.GetShoppingCart(guest_id, (int)Utility.ShoppingCartTypes.ShoppingCart, 2);
                     Repeater_Items.DataSource = ShoppingCartItems;
                     Repeater_Items.DataBind();
 
