@@ -158,12 +158,10 @@ namespace SolmeMex.Admins.Modules.AttributesOfProduct
             using (BGEntities db = new BGEntities())
             {
                 var hf_attributeId = Convert.ToInt32(HF_AttributeID.Value);
-                ProductAttributeLanguage attributeLanguage = new ProductAttributeLanguage();
-                attributeLanguage = db.ProductAttributeLanguages.Where(c => c.ProductAttributeID == hf_attributeId).FirstOrDefault();
+                ProductAttributeLanguage attributeLanguage = db.ProductAttributeLanguages.Where(c => c.ProductAttributeID == hf_attributeId).FirstOrDefault();
                 db.ProductAttributeLanguages.Remove(attributeLanguage);
 
-                ProductAttribute attribute = new ProductAttribute();
-                attribute = db.ProductAttributes.Where(c => c.Id == hf_attributeId).FirstOrDefault();
+                ProductAttribute attribute = db.ProductAttributes.Where(c => c.Id == hf_attributeId).FirstOrDefault();
                 db.ProductAttributes.Remove(attribute);
 
                 db.SaveChanges();

@@ -23,8 +23,7 @@ namespace NorsaLor.Admins.Modules.BlogSection
         {
             using (BGEntities dc = new BGEntities())
             {
-                List<Blog> AllArticles = new List<Blog>();
-                AllArticles = (from x in dc.Blogs
+                List<Blog> AllArticles = (from x in dc.Blogs
                                select x).ToList();
                 Repeater_Blogs.DataSource = AllArticles;
                 Repeater_Blogs.DataBind();

@@ -302,9 +302,8 @@ namespace SolmeMex.Admins.Modules.Customers
             using (BGEntities _context = new BGEntities())
             {
 
-                Customer customer = new Customer();
                 int UserID = Convert.ToInt32(HF_ID.Value);
-                customer = _context.Customers.Where(c => c.Id == UserID).FirstOrDefault();
+                Customer customer = _context.Customers.Where(c => c.Id == UserID).FirstOrDefault();
 
                 customer.Password = Common.Encryption.Encrypt(TxtUname.Text.ToLower() + "+" + TxtPass.Text + "+" + UserProfileManager.GetSecurityStamp(TxtUname.Text));
 

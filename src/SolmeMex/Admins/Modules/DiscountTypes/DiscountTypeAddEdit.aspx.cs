@@ -134,9 +134,7 @@ namespace NorsaLor.Admins.Modules.DiscountTypes
             {
 
                 int hf_discountTypeId = Convert.ToInt32(HF_DiscountTypeID.Value);
-                var discountType = new DiscountType();
-
-                discountType = db.DiscountTypes.Where(d => d.DiscountTypeUID == hf_discountTypeId).FirstOrDefault();
+                var discountType = db.DiscountTypes.Where(d => d.DiscountTypeUID == hf_discountTypeId).FirstOrDefault();
 
                 db.DiscountTypes.Remove(discountType);
                 db.SaveChanges();
